@@ -1,0 +1,16 @@
+using System.Windows;
+
+namespace FX305_SolderingStationApp.Dialogs {
+  public partial class ParameterErrorDialog : ExtensionWindow {
+    public ParameterErrorDialog() {
+      InitializeComponent();
+      // OK is the default button, so Enter confirms and returns DialogResult true.
+      buttonOK.IsDefault = true;
+    }
+
+    void ButtonOK_Click(object sender, RoutedEventArgs e) {
+      DialogResult = true;
+      Close();
+    }
+  }
+}

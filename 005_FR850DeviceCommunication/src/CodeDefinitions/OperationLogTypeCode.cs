@@ -1,0 +1,70 @@
+namespace FR850_DeviceCommunication.CodeDefinitions
+{
+    /// <summary>
+    /// Operation log entry kinds, one for each setting that can change, plus connection, operation,
+    /// auto calibration and error events.
+    /// </summary>
+    public enum OperationLogTypeCode
+    {
+        /// <summary>
+        /// Values are implicit by position, so inserting a member shifts every later value; append
+        /// new kinds at the end.
+        /// </summary>
+        Connected,
+        Disconnected,
+        StationId,
+        OperationStart,
+        OperationCooling,
+        OperationStandby,
+        ChangeSettingIsAutoShutOffEnabled,
+        ChangeSettingAutoShutOffActiveTime,
+        ChangeSettingIsErrorAlarmEnabled,
+        ChangeSettingIsReadyAlarmEnabled,
+        ChangeSettingIsOperationStatusTransitBuzzerEnabled,        
+        ChangeSettingIsStandDetectAutoStartEnable,
+        ChangeSettingIsPresetLinkEnabled,
+        ChangeSettingPasswordLock,
+        ChangeSettingOffsetLockOnPartialLock,
+        ChangeSettingPresetSelectLockOnPartialLock,
+        ChangeSettingTempSetLockOnPartialLock,
+        ChangeSettingTimerSetLockOnPartialLock,
+        ChangeSettingFlowSetLockOnPartialLock,
+        ChangeSettingPassword,
+        ChangeSettingTempUnit,
+        ChangeSettingSettingTemp,
+        ChangeSettingTempOffset,
+        ChangeSettingFlow,
+        ChangeSettingTimer,
+        ChangeSettingTimerMode,
+        ChangeSettingPreset1Temp,
+        ChangeSettingPreset1Flow,
+        ChangeSettingPreset1Timer,
+        ChangeSettingPreset1TimerMode,
+        ChangeSettingPreset2Temp,
+        ChangeSettingPreset2Flow,
+        ChangeSettingPreset2Timer,
+        ChangeSettingPreset2TimerMode,
+        ChangeSettingPreset3Temp,
+        ChangeSettingPreset3Flow,
+        ChangeSettingPreset3Timer,
+        ChangeSettingPreset3TimerMode,
+        ChangeSettingPreset4Temp,
+        ChangeSettingPreset4Flow,
+        ChangeSettingPreset4Timer,
+        ChangeSettingPreset4TimerMode,
+        ChangeSettingPreset5Temp,
+        ChangeSettingPreset5Flow,
+        ChangeSettingPreset5Timer,
+        ChangeSettingPreset5TimerMode,
+        ChangeSettingOperatePreset,
+        ChangeSettingNumberOfLinkPreset,
+        ChangeSettingLinkPreset1,
+        ChangeSettingLinkPreset2,
+        ChangeSettingLinkPreset3,
+        ChangeSettingLinkPreset4,
+        ChangeSettingLinkPreset5,
+        AutoCalMeasureTemp,
+        AutoCalTempOffset,
+        Error,
+    }
+}

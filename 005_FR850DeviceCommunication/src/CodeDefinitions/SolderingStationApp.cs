@@ -1,0 +1,16 @@
+namespace FR850_DeviceCommunication.CodeDefinitions
+{
+    /// <summary>
+    /// Station models this library knows about.
+    /// </summary>
+    public enum SolderingStationApp
+    {
+        FX805,
+        FX305,
+        FX971,
+        FX972,
+        FX973,
+        FR850
+    }
+
+}

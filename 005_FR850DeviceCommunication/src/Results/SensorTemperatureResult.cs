@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using FR850_DeviceCommunication.CodeDefinitions;
+
+namespace FR850_DeviceCommunication.Results 
+{
+    /// <summary>
+    /// Reply carrying a list of sensor temperatures, or a flag that the command was not executed.
+    /// </summary>
+    public class SensorTemperatureResult : Response
+    {
+        public static SensorTemperatureResult Create(IReadOnlyList<byte> response)
+        {
+            return new SensorTemperatureResult(response);
+        }
+
+        private SensorTemperatureResult(IReadOnlyList<byte> response) 
+            : base(response)
+        {
+            if (DataBytes.Length == 0)
+            {
+                // Byte 6 is the sub-status; 0x88 is COM_NOT_EXEC.
+                if (response[6] == 0x88)
+                {
+                    IsSensorTempComNotExec = true;
+                    return;
+                }
+                IsSensorTempComNotExec = false;
+                return;
+            }
+            else
+            {
+                IsSensorTempComNotExec = false;
+                SensorTemperatureList = new List<string>();
+                // The first four data bytes hold a big-endian length, reversed on little-endian
+                // machines before conversion.
+                var byteLen = DataBytes.Skip(0).Take(4).ToArray();
+                if (BitConverter.IsLittleEndian)
+                {
+                    Array.Reverse(byteLen);
+                }
+                int length = BitConverter.ToInt32(byteLen, 0);
+                // Each entry is 7 bytes from offset 4; the temperature is five characters starting
+                // two bytes into the entry.
+                for (int i = 4; i < length; i+=7)
+                {
+                    SensorTemperatureList.Add(GetString(DataBytes, i + 2, 5));
+                }
+            }
+        }
+        
+        private static string GetString(IEnumerable<byte> bytes, int offset, int size)
+        {
+            return System.Text.Encoding.ASCII.GetString(bytes.Skip(offset).Take(size).ToArray()).Replace(" ", "");
+        }
+
+        public List<string> SensorTemperatureList { get; }
+
+        /// <summary>
+        /// Static, so the value is shared by every instance and the last parsed reply sets it.
+        /// </summary>
+        public static bool IsSensorTempComNotExec { get; set; }
+    }
+}

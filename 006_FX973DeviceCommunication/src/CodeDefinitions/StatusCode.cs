@@ -1,0 +1,18 @@
+namespace FX973_DeviceCommunication.CodeDefinitions
+{
+    /// <summary>
+    /// ステータスコード
+    /// </summary>
+    public enum StatusCode
+    {
+        /// <summary>
+        /// Any value other than OK rejects the command.
+        /// </summary>
+        OK                  = 0x00,
+        COM_NOT_FOUND       = 0xA1,
+        SCOM_INVALID        = 0xA2,
+        DATA_INVALID        = 0xA3,
+        CHECK_SUM_ERR       = 0xA4,
+        COM_FORM_INVALID    = 0xAF
+    }
+}
