@@ -73,14 +73,14 @@ namespace FG101B_CommandDataManager
         {
             // 受信データバッファに追加
             _timeoutManager.Stop();
-            _receivedData.AddRange(receivedData);
-            if (_receivedData == null)
+            if (receivedData == null)
             {
                 _parseData.CommandType = CommandType.Unknown;
                 _parseData.Payload = null;
                 _timeoutManager.Start();
                 return;
             }
+            _receivedData.AddRange(receivedData);
             // データがスコマンドの途中までしかない場合は終了
             if (_receivedData.Count < ConstantData.SubCommandIndex + ConstantData.SubCommandSize)
             {

@@ -1,0 +1,81 @@
+// Test helper: a virtual serial line (a socat pseudo-terminal pair) with the device stand-in
+// (stubs/StationStandIn) started on one end; the code under test opens Port, the other end.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+
+namespace TestShared
+{
+    public sealed class VirtualLine : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "vline-" + Guid.NewGuid().ToString("N"));
+        private readonly Process _socat;
+        private readonly Process _standIn;
+
+        public string Port => Path.Combine(_folder, "device");
+
+        public VirtualLine(string model, string dataFile = null)
+        {
+            Directory.CreateDirectory(_folder);
+            var standInEnd = Path.Combine(_folder, "standin");
+            _socat = Start("socat", $"pty,raw,echo=0,link={Port} pty,raw,echo=0,link={standInEnd}");
+            for (var i = 0; i < 100 && !(File.Exists(Port) && File.Exists(standInEnd)); i++)
+            {
+                Thread.Sleep(50);
+            }
+            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StationStandIn.exe");
+            _standIn = Start("mono", $"\"{exe}\" {model} {standInEnd}" + (dataFile == null ? "" : $" \"{dataFile}\""));
+            // The stand-in prints one line once its end of the line is open.
+            var started = _standIn.StandardOutput.ReadLine();
+            if (started == null)
+            {
+                throw new InvalidOperationException("stand-in did not start: " + _standIn.StandardError.ReadToEnd());
+            }
+        }
+
+        /// <summary>Cuts the line, as a pulled cable would.</summary>
+        public void Disconnect()
+        {
+            Stop(_standIn);
+            Stop(_socat);
+        }
+
+        public void Dispose()
+        {
+            Disconnect();
+            try
+            {
+                Directory.Delete(_folder, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        private static Process Start(string file, string arguments)
+        {
+            return Process.Start(new ProcessStartInfo(file, arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            });
+        }
+
+        private static void Stop(Process process)
+        {
+            try
+            {
+                if (!process.HasExited)
+                {
+                    process.Kill();
+                    process.WaitForExit(2000);
+                }
+            }
+            catch (InvalidOperationException)
+            {
+            }
+        }
+    }
+}
