@@ -38,7 +38,7 @@ namespace FX971_DeviceCommunication
 		public static void ReadSystemParameterFile(ISystemParameter systemParameter, String allFileDataText, Boolean IsTempModeReadable)
 		{
 
-			String[] lineSplitChars = { Environment.NewLine };
+			String[] lineSplitChars = { "\r\n" };
 			String[] lineDataStrings;
 			String[] equalSplitStrings; // In FX-971, only one equal is used.
 
@@ -46,7 +46,7 @@ namespace FX971_DeviceCommunication
 			String sleepTempStr = null;
 			String lowTempAlarmStr = null;
 
-			// Lines are split on Environment.NewLine. A line that still holds a stray '\r' or '\n'
+			// Lines are split on "\r\n", as the station sends them. A line that still holds a stray '\r' or '\n'
 			// will not match its key and is skipped silently.
 			lineDataStrings = allFileDataText.Split(lineSplitChars, StringSplitOptions.None);
 
@@ -402,7 +402,7 @@ namespace FX971_DeviceCommunication
 		/// <exception cref="System.Exception"></exception>
 		public static void ReadChannelParameterFile(IChannelParameter channelParameter, String allFileDataText, TempUnit tempUnit)
 		{
-			String[] lineSplitChars = { Environment.NewLine };
+			String[] lineSplitChars = { "\r\n" };
 			String[] lineDataStrings;
 			String[] equalSplitStrings; // In FX-971, only one equal is used.
 

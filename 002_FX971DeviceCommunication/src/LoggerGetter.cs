@@ -1,0 +1,16 @@
+using System.Diagnostics;
+
+namespace FX971_DeviceCommunication
+{
+    public sealed class LoggerGetter
+    {
+        /// <summary>
+        /// Each call builds a new logger; callers that want one shared log file must keep the
+        /// returned instance.
+        /// </summary>
+        public static IDeviceCommunicationLogger Get(string logFilePath, SourceLevels level)
+        {
+            return new DeviceCommunicationLogger(logFilePath, level);
+        }
+    }
+}
