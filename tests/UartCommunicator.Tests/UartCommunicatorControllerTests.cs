@@ -1,6 +1,5 @@
-using System.Collections.Concurrent;
+using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading;
 using MonoSerialEvents;
 using TestShared;
@@ -12,20 +11,79 @@ namespace UartCommunicator.Tests
 {
     public class UartCommunicatorControllerTests
     {
-        [Fact]
-        public void SendsAndPassesTheReplyOn()
+        private static readonly List<byte> StatusRequest = new List<byte> { 0x02, 0x10, 0x00, 0x00, 0x00, 0x10, 0x03 };
+
+        private sealed class Session : IDisposable
         {
-            using (var line = new VirtualLine("fg101b"))
+            public readonly VirtualLine Line = new VirtualLine("fg101b");
+            public readonly List<byte> Received = new List<byte>();
+            public readonly List<ErrorType> Errors = new List<ErrorType>();
+            public readonly UartCommunicatorController Controller;
+
+            public Session(int responseTimeout = 3000)
             {
-                var received = new List<byte>();
-                var controller = new UartCommunicatorController(new UartSettings { PortName = line.Port }, new TimeoutSettings());
-                SerialEventPump.Attach(controller);
-                controller.DataReceived += data => { lock (received) received.AddRange(data); };
-                controller.Send(new List<byte> { 0x02, 0x10, 0x00, 0x00, 0x00, 0x10, 0x03 });
-                for (var i = 0; i < 100 && received.Count < 9; i++) Thread.Sleep(20);
-                controller.Close();
-                Assert.Equal(new byte[] { 0x02, 0x11, 0x00, 0x00, 0x02, 0x00, 0x00, 0x13, 0x03 }, received.ToArray());
+                Controller = new UartCommunicatorController(new UartSettings { PortName = Line.Port },
+                    new TimeoutSettings { ResponseTimeout = responseTimeout });
+                SerialEventPump.Attach(Controller);
+                Controller.DataReceived += data => { lock (Received) Received.AddRange(data); };
+                Controller.ErrorOccurred += error => { lock (Errors) Errors.Add(error); };
             }
+
+            public void Wait(Func<bool> done)
+            {
+                for (var i = 0; i < 150 && !done(); i++) Thread.Sleep(20);
+            }
+
+            public void Dispose()
+            {
+                Controller.Close();
+                Line.Dispose();
+            }
+        }
+
+        [Fact]
+        public void OpensFromTheSettingsSendsAndPassesTheReplyOn()
+        {
+            using (var session = new Session())
+            {
+                Assert.Equal(session.Line.Port, session.Controller.PortName);
+                session.Controller.Send(StatusRequest);
+                session.Wait(() => session.Received.Count >= 9);
+                Thread.Sleep(200);
+                Assert.Equal(new byte[] { 0x02, 0x11, 0x00, 0x00, 0x02, 0x00, 0x00, 0x13, 0x03 }, session.Received.ToArray());
+                Assert.Empty(session.Errors);
+            }
+        }
+
+        [Fact]
+        public void ReportsReceiveTimeoutWhenNothingAnswersWithinTheResponseTimeout()
+        {
+            using (var session = new Session(300))
+            {
+                // Without a start byte the tester waits for more and answers nothing.
+                session.Controller.Send(new List<byte> { 0x00 });
+                session.Wait(() => session.Errors.Count > 0);
+                Assert.Equal(new[] { ErrorType.ReceiveTimeout }, session.Errors.ToArray());
+            }
+        }
+
+        [Fact]
+        public void ReportsOtherErrorForDataThatCannotBeSentAndAfterClose()
+        {
+            using (var session = new Session(60000))
+            {
+                session.Controller.Send(null);
+                session.Controller.Close();
+                session.Controller.Send(StatusRequest);
+                Assert.Equal(new[] { ErrorType.OtherError, ErrorType.OtherError }, session.Errors.ToArray());
+            }
+        }
+
+        [Fact]
+        public void ThrowsWhenThePortCannotBeOpened()
+        {
+            Assert.ThrowsAny<Exception>(() => new UartCommunicatorController(
+                new UartSettings { PortName = "/nonexistent/port" }, new TimeoutSettings()));
         }
     }
 }
