@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using FR850_DeviceCommunication.CodeDefinitions;
-using FR850_DeviceCommunication.Driver;
 using FR850_DeviceCommunication.Interface;
 using FR850_DeviceCommunication.Results;
 

@@ -456,7 +456,7 @@ namespace FR850_DeviceCommunication
         {
             _logger.Debug($"MainStatus:{response.MainStatus} SubStatus:{response.SubStatus}");
 
-            if (response.MainStatus != MainStatusCode.OK)
+            if (response.MainStatus != StatusCode.OK)
             {
                 throw new MainStatusErrorException($"MainStatus:{response.MainStatus}");
             }

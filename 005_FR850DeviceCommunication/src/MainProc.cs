@@ -290,7 +290,7 @@ namespace FR850_DeviceCommunication
 
                         WhenModifyUpdateFile(modifyResult);
                     }
-                    else if (operationStatusResult.SubStatus == SubStatusCode.NONE)
+                    else if (operationStatusResult.SubStatus == SubStatusCode.OK)
                     {
                         //変更点なし
                     }

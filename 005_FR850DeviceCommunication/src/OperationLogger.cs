@@ -23,6 +23,7 @@ namespace FR850_DeviceCommunication
                         { OperationLogTypeCode.ChangeSettingAutoShutOffActiveTime, "Auto Shut-Off Activate Time" },
                         { OperationLogTypeCode.ChangeSettingIsErrorAlarmEnabled, "Error Alarm" },
                         { OperationLogTypeCode.ChangeSettingIsReadyAlarmEnabled, "Ready Alarm" },
+                        { OperationLogTypeCode.ChangeSettingIsOperationStatusTransitBuzzerEnabled, "Operation Status Transit Buzzer" },
                         { OperationLogTypeCode.ChangeSettingIsStandDetectAutoStartEnable, "Quick Start" },
                         { OperationLogTypeCode.ChangeSettingIsPresetLinkEnabled, "Preset Link" },
                         { OperationLogTypeCode.ChangeSettingPasswordLock, "Password Lock" },
@@ -227,6 +228,7 @@ namespace FR850_DeviceCommunication
                 case OperationLogTypeCode.ChangeSettingAutoShutOffActiveTime:
                 case OperationLogTypeCode.ChangeSettingIsErrorAlarmEnabled:
                 case OperationLogTypeCode.ChangeSettingIsReadyAlarmEnabled:
+                case OperationLogTypeCode.ChangeSettingIsOperationStatusTransitBuzzerEnabled:
                 case OperationLogTypeCode.ChangeSettingIsStandDetectAutoStartEnable:
                 case OperationLogTypeCode.ChangeSettingIsPresetLinkEnabled:
                 case OperationLogTypeCode.ChangeSettingPasswordLock:
