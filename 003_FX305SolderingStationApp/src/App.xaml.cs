@@ -1,5 +1,4 @@
 using FX305_DeviceCommunication;
-using FX305_SolderingStationApp.InactiveStatus.ExitFX305ProgramWindow.InputFileName;
 using FX305_SolderingStationApp.Interface;
 using System;
 using System.Globalization;

@@ -271,11 +271,11 @@ namespace FX305_SolderingStationApp
             _statusModel.SensorTemperature = temperatureList[temperatureList.Count - 1];
 
             // Temperatures are saved to CSV only in operating states, and only when the save
-            // method is Write.
+            // method is Auto.
             if (_statusModel.OperationStatus != OperationStatusCode.None &&
                 _statusModel.OperationStatus != OperationStatusCode.PresetFunction &&
                 _statusModel.OperationStatus != OperationStatusCode.SystemParameter &&
-                _applicationSetting.SensorTempSaveMethod == SensorTempFileSaveMethod.Write)
+                _applicationSetting.SensorTempSaveMethod == SensorTempSaveMethod.Auto)
             {
               WriteTipTemperatureCsv(temperatureList);
             }

@@ -1,6 +1,5 @@
 using FX305_DeviceCommunication;
 using FX305_DeviceCommunication.CodeDefinitions;
-using FX305_SolderingStationApp.Active.AutoOffWindow;
 using FX305_SolderingStationApp.Interface;
 using System;
 using System.Runtime.InteropServices;

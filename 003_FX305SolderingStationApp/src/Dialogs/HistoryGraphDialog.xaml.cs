@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FX305_DeviceCommunication;
 using FX305_SolderingStationApp.Properties;
-using Gu.Localization;
 using OxyPlot;
 using OxyPlot.Annotations;
 using OxyPlot.Axes;
@@ -38,28 +37,28 @@ namespace FX305_SolderingStationApp.Dialogs
             // properties breaks the tracker text.
             _series = new LineSeries
             {
-                Title = Resources.CalibrationResultGraph_MeasuredTemperature,
+                Title = Properties.Resources.CalibrationResultGraph_MeasuredTemperature,
                 StrokeThickness = 2,
                 Color = OxyColor.FromArgb(255, 211, 25, 26),
                 CanTrackerInterpolatePoints = false,
                 YAxisKey = "temp",
-                TrackerFormatString = Resources.CalibrationResultGraph_CalibrationDate + "：{DateTime}\n"
-                    + Resources.CalibrationResultGraph_CalibrationResult + "：{Result}\n"
-                    + Resources.CalibrationResultGraph_MeasuredTemperatureAfterCalibration + "：{Temp}°{TempUnit}\n"
-                    + Resources.CalibrationResultGraph_OffsetAfterCalibration + "：{Offset}°{TempUnit}",
+                TrackerFormatString = Properties.Resources.CalibrationResultGraph_CalibrationDate + "：{DateTime}\n"
+                    + Properties.Resources.CalibrationResultGraph_CalibrationResult + "：{Result}\n"
+                    + Properties.Resources.CalibrationResultGraph_MeasuredTemperatureAfterCalibration + "：{Temp}°{TempUnit}\n"
+                    + Properties.Resources.CalibrationResultGraph_OffsetAfterCalibration + "：{Offset}°{TempUnit}",
             };
 
             _series2 = new LineSeries
             {
-                Title = Resources.CalibrationResultGraph_Offset,
+                Title = Properties.Resources.CalibrationResultGraph_Offset,
                 StrokeThickness = 2,
                 Color = OxyColor.FromArgb(255, 0, 108, 182),
                 CanTrackerInterpolatePoints = false,
                 YAxisKey = "offset",
-                TrackerFormatString = Resources.CalibrationResultGraph_CalibrationDate + "：{DateTime}\n"
-                    + Resources.CalibrationResultGraph_CalibrationResult + "：{Result}\n"
-                    + Resources.CalibrationResultGraph_MeasuredTemperatureAfterCalibration + "：{Temp}°{TempUnit}\n"
-                    + Resources.CalibrationResultGraph_OffsetAfterCalibration + "：{Offset}°{TempUnit}",
+                TrackerFormatString = Properties.Resources.CalibrationResultGraph_CalibrationDate + "：{DateTime}\n"
+                    + Properties.Resources.CalibrationResultGraph_CalibrationResult + "：{Result}\n"
+                    + Properties.Resources.CalibrationResultGraph_MeasuredTemperatureAfterCalibration + "：{Temp}°{TempUnit}\n"
+                    + Properties.Resources.CalibrationResultGraph_OffsetAfterCalibration + "：{Offset}°{TempUnit}",
             };
 
             GraphInit();
@@ -196,8 +195,8 @@ namespace FX305_SolderingStationApp.Dialogs
             var xAxis = new LinearAxis
             {
                 Font = "Arial",
-                TitleFont = Resources.ApplicationFontFamily,
-                Title = "\r\n" + Resources.CalibrationResultGraph_Number,
+                TitleFont = Properties.Resources.ApplicationFontFamily,
+                Title = "\r\n" + Properties.Resources.CalibrationResultGraph_Number,
                 Position = AxisPosition.Bottom,
                 Minimum = 1,
                 Maximum = temps.Count < 2 ? 2 : temps.Count,
@@ -209,8 +208,8 @@ namespace FX305_SolderingStationApp.Dialogs
             var yAxis1 = new LinearAxis
             {
                 Font = "Arial",
-                TitleFont = Resources.ApplicationFontFamily,
-                Title = Resources.CalibrationResultGraph_MeasuredTemperature + "[°" + tempUnit + "]\r\n",
+                TitleFont = Properties.Resources.ApplicationFontFamily,
+                Title = Properties.Resources.CalibrationResultGraph_MeasuredTemperature + "[°" + tempUnit + "]\r\n",
                 Position = AxisPosition.Left,
                 Minimum = yAxisMinimumE,
                 Maximum = yAxisMaximumE,
@@ -231,8 +230,8 @@ namespace FX305_SolderingStationApp.Dialogs
             var yAxis2 = new LinearAxis
             {
                 Font = "Arial",
-                TitleFont = Resources.ApplicationFontFamily,
-                Title = "\r\n" + Resources.CalibrationResultGraph_Offset + "[°" + tempUnit + "]",
+                TitleFont = Properties.Resources.ApplicationFontFamily,
+                Title = "\r\n" + Properties.Resources.CalibrationResultGraph_Offset + "[°" + tempUnit + "]",
                 Position = AxisPosition.Right,
                 Minimum = yAxisMinimumC,
                 Maximum = yAxisMaximumC,

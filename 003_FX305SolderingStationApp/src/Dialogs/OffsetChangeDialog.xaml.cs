@@ -1,4 +1,3 @@
-using TORVEZA_305ControlSoftware.Properties;
 using System;
 using System.Text.RegularExpressions;
 using System.Windows;

@@ -1,7 +1,5 @@
-using TORVEZA_305ControlSoftware.Properties;
 using System.Windows;
 using System.Windows.Controls;
-using static FX305_SolderingStationApp.Configurator;
 
 namespace FX305_SolderingStationApp.Dialogs
 {

@@ -1,8 +1,5 @@
 using FX305_DeviceCommunication.CodeDefinitions;
-using FX305_SolderingStationApp.Message;
 using FX305_SolderingStationApp.Models;
-using FX305_SolderingStationApp.Serial;
-using FX305_SolderingStationApp.Views;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System;
 using System.Collections.Generic;

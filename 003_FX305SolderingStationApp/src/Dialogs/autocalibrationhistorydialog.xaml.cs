@@ -18,7 +18,6 @@ using FX305_SolderingStationApp.Properties;
 using Application = System.Windows.Application;
 using DataFormats = System.Windows.DataFormats;
 using DataObject = System.Windows.DataObject;
-using EditingCommands = System.Windows.Input.EditingCommands;
 using Point = System.Windows.Point;
 using TextBox = System.Windows.Controls.TextBox;
 

@@ -1,4 +1,3 @@
-using FX305_SolderingStationApp.Logic;
 using FX305_DeviceCommunication.CodeDefinitions;
 using FX305_DeviceCommunication.Helper;
 using FX305_DeviceCommunication.Interface;

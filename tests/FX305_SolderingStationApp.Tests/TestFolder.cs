@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using FX305_SolderingStationApp;
+using FX305_SolderingStationApp.Interface;
+
+namespace FX305_SolderingStationApp.Tests
+{
+	/// <summary>
+	/// A temporary folder for result files and a settings object of its own station id, both
+	/// removed afterwards.
+	/// </summary>
+	internal sealed class TestFolder : IDisposable
+	{
+		public TestFolder()
+		{
+			Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fx305app-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path);
+			StationId = NewStationId();
+			Setting = ApplicationSettingReaderWriter.Create("COMTEST", StationId);
+		}
+
+		public string Path { get; }
+		public string StationId { get; }
+		public IApplicationSetting Setting { get; }
+
+		public static string NewStationId()
+		{
+			return Guid.NewGuid().ToString("N").Substring(0, 12);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(Path, true);
+			if (Setting.IsLocalSettingFileExist)
+				File.Delete(Setting.LocalSettingFilePath);
+		}
+	}
+}
