@@ -19,6 +19,7 @@ namespace StationStandIn
         private sealed class Entry
         {
             public int Address;
+            public byte SubStatus;
             public byte[] Selector;
             public int PutOffset;
             public List<byte> Reply;
@@ -67,9 +68,12 @@ namespace StationStandIn
                     continue;
                 }
                 var fields = text.Split(new[] { ' ' }, 4);
+                // AAAA/SS: the entry's GET reply carries sub status SS (e.g. 80, an error occurred).
+                var address = fields[0].Split('/');
                 _entries.Add(new Entry
                 {
-                    Address = int.Parse(fields[0], NumberStyles.HexNumber),
+                    Address = int.Parse(address[0], NumberStyles.HexNumber),
+                    SubStatus = address.Length > 1 ? byte.Parse(address[1], NumberStyles.HexNumber) : (byte)0,
                     Selector = fields[1] == "-" ? new byte[0] : ParseHex(fields[1]),
                     PutOffset = int.Parse(fields[2]),
                     Reply = Unescape(fields.Length > 3 ? fields[3] : ""),
@@ -82,7 +86,7 @@ namespace StationStandIn
             while (true)
             {
                 var frame = _line.Read();
-                byte status;
+                byte status, sub = 0;
                 IEnumerable<byte> data = new byte[0];
                 if (!frame.EtxOk)
                 {
@@ -105,20 +109,21 @@ namespace StationStandIn
                     }
                     else
                     {
-                        status = frame.Command == Get ? GetEntry(address, frame.Data, out data) : PutEntry(address, frame.Data);
+                        status = frame.Command == Get ? GetEntry(address, frame.Data, out data, out sub) : PutEntry(address, frame.Data);
                     }
                 }
                 else
                 {
                     status = ComNotFound;
                 }
-                _line.Write((byte)(frame.Command + 1), frame.Sub, new byte[] { status, 0x00 }.Concat(data));
+                _line.Write((byte)(frame.Command + 1), frame.Sub, new byte[] { status, sub }.Concat(data));
             }
         }
 
-        private byte GetEntry(int address, byte[] request, out IEnumerable<byte> data)
+        private byte GetEntry(int address, byte[] request, out IEnumerable<byte> data, out byte sub)
         {
             data = new byte[0];
+            sub = 0;
             if (_entries.All(x => x.Address != address))
             {
                 return ScomInvalid;
@@ -129,6 +134,7 @@ namespace StationStandIn
                 return DataInvalid;
             }
             data = entry.Reply.ToArray();
+            sub = entry.SubStatus;
             return Ok;
         }
 
