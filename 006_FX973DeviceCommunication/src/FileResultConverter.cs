@@ -39,7 +39,7 @@ namespace FX973_DeviceCommunication
             IOperationLogger operationLogger, OperationLogSenderCode sender, Boolean isOutputLog)
         {
             // データを一行づつに分割する為の文字列配列。
-            string[] splitStr = { System.Environment.NewLine };
+            string[] splitStr = { "\r\n" };
             string[] strTmp;
             // データを行ごとに分割する。
             strTmp = allFileDataText.Split(splitStr, StringSplitOptions.None);
@@ -555,14 +555,14 @@ namespace FX973_DeviceCommunication
                 //読み込んだファイルを汎用ファイルフォーマットに変換  
                 String fileContext = fileData.Substring(4);
 
-                // The + 2 keeps the first line together with its two-character CR LF break
-                // (Environment.NewLine on Windows). Everything after that is removed.
-                int pos = fileContext.IndexOf(Environment.NewLine) + 2;
+                // The + 2 keeps the first line together with its two-character CR LF break.
+                // Everything after that is removed.
+                int pos = fileContext.IndexOf("\r\n") + 2;
                 fileContext = fileContext.Remove(pos, (fileContext.Length - pos));
                 string labelName = systemParameter.OutPutParameter["ActiveChannel"];
                 // The value written is SelectChannel, not ActiveChannel.
                 string value = Convert.ToString(systemParameter.SelectChannel);
-                fileContext = fileContext + labelName + "=" + value + Environment.NewLine;
+                fileContext = fileContext + labelName + "=" + value + "\r\n";
 
                 //書き戻し
                 com.PutFile(fileContext, FileTypeCode.Sys, fileContext.Length);
@@ -604,7 +604,7 @@ namespace FX973_DeviceCommunication
             IOperationLogger operationLogger, OperationLogSenderCode sender, Boolean isOutputLog)
         {
             // データを一行づつに分割する為の文字列配列。
-            string[] splitStr = { System.Environment.NewLine };
+            string[] splitStr = { "\r\n" };
             string[] strTmp;
             // データを行ごとに分割する。
             strTmp = allFileDataText.Split(splitStr, StringSplitOptions.None);
@@ -1823,7 +1823,7 @@ namespace FX973_DeviceCommunication
 
                 // Keeps the first line and its two-character line break. The rest is rebuilt from
                 // the changed values.
-                int pos = fileContext.IndexOf(Environment.NewLine) + 2;
+                int pos = fileContext.IndexOf("\r\n") + 2;
                 fileContext = fileContext.Remove(pos, (fileContext.Length - pos));
 
                 string labelName = string.Empty;
@@ -1837,14 +1837,14 @@ namespace FX973_DeviceCommunication
                 {
                     labelName = labelNames["Channel1SettingTemp"];
                     strTmp = TemperatureConverter.GetTemperatureString(channelParameter.Channel1SettingTemp, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + Environment.NewLine;
+                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
                     // Log entries are collected first and written only after PutFileAllText
                     // returns, so a failed write logs nothing.
                     logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSettingTemp, strTmp, ChannelStatus.CH1));
 
                     labelName = labelNames["Channel1OperatePreset"];
                     strTmp = channelParameter.Channel1OperatePreset.ToString().PadLeft(2, '0');
-                    fileContext = fileContext + labelName + "=" + strTmp + Environment.NewLine;
+                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
                     logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingOperatePreset, strTmp, ChannelStatus.CH1));
 
                 }
@@ -1852,24 +1852,24 @@ namespace FX973_DeviceCommunication
                 {
                     labelName = labelNames["Channel2SettingTemp"];
                     strTmp = TemperatureConverter.GetTemperatureString(channelParameter.Channel2SettingTemp, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + Environment.NewLine;
+                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
                     logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSettingTemp, strTmp, ChannelStatus.CH2));
 
                     labelName = labelNames["Channel2OperatePreset"];
                     strTmp = channelParameter.Channel2OperatePreset.ToString().PadLeft(2, '0');
-                    fileContext = fileContext + labelName + "=" + strTmp + Environment.NewLine;
+                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
                     logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingOperatePreset, strTmp, ChannelStatus.CH2));
                 }
                 if (channelParameter.CH3_SetTemp_Changed == true)
                 {
                     labelName = labelNames["Channel3SettingTemp"];
                     strTmp = TemperatureConverter.GetTemperatureString(channelParameter.Channel3SettingTemp, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + Environment.NewLine;
+                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
                     logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSettingTemp, strTmp, ChannelStatus.CH3));
 
                     labelName = labelNames["Channel3OperatePreset"];
                     strTmp = channelParameter.Channel3OperatePreset.ToString().PadLeft(2, '0');
-                    fileContext = fileContext + labelName + "=" + strTmp + Environment.NewLine;
+                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
                     logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingOperatePreset, strTmp, ChannelStatus.CH3));
                 }
                 com.PutFileAllText(fileContext, FileTypeCode.Chn);
@@ -1900,7 +1900,7 @@ namespace FX973_DeviceCommunication
                 //読み込んだファイルを汎用ファイルフォーマットに変換  
                 String fileContext = allFileData.Substring(4);
 
-                int pos = fileContext.IndexOf(Environment.NewLine) + 2;
+                int pos = fileContext.IndexOf("\r\n") + 2;
                 fileContext = fileContext.Remove(pos, (fileContext.Length - pos));
 
                 string labelName = string.Empty;
@@ -1912,7 +1912,7 @@ namespace FX973_DeviceCommunication
                 {
                     labelName = labelNames["Channel1TempOffset"];
                     strTmp = TemperatureConverter.GetOffsetTemperatureString(channelParameter.Channel1TempOffset, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + Environment.NewLine;
+                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
                     logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingTempOffset, strTmp, ChannelStatus.CH1));
                 }
 
@@ -1920,7 +1920,7 @@ namespace FX973_DeviceCommunication
                 {
                     labelName = labelNames["Channel2TempOffset"];
                     strTmp = TemperatureConverter.GetOffsetTemperatureString(channelParameter.Channel2TempOffset, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + Environment.NewLine;
+                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
                     logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingTempOffset, strTmp, ChannelStatus.CH2));
                 }
 
@@ -1928,7 +1928,7 @@ namespace FX973_DeviceCommunication
                 {
                     labelName = labelNames["Channel3TempOffset"];
                     strTmp = TemperatureConverter.GetOffsetTemperatureString(channelParameter.Channel3TempOffset, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + Environment.NewLine;
+                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
                     logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingTempOffset, strTmp, ChannelStatus.CH3));
                 }
 
@@ -1962,7 +1962,7 @@ namespace FX973_DeviceCommunication
                 //読み込んだファイルを汎用ファイルフォーマットに変換  
                 String fileContext = allFileData.Substring(4);
 
-                int pos = fileContext.IndexOf(Environment.NewLine) + 2;
+                int pos = fileContext.IndexOf("\r\n") + 2;
                 fileContext = fileContext.Remove(pos, (fileContext.Length - pos));
 
                 string labelName = string.Empty;
@@ -1987,7 +1987,7 @@ namespace FX973_DeviceCommunication
                     strTmp = GetEnabledString(channelParameter.Channel3Sw);
                     logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSw, strTmp, ChannelStatus.CH3));
                 }
-                fileContext = fileContext + labelName + "=" + strTmp + Environment.NewLine;
+                fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
                 // Sent with an explicit length through PutFile, unlike the PutFileAllText calls
                 // used for the set temperatures and offsets.
                 com.PutFile(fileContext, FileTypeCode.Chn, fileContext.Length);
@@ -2007,7 +2007,7 @@ namespace FX973_DeviceCommunication
         /// <summary>
         /// Replaces the text between "key=" and the next line break. The first occurrence of key=
         /// is the one used, so a label that also appears inside another label followed by "=" would
-        /// match the wrong line. The value's line must end with Environment.NewLine.
+        /// match the wrong line. The value's line must end with "\r\n".
         /// </summary>
         private static String OverwriteSettingFromKey(String fileData, String key, String overwriteStr)
         {
@@ -2019,7 +2019,7 @@ namespace FX973_DeviceCommunication
             int setValueIndex = key.Length + fileData.IndexOf(key);
 
             //取得した文字列から改行文字のindexを取得して、指定範囲の文字列を置き換える
-            int replaceStrLen = fileData.Substring(setValueIndex).IndexOf(Environment.NewLine);
+            int replaceStrLen = fileData.Substring(setValueIndex).IndexOf("\r\n");
             // Only the old value is removed. The key and the line break stay where they are, so
             // the line count and line order never change, and the change loggers rely on that.
             fileData = fileData.Remove(setValueIndex, replaceStrLen);
@@ -2106,7 +2106,7 @@ namespace FX973_DeviceCommunication
         private static void OutputChangedSystemParameterLog(ISystemParameter systemParameter, IOperationLogger operationLogger, string originalData, string changedData)
         {
             //行単位で比較して違いがあれば操作ログ出力を行う
-            string[] splitStr = { System.Environment.NewLine };
+            string[] splitStr = { "\r\n" };
             var originalDataSplit = originalData.Split(splitStr, StringSplitOptions.None);
             var changedDataSplit = changedData.Split(splitStr, StringSplitOptions.None);
             Dictionary<string, string> labelNames = systemParameter.OutPutParameter;
@@ -2215,7 +2215,7 @@ namespace FX973_DeviceCommunication
         private static void OutputChangedChannelParameterLog(IChannelParameter channelParameter, IOperationLogger operationLogger, string originalData, string changedData)
         {
             //行単位で比較して違いがあれば操作ログ出力を行う
-            string[] splitStr = { System.Environment.NewLine };
+            string[] splitStr = { "\r\n" };
             var originalDataSplit = originalData.Split(splitStr, StringSplitOptions.None);
             var changedDataSplit = changedData.Split(splitStr, StringSplitOptions.None);
             Dictionary<string, string> labelNames = channelParameter.OutPutParameter;
@@ -2487,7 +2487,7 @@ namespace FX973_DeviceCommunication
         private static void OutputChangedAutoCalibChannelParameterLog(IChannelParameter channelParameter, IOperationLogger operationLogger, string originalData, string changedData)
         {
             //行単位で比較して違いがあれば操作ログ出力を行う
-            string[] splitStr = { System.Environment.NewLine };
+            string[] splitStr = { "\r\n" };
             var originalDataSplit = originalData.Split(splitStr, StringSplitOptions.None);
             var changedDataSplit = changedData.Split(splitStr, StringSplitOptions.None);
             Dictionary<string, string> labelNames = channelParameter.OutPutParameter;

@@ -135,6 +135,10 @@ namespace StationStandIn
             }
             data = entry.Reply.ToArray();
             sub = entry.SubStatus;
+            // Entries with the same address and selector are served in turn (the blocks of a
+            // longer reply, or a state that changes between polls).
+            _entries.Remove(entry);
+            _entries.Add(entry);
             return Ok;
         }
 
@@ -205,7 +209,18 @@ namespace StationStandIn
             file.PutText.Append(Encoding.ASCII.GetString(rest));
             if (file.PutText.Length >= file.PutSize)
             {
-                file.Text = file.PutText.ToString();
+                // The key=value lines sent replace the stored ones, so a file sent with only the
+                // changed lines keeps the others.
+                var lines = file.Text.Split(new[] { "\r\n" }, StringSplitOptions.None);
+                foreach (var put in file.PutText.ToString().Split(new[] { "\r\n" }, StringSplitOptions.None).Where(x => x.Contains("=")))
+                {
+                    var at = Array.FindIndex(lines, x => x.Split('=')[0] == put.Split('=')[0]);
+                    if (at >= 0)
+                    {
+                        lines[at] = put;
+                    }
+                }
+                file.Text = string.Join("\r\n", lines);
                 file.ReadOffset = 0;
                 file.PutSize = null;
             }
