@@ -176,7 +176,7 @@ namespace FX305_SolderingStationApp
 
               ClearAutoSaveTemp();
               return;
-            } else if (_statusModel.LastErrorStatus != ErrorStatus.Ok)
+            } else if (_statusModel.LastErrorStatus != ErrorStatus.NoError)
             {//本体エラー発生時
               // Clearing this flag allows the not-connected dialog to appear again on the next
               // port error.
@@ -199,7 +199,7 @@ namespace FX305_SolderingStationApp
               _autoCalibrationModel.CheckAutoCalState();
 
             }
-            else if (_statusModel.LastErrorStatus == ErrorStatus.Ok)
+            else if (_statusModel.LastErrorStatus == ErrorStatus.NoError)
             {//正常時
               // This runs only on the first Ok after a connection loss, and only when the runner
               // found the station on a different port than the saved one.
@@ -293,7 +293,7 @@ namespace FX305_SolderingStationApp
 
               // The result is awaited only while the station is running and not switching sensor
               // type.
-              if (isStable && _statusModel.OperationStatus == OperationStatusCode.Run && _statusModel.ChannelStatus != ChannelStatusCode.SwitchingSensorType)
+              if (isStable && _statusModel.OperationStatus == OperationStatusCode.Normal && _statusModel.ChannelStatus != ChannelStatusCode.SwitchingSensorType)
               {
                 _autoCalibrationModel.DisplayState = AutoCalibrationProgressState.AutoCalibrationResultWaiting;
               }

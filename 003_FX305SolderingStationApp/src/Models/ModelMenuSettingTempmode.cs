@@ -91,8 +91,8 @@ namespace FX305_SolderingStationApp.Models
         private void OnClickTempModeC(object obj)
         {
             // Expects the calibration limits to be in Fahrenheit when this runs.
-            ChangeTempMode(TempUnit.Centigrade);
-            _applicationSetting.TempUnit = TempUnit.Centigrade;
+            ChangeTempMode(TempUnit.Celsius);
+            _applicationSetting.TempUnit = TempUnit.Celsius;
             //The tempcalibration values are converted from farenheit to centigrade for displaying in UI.
             //To avoid round-off issues, following procedure is done for conversion
             int remainder = (_applicationSetting.TempCalibrationMaxLim * 10) / 9 % 2;

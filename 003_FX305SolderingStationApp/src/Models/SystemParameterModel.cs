@@ -148,8 +148,8 @@ namespace FX305_SolderingStationApp.Models
                 _passwordLock = value;
 
                 // Kept in step with the lock so the partial-lock options are enabled only for
-                // LockStatus.PartialLock.
-                IsPartialLockEnabled = (value == LockStatus.PartialLock) ? true : false;
+                // LockStatus.Partial.
+                IsPartialLockEnabled = (value == LockStatus.Partial) ? true : false;
                 OnPropertyChanged("PasswordLock");
             }
         }
@@ -218,7 +218,7 @@ namespace FX305_SolderingStationApp.Models
             {
                 _password = value;
                 // The checks run in order: null is accepted, then an A to F value, then a bar
-                // value only while PasswordLock is NoLock. PasswordLock must therefore be assigned
+                // value only while PasswordLock is Unlock. PasswordLock must therefore be assigned
                 // before Password for the bar rule to see it.
                 if (_password == null)
                 {
@@ -228,7 +228,7 @@ namespace FX305_SolderingStationApp.Models
                 {
                     HasPasswordError = false;
                 }
-                else if (_regexBar.IsMatch(_password) && PasswordLock == LockStatus.NoLock)
+                else if (_regexBar.IsMatch(_password) && PasswordLock == LockStatus.Unlock)
                 {
                     HasPasswordError = false;
                 }
@@ -292,8 +292,12 @@ namespace FX305_SolderingStationApp.Models
 
         }
 
+        /// <summary>
+        /// Sends the system parameters handed in as the command parameter.
+        /// </summary>
         private void OnSetSystemParameter(object obj)
         {
+            SetSystemParameter((ISystemParameter)obj);
         }
 
         public Action<ISystemParameter> SetTempMode { get; set; }

@@ -1,0 +1,20 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace FX305_DeviceCommunication.Exceptions
+{
+    /// <summary>
+    /// Signals a lost connection; it does not derive from CommunicationErrorException, so such
+    /// catches miss it.
+    /// </summary>
+    [Serializable]
+    public class DisconnectException : Exception
+    {
+        public DisconnectException() { }
+        public DisconnectException(string message) : base(message) { }
+        public DisconnectException(string message, Exception inner) : base(message, inner) { }
+        protected DisconnectException(
+            SerializationInfo info,
+            StreamingContext context) : base(info, context) { }
+    }
+}

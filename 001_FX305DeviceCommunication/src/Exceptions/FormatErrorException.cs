@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace FX305_DeviceCommunication.Exceptions
+{
+    /// <summary>
+    /// Raised when a reply frame has an invalid format.
+    /// </summary>
+    [Serializable]
+    public class FormatErrorException : CommunicationErrorException
+    {
+        public FormatErrorException() { }
+        public FormatErrorException(string message) : base(message) { }
+        public FormatErrorException(string message, Exception innerException) : base(message, innerException) { }
+        protected FormatErrorException(SerializationInfo info, StreamingContext context)
+            : base(info, context) { }
+    }
+}
