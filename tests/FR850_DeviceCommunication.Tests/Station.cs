@@ -94,6 +94,7 @@ namespace FR850_DeviceCommunication.Tests
             _worker?.Join();
             Device.Dispose();
             Line.Dispose();
+            Directory.Delete(LogFolder, true);
         }
     }
 }
