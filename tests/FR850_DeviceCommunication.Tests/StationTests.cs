@@ -97,6 +97,18 @@ namespace FR850_DeviceCommunication.Tests
         }
 
         [Fact]
+        public void AutoCalibrationReading_IsFetchedWhenTheStationReportsIt()
+        {
+            // The operation status reply says something changed (sub status FF); 0800 names the measured temperature.
+            var dataFile = Station.DataFileWith("0000 -", "0000/FF -", "0800 - 0 \\x04\\x01Sys", "0800 - 0 \\x05\\x01");
+            using (var s = new Station(dataFile).Run(x => x.Modify.MeasurementTemperature != null))
+            {
+                Assert.Equal("0352C", s.Modify.MeasurementTemperature);
+                Assert.Contains("STATION-01 AutoCal Measure Temp=0352C Station", s.OperationLog);
+            }
+        }
+
+        [Fact]
         public void StationErrorStatus_ReachesTheCallerAndTheLog()
         {
             // The channel status reply reports an error (sub status 80); the library asks FFFF which one.
