@@ -1,6 +1,8 @@
 using FX305_DeviceCommunication;
 using FX305_DeviceCommunication.CodeDefinitions;
 using FX305_SolderingStationApp.Interface;
+using FX305_SolderingStationApp.Dialogs;
+using FX305_SolderingStationApp.Models;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows;
@@ -245,9 +247,119 @@ namespace FX305_SolderingStationApp
 
         public void Dispose() { }
 
+        /// <summary>
+        /// The graph can be opened once the status display is loaded; StatusModel starts with the
+        /// graph counted as running.
+        /// </summary>
         private void UserControlStatus_Loaded(object sender, RoutedEventArgs e)
 		{
+			((ViewModel)DataContext).StatusModel.IsRunningShowGraph = false;
+		}
 
+		private void MenuExit_Click(object sender, RoutedEventArgs e)
+		{
+			if (new ExitDialog { Owner = this }.ShowDialog() == true)
+				Close();
+		}
+
+		private void MenuVersionInfo_Click(object sender, RoutedEventArgs e)
+		{
+			new VerInfo { Owner = this }.ShowDialog();
+		}
+
+		/// <summary>
+		/// The new station password is sent through SetSystemParameterCommand with the other
+		/// system parameters unchanged.
+		/// </summary>
+		private void MenuChangePassword_Click(object sender, RoutedEventArgs e)
+		{
+			var dialog = new ChangePasswordDialog(Properties.Resources.Dialog_ChangePassword) { Owner = this };
+			if (dialog.ShowDialog() != true)
+				return;
+			SystemParameterModel sendModel = viewModel.SystemParameterModel.Clone();
+			sendModel.Password = dialog.Password;
+			if (sendModel.HasPasswordError)
+			{
+				viewModel.ChannelParameterModel.ShowParameterErrorDialog(this);
+				return;
+			}
+			viewModel.SystemParameterModel.SetSystemParameterCommand.Execute(sendModel);
+		}
+
+		private bool SelectFolder(string caption, string location, out string path)
+		{
+			var selector = new FileLocationSelector(caption, location) { Owner = this };
+			bool isSelected = selector.ShowDialog() == true;
+			path = selector.Path;
+			return isSelected;
+		}
+
+		private void MenuParameterFileLocation_Click(object sender, RoutedEventArgs e)
+		{
+			ModelMenuManagement menu = viewModel.ModelMenuManagement;
+			if (SelectFolder(Properties.Resources.Menu_Management_FileStorageLocation_ParameterSettingFile, menu.ParameterFile, out string path))
+				menu.ParameterFile = path;
+		}
+
+		private void MenuAutoCalResultFileLocation_Click(object sender, RoutedEventArgs e)
+		{
+			ModelMenuManagement menu = viewModel.ModelMenuManagement;
+			if (SelectFolder(Properties.Resources.Menu_Management_FileStorageLocation_AutomaticCalibrationResultFile, menu.AutoCalResultFile, out string path))
+				menu.AutoCalResultFile = path;
+		}
+
+		private void MenuSensorTemperatureFileLocation_Click(object sender, RoutedEventArgs e)
+		{
+			ModelMenuManagement menu = viewModel.ModelMenuManagement;
+			if (SelectFolder(Properties.Resources.Menu_Management_FileStorageLocation_TipTemperatureMonitorFile, menu.SensorTemperatureFile, out string path))
+				menu.SensorTemperatureFile = path;
+		}
+
+		private void MenuFileDivisionInterval_Click(object sender, RoutedEventArgs e)
+		{
+			ModelMenuManagement menu = viewModel.ModelMenuManagement;
+			var dialog = new FileDivisionIntervalDialog(Properties.Resources.Menu_Management_TipTemperatureMoniterFileSplitInterval, menu.SensorTempFileDivisionInterval) { Owner = this };
+			if (dialog.ShowDialog() == true)
+				menu.SensorTempFileDivisionInterval = dialog.DivisionInterval;
+		}
+
+		/// <summary>
+		/// The running flags are set while a setting dialog is open: they lock the other setting
+		/// functions and tell LogicModel which dialog to close after a connection reset.
+		/// </summary>
+		private void ButtonOffsetChange_Click(object sender, RoutedEventArgs e)
+		{
+			viewModel.StatusModel.IsRunningChangeOffSet = true;
+			new OffsetChangeDialog { Owner = this, DataContext = viewModel }.ShowDialog();
+			viewModel.StatusModel.IsRunningChangeOffSet = false;
+			viewModel.ChannelParameterModel.IsOffsetDialogEnabled = false;
+		}
+
+		private void ButtonParameterSetting_Click(object sender, RoutedEventArgs e)
+		{
+			viewModel.StatusModel.IsRunningParameterSetting = true;
+			new ParameterSettingDialog { Owner = this, DataContext = viewModel }.ShowDialog();
+			viewModel.StatusModel.IsRunningParameterSetting = false;
+			viewModel.SystemParameterModel.IsParameterSettingDialogEnabled = false;
+		}
+
+		private void ButtonAutoCalibration_Click(object sender, RoutedEventArgs e)
+		{
+			viewModel.StatusModel.IsRunningAutoCal = true;
+			new AutoCalibrationDialog { Owner = this, DataContext = viewModel }.ShowDialog();
+			viewModel.StatusModel.IsRunningAutoCal = false;
+		}
+
+		/// <summary>
+		/// The graph stays open beside the main window, so setting functions can run while it
+		/// shows the temperatures.
+		/// </summary>
+		private void ButtonGraphDisplay_Click(object sender, RoutedEventArgs e)
+		{
+			viewModel.StatusModel.IsRunningShowGraph = true;
+			var dialog = new GraphDisplayDialog { Owner = this, DataContext = viewModel };
+			dialog.Closed += (o, args) => viewModel.StatusModel.IsRunningShowGraph = false;
+			dialog.Show();
 		}
 
 	}

@@ -844,8 +844,16 @@ namespace FX305_SolderingStationApp.Dialogs
 			}
 		}
 
+		/// <summary>
+		/// Values edited here and not yet sent are offered for sending before the dialog closes.
+		/// </summary>
 		private void ButtonClose_Click(object sender, RoutedEventArgs e)
 		{
+			if (IsParametersChanged(_viewModel.SystemParameterModel, _viewModel.ChannelParameterModel, _viewModel.StatusModel)
+				&& new SaveDialog { Owner = this }.ShowDialog() == true)
+			{
+				ButtonConfirm_Click(sender, e);
+			}
 			Close();
 		}
 

@@ -48,7 +48,18 @@ namespace FX305_SolderingStationApp.Models
 			}
 		}
 
-		public ICommand SaveCommand => _saveCommand ?? (_saveCommand = new DelegateCommand { ExecuteHandler = _ => Save() });
+		/// <summary>
+		/// OK of the setting dialogs: writes the values back and closes the dialog given as the
+		/// command parameter.
+		/// </summary>
+		public ICommand SaveCommand => _saveCommand ?? (_saveCommand = new DelegateCommand
+		{
+			ExecuteHandler = dialog =>
+			{
+				Save();
+				(dialog as System.Windows.Window)?.Close();
+			}
+		});
 
 		/// <summary>
 		/// Drops the edits, so every value shows the saved setting again.
