@@ -57,9 +57,18 @@ namespace FX305_SolderingStationApp.Models
 			ExecuteHandler = dialog =>
 			{
 				Save();
-				(dialog as System.Windows.Window)?.Close();
+				if (dialog != null)
+					CloseDialog(dialog);
 			}
 		});
+
+		/// <summary>
+		/// Apart from SaveCommand, so that saving runs where no WPF can be loaded (tests under Mono).
+		/// </summary>
+		private static void CloseDialog(object dialog)
+		{
+			(dialog as System.Windows.Window)?.Close();
+		}
 
 		/// <summary>
 		/// Drops the edits, so every value shows the saved setting again.

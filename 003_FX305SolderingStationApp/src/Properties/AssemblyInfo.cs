@@ -1,5 +1,4 @@
 using System.Reflection;
-using System.Windows;
 
 [assembly: AssemblyTitle("FX305_SolderingStationApp")]
 [assembly: AssemblyProduct("FX-305 Soldering Station Application")]
@@ -7,4 +6,3 @@ using System.Windows;
 [assembly: AssemblyCopyright("Copyright (C) 2020")]
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: AssemblyFileVersion("1.0.0.0")]
-[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
