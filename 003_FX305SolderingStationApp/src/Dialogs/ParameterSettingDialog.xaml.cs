@@ -494,7 +494,7 @@ namespace FX305_SolderingStationApp.Dialogs
 
 		/// <summary>
 		/// Runs as soon as the selection changes, before Confirm, and sets the maximum on both the
-		/// dialog copy and the view model. SettingTemp is not clamped here. SelectedValue is an
+		/// dialog copy and the view model. SettingTemp is not clamped here. SelectedItem is an
 		/// object and may be null while items load, which is why it is checked first. The values
 		/// are PLT 530 or 990, 75 500 or 940, and 100 450 or 850; any unit other than Celsius takes
 		/// the second value.
@@ -502,7 +502,8 @@ namespace FX305_SolderingStationApp.Dialogs
 		private void PotSize_Changed(object sender, SelectionChangedEventArgs e)
 		{
 			//Set the maximum temperature when changing the pot size
-			object potsize = comboBoxMenuSolderPotSize.SelectedValue;
+			// The selected value is the pot size text the model holds; the size is the item's key.
+			object potsize = (comboBoxMenuSolderPotSize.SelectedItem as KeyValuePair<SolderPotSize, string>?)?.Key;
 			if (potsize == null)
 				return;
 			SolderPotSize size;
