@@ -28,6 +28,7 @@ namespace FX305_SolderingStationApp.Models
 		private string _settingTempOffset;
 		private bool _isOffsetDialogEnabled;
 		private bool _canSelectPresetButton;
+		private object _offsetDialog;
 		private DelegateCommand _setTempOffsetCommand;
 		private DelegateCommand _selectPresetCommand;
 
@@ -131,8 +132,11 @@ namespace FX305_SolderingStationApp.Models
 			set { _isOffsetDialogEnabled = value; OnPropertyChanged(); }
 		}
 
-		/// <summary>The open offset change dialog, owner of the notices SetTempOffsetCommand shows.</summary>
-		public Window OffsetDialog { get; set; }
+		/// <summary>
+		/// The open offset change dialog, owner of the notices SetTempOffsetCommand shows (kept in an
+		/// object field, so the model also loads where WPF cannot, as under Mono).
+		/// </summary>
+		public Window OffsetDialog { get => (Window)_offsetDialog; set => _offsetDialog = value; }
 
 		public bool CanSelectPresetButton
 		{
