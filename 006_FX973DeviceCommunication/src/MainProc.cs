@@ -469,11 +469,6 @@ namespace FX973_DeviceCommunication
                     SubStatusErrorException sse = ex as SubStatusErrorException;
                     if (sse != null)
                     {
-                        // A sub-status error only changes the channel state when the previous pass
-                        // left an error; after a clean pass it is ignored and LastErrorStatus
-                        // stays NONE.
-                        if (_operationStatus.LastErrorStatus != ErrorStatus.NONE)
-                        {
                             ChannelStatus? channel = sse.ChannelStatus;
                            if (channel.HasValue)
                             {
@@ -600,11 +595,6 @@ namespace FX973_DeviceCommunication
                                 }
 
                             }
-                        }
-                        else
-                        {
-                            _operationStatus.LastErrorStatus = ErrorStatus.NONE;
-                        }
                     }
 
                     // Any error still standing forces the grip IDs and all sensor temperatures to

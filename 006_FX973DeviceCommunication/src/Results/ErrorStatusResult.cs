@@ -43,8 +43,8 @@ namespace FX973_DeviceCommunication.Results
 
             ErrorString = GetString(DataBytes, 2, 16);
 
-            // Spaces are removed before the text is compared. An unknown text leaves Error at its
-            // default, but ErrorString is still set.
+            // Spaces are removed before the text is compared. An unknown text maps to NONE, but
+            // ErrorString is still set.
             switch (ErrorString)
             {
                 case "SENSOR_ERR" : Error = ErrorStatus.SENSOR;    break;
@@ -54,6 +54,7 @@ namespace FX973_DeviceCommunication.Results
                 case "H-DRIVE_ERR": Error = ErrorStatus.H_DRIVE;   break;
                 case "SYSTEM_ERR" : Error = ErrorStatus.SYSTEM;    break;
                 case "TRIGGER_ERR": Error = ErrorStatus.TRIGGER;   break;
+                default           : Error = ErrorStatus.NONE;      break;
             }
         }
 
