@@ -169,6 +169,11 @@ namespace FX973_DeviceCommunication.Tests
             {
                 Assert.Equal(("0352C", "0.52", ChannelStatus.CH1), (s.Modify.MeasurementTemperature, s.Modify.LeakVolt, s.Modify.MeasureChannel));
                 Assert.Contains("AutoCal Measure Temp=0352C Station", s.OperationLog);
+                // The offset the calibration found is written and logged as such.
+                s.Channel.Channel1TempOffset = 4;
+                s.Channel.SetAutoCalibChannelParameter(s.Channel);
+                Assert.Contains("\r\nChannel1TempOffset= 004C\r\n", s.StationFiles());
+                Assert.Contains("AutoCal Ch1,Temp Offset= 004C PC", s.OperationLog);
             }
         }
 
