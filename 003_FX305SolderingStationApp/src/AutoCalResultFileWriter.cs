@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using FX305_DeviceCommunication;
@@ -20,6 +21,9 @@ namespace FX305_SolderingStationApp
 		private const string Header = "Station ID,Date,Result,Setting temperature,Calibration range,Temperature before,Temperature after,"
 			+ "Offset before,Offset after,Leak voltage,Tip to ground resistance,Tip change,Solder type,Pot size,Life timer";
 
+		/// <summary>The date column, as AutoCalibrationModel.DisplayTime holds the end of a run.</summary>
+		public const string DateFormat = "yyyy/MM/dd HH:mm:ss";
+
 		private readonly string _folder;
 
 		private AutoCalResultFileWriter(string folder)
@@ -39,11 +43,13 @@ namespace FX305_SolderingStationApp
 		/// </summary>
 		public void Write(string id, int settingTemp, AutoCalibrationModel model, TempUnit unit, string solderType, string potSize, string lifeTimerOrOff)
 		{
-			var date = DateTime.TryParse(model.DisplayTime, out var displayed) ? displayed : DateTime.Now;
+			var date = DateTime.TryParseExact(model.DisplayTime, DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out var displayed)
+				? displayed
+				: DateTime.Now;
 			var fields = new[]
 			{
 				id,
-				date.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
+				date.ToString(DateFormat, CultureInfo.InvariantCulture),
 				model.Result,
 				TemperatureConverter.GetTemperatureString(settingTemp, unit),
 				model.AutoCalibrationSetting.TempCalibrationMinLim + "/" + model.AutoCalibrationSetting.TempCalibrationMaxLim,

@@ -166,7 +166,7 @@ namespace FX305_SolderingStationApp.Models
 		private void EndRun(string result)
 		{
 			Result = result;
-			DisplayTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+			DisplayTime = DateTime.Now.ToString(AutoCalResultFileWriter.DateFormat, System.Globalization.CultureInfo.InvariantCulture);
 			_stableReadings = 0;
 			DisplayState = AutoCalibrationProgressState.CalibrationResultDisplayed;
 		}
