@@ -42,7 +42,20 @@ namespace FX305_SolderingStationApp
 			return new ApplicationSettingReaderWriter(portName, stationId);
 		}
 
-		public string PortName { get => Get(nameof(PortName), _portName); set => Set(nameof(PortName), value); }
+		/// <summary>
+		/// The port of this setting; a port set on a station's file is also kept in the common file,
+		/// whose port the next start tries first.
+		/// </summary>
+		public string PortName
+		{
+			get { return Get(nameof(PortName), _portName); }
+			set
+			{
+				Set(nameof(PortName), value);
+				if (Path.GetFileNameWithoutExtension(LocalSettingFilePath) != FileNamePrefix)
+					Create(string.Empty, string.Empty).PortName = value;
+			}
+		}
 		public int ConnectionTimeout { get => GetInt(nameof(ConnectionTimeout), 1000); set => Set(nameof(ConnectionTimeout), value); }
 		public ApplicationLocale Locale { get => GetEnum(nameof(Locale), ApplicationLocale.en); set => Set(nameof(Locale), value); }
 		public bool IsSettingLocale => _values.ContainsKey(nameof(Locale));

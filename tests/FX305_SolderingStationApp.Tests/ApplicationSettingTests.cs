@@ -90,6 +90,28 @@ namespace FX305_SolderingStationApp.Tests
 		}
 
 		[Fact]
+		public void PortSetOnAStationFileIsTheNextStartsPort()
+		{
+			var common = ApplicationSettingReaderWriter.Create(string.Empty, string.Empty);
+			var saved = common.IsLocalSettingFileExist ? common.LocalsettingFileData : null;
+			try
+			{
+				using (var folder = new TestFolder())
+				{
+					folder.Setting.PortName = "COMNEXT";
+					Assert.Equal("COMNEXT", ApplicationSettingReaderWriter.Create(string.Empty, string.Empty).PortName);
+				}
+			}
+			finally
+			{
+				if (saved == null)
+					File.Delete(common.LocalSettingFilePath);
+				else
+					common.ForceSaveLocalSettingFile(saved);
+			}
+		}
+
+		[Fact]
 		public void DialogEditsStayOnTheCloneUntilSaved()
 		{
 			using (var folder = new TestFolder())
