@@ -19,6 +19,7 @@ namespace FX305_DeviceCommunication
                 _log.DefaultFileLogWriter.Location = Microsoft.VisualBasic.Logging.LogFileLocation.Custom;
                 _log.DefaultFileLogWriter.CustomLocation = logFilePath;
                 // Mono's file log writer does not create the folder it writes to.
+                System.IO.Directory.CreateDirectory(logFilePath);
                 // Assumes the trace source already has at least two listeners, with the file
                 // writer at index 1. Otherwise this throws.
                 _log.TraceSource.Listeners[1].TraceOutputOptions = TraceOptions.DateTime;
