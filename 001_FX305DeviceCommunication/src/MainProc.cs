@@ -270,7 +270,7 @@ namespace FX305_DeviceCommunication
                     {
                         //エラー：ここには来ないはず
                         _operationStatus.LastErrorStatus = ErrorStatus.PortError;
-                        // An unexpected sub status marks the link NOT_CONNECT and skips the rest
+                        // An unexpected sub status marks the link PortError and skips the rest
                         // of this cycle without resetting disconnectCnt.
                         continue;
                     }
@@ -315,7 +315,7 @@ namespace FX305_DeviceCommunication
                     disconnectCnt++;
                     if (disconnectCnt < 2)
                     {
-                        //切断に失敗したことがない場合は状態をNOT_CONNECTにしない
+                        //切断に失敗したことがない場合は状態をPortErrorにしない
                         continue;
                     }
 

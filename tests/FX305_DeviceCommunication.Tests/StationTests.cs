@@ -81,6 +81,22 @@ namespace FX305_DeviceCommunication.Tests
         }
 
         [Fact]
+        public void TempMode_SendsTheUnit()
+        {
+            // The stand-in does not convert its channel temperatures to the new unit, so they are left out here.
+            var dataFile = Station.DataFileWith("SettingTemp=0350C\n", "", "TempOffset= 000C\n", "", "Preset1=0300C\n", "",
+                "Preset2=0330C\n", "", "Preset3=0360C\n", "", "Preset4=0400C\n", "", "Preset5=0450C\n", "");
+            using (var s = new Station(dataFile).Run(Station.Polled))
+            {
+                s.System.TempUnit = TempUnit.Fahrenheit;
+                s.System.SetTempMode(s.System);
+                var system = new SystemParameter();
+                FileResultConverter.FileResultSystemParameterConver(FxCommunicatorAdapter.Create(s.Fx, s.Logger), system);
+                Assert.Equal((TempUnit.Fahrenheit, TempUnit.Fahrenheit), (system.TempUnit, s.System.TempUnit));
+            }
+        }
+
+        [Fact]
         public void AutoCalibrationReadings_AreFetchedWhenTheStationReportsThem()
         {
             // The operation status reply says something changed (sub status FF); 0800 names the measured temperature.
