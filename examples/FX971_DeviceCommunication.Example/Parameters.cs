@@ -1,12 +1,20 @@
-// Plain settings objects the library's caller hands in: each key in the station's files is the
-// property's own name, and the ranges follow the unit.
+// Plain objects the library's caller hands in: the settings (each key in the station's files is the
+// property's own name, and the ranges follow the unit) and the logger.
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using FX971_DeviceCommunication.CodeDefinitions;
 using FX971_DeviceCommunication.Interface;
 
 namespace FX971_DeviceCommunication.Example
 {
+    /// <summary>Hands the library's log (frames written and read, file transfers) on to Trace.</summary>
+    public class TraceLogger : IDeviceCommunicationLogger
+    {
+        public void Debug(object message) => Trace.WriteLine(message, "Debug");
+        public void Info(object message) => Trace.WriteLine(message, "Info");
+    }
+
     public class SystemParameter : ISystemParameter
     {
         public bool IsSleepEnabled { get; set; }

@@ -1,8 +1,6 @@
 // Reads the FX971's system and channel settings from the station on the given port, changes one
 // of each, writes them back, reads them again, and converts them to parameter-file text and back.
 using System;
-using System.Diagnostics;
-using System.IO;
 using FX971_DeviceCommunication.CodeDefinitions;
 
 namespace FX971_DeviceCommunication.Example
@@ -11,7 +9,7 @@ namespace FX971_DeviceCommunication.Example
     {
         private static void Main(string[] args)
         {
-            var logger = LoggerGetter.Get(Path.GetTempPath(), SourceLevels.Verbose);
+            var logger = new TraceLogger();
             using (var device = DeviceCommunicator.Create(logger, args[0], 2000))
             {
                 var adapter = FxCommunicatorAdapter.Create(new FxCommunicator(device), logger);

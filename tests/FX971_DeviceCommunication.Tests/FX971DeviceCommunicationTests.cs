@@ -1,7 +1,6 @@
 // 002's jobs: the serial link, the system and channel settings files through the station
 // stand-in, and the parameter-file text without the station; then the file rules' error paths.
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using FX971_DeviceCommunication.CodeDefinitions;
@@ -14,7 +13,7 @@ namespace FX971_DeviceCommunication.Tests
 {
     public class FX971DeviceCommunicationTests
     {
-        private static readonly IDeviceCommunicationLogger Logger = LoggerGetter.Get(Path.GetTempPath(), SourceLevels.Off);
+        private static readonly IDeviceCommunicationLogger Logger = new TraceLogger();
 
         private static readonly string DataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fx971.txt");
 
