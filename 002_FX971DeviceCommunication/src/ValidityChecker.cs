@@ -14,7 +14,6 @@ namespace FX971_DeviceCommunication
         /// </summary>
         private static readonly Dictionary<FxCommandCode, FxCommandResponseCode> FxCommandMap = new Dictionary<FxCommandCode, FxCommandResponseCode>
         {
-            {FxCommandCode.NOP, FxCommandResponseCode.NOP_RET},
             {FxCommandCode.GET, FxCommandResponseCode.GET_RET},
             {FxCommandCode.PUT, FxCommandResponseCode.PUT_RET},
         };

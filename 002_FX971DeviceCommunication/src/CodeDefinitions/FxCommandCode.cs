@@ -5,7 +5,6 @@ namespace FX971_DeviceCommunication.CodeDefinitions
     /// </summary>
     public enum FxCommandCode
     {
-        NOP = 0x10,
         GET = 0x54,
         PUT = 0x98,
     }

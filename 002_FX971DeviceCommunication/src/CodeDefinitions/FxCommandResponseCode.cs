@@ -5,7 +5,6 @@ namespace FX971_DeviceCommunication.CodeDefinitions
     /// </summary>
     public enum FxCommandResponseCode
     {
-        NOP_RET = 0x11,
         GET_RET = 0x55,
         PUT_RET = 0x99,
     }
