@@ -12,7 +12,6 @@ namespace FX305_DeviceCommunication.Exceptions
     {
         public CommunicationErrorException() { }
         public CommunicationErrorException(string message) : base(message) { }
-        public CommunicationErrorException(string message, Exception inner) : base(message, inner) { }
 
         /// <summary>
         /// Constructor needed to rebuild the exception during deserialization.

@@ -9,9 +9,7 @@ namespace FX305_DeviceCommunication.Exceptions
     [Serializable]
     public class DeviceIdCheckErrorException : Exception
     {
-        public DeviceIdCheckErrorException() { }
         public DeviceIdCheckErrorException(string message) : base(message) { }
-        public DeviceIdCheckErrorException(string message, Exception inner) : base(message, inner) { }
         protected DeviceIdCheckErrorException(
             SerializationInfo info,
             StreamingContext context) : base(info, context) { }

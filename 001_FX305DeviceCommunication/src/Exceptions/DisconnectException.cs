@@ -10,9 +10,7 @@ namespace FX305_DeviceCommunication.Exceptions
     [Serializable]
     public class DisconnectException : Exception
     {
-        public DisconnectException() { }
         public DisconnectException(string message) : base(message) { }
-        public DisconnectException(string message, Exception inner) : base(message, inner) { }
         protected DisconnectException(
             SerializationInfo info,
             StreamingContext context) : base(info, context) { }

@@ -10,8 +10,6 @@ namespace FX305_DeviceCommunication.Exceptions
     public class FormatErrorException : CommunicationErrorException
     {
         public FormatErrorException() { }
-        public FormatErrorException(string message) : base(message) { }
-        public FormatErrorException(string message, Exception innerException) : base(message, innerException) { }
         protected FormatErrorException(SerializationInfo info, StreamingContext context)
             : base(info, context) { }
     }
