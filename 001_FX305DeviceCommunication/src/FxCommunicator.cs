@@ -16,12 +16,9 @@ namespace FX305_DeviceCommunication
         /// </summary>
         private readonly IDeviceCommunicator _communicator;
 
-        public string PortName { get; set; }
-
-        public FxCommunicator(IDeviceCommunicator deviceCommunicator, string portName)
+        public FxCommunicator(IDeviceCommunicator deviceCommunicator)
         {
             _communicator = deviceCommunicator;
-            PortName = portName;
         }
 
         public string GetConnectedPortName()

@@ -18,12 +18,9 @@ namespace FX305_DeviceCommunication
         {
             return new FxCommunicatorAdapter(com, logger);
         }
-        public string PortName { get; }
-
         private readonly IFxCommunicator _com;
         private readonly IDeviceCommunicationLogger _logger;
         private const int BlockSize = 128;
-        private const int DataSizeLength = 4;
         /// <summary>
         /// Serialises all station traffic through this adapter, so multi-block file transfers are
         /// never interleaved with other commands from this instance.
@@ -34,8 +31,6 @@ namespace FX305_DeviceCommunication
         {
             _logger = logger;
             _com = com;
-
-            PortName = _com.PortName;
         }
 
         public string GetConnectedPortName()

@@ -75,7 +75,7 @@ namespace FX305_SolderingStationApp
 					return false;
 				}
 
-				var mainProc = MainProc.Create(new FxCommunicator(_communicator, portName), _logger, _sensorTemperature, _status,
+				var mainProc = MainProc.Create(new FxCommunicator(_communicator), _logger, _sensorTemperature, _status,
 					_channelParameter, _systemParameter, _autoCalibration, _modifyResult);
 				var tokenSource = new CancellationTokenSource();
 				_tokenSource = tokenSource;

@@ -23,7 +23,7 @@ namespace FX305_DeviceCommunication.Example
             var modify = new ModifyResultNotifyPropertyChanged();
             var system = new SystemParameter();
             var channel = new ChannelParameter();
-            var main = MainProc.Create(new FxCommunicator(device, port), logger, temperatures, status, channel,
+            var main = MainProc.Create(new FxCommunicator(device), logger, temperatures, status, channel,
                 system, new AutoCalibration(), modify);
 
             var tokenSource = new CancellationTokenSource();

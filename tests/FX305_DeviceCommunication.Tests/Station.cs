@@ -46,7 +46,7 @@ namespace FX305_DeviceCommunication.Tests
             Line = new VirtualLine("fx305", dataFile);
             Logger = LoggerGetter.Get(LogFolder, SourceLevels.Verbose);
             Device = DeviceCommunicator.Create(Logger, Line.Port, 500);
-            Fx = new FxCommunicator(Device, Line.Port);
+            Fx = new FxCommunicator(Device);
             Main = MainProc.Create(Fx, Logger, Temperatures, Status, Channel, System, new AutoCalibration(), Modify);
         }
 

@@ -22,7 +22,7 @@ namespace FX305_DeviceCommunication.Tests
             var channel = new ChannelParameter { TempUnit = TempUnit.Fahrenheit, SettingTemp = 700, TempOffset = -12, Preset1 = 450,
                 Preset2 = 500, Preset3 = 600, Preset4 = 800, Preset5 = 990, IsPreset2Enabled = true };
             // MainProc hands out the converters; nothing here reaches the line.
-            MainProc.Create(new FxCommunicator(null, "none"), LoggerGetter.Get(Path.GetTempPath(), SourceLevels.Off),
+            MainProc.Create(new FxCommunicator(null), LoggerGetter.Get(Path.GetTempPath(), SourceLevels.Off),
                 new SensorTemperatureNotifyPropertyChanged(), new StationStatus(), channel, system, new AutoCalibration(),
                 new ModifyResultNotifyPropertyChanged());
             var text = channel.WriteParameterSaveFile(channel, system.WriteParameterSaveFile(system, Template.Of(system.OutPutParameter, channel.OutPutParameter)));

@@ -8,8 +8,6 @@ namespace FX305_DeviceCommunication.Interface
     /// </summary>
     public interface IFxCommunicator
     {
-        string PortName { get; }
-
         #region gets and puts methods
 
         OperationStatusResult GetOperationStatus();
