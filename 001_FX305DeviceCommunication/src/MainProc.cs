@@ -10,7 +10,7 @@ namespace FX305_DeviceCommunication
     /// <summary>
     /// 定常プロセスの処理
     /// </summary>
-    public class MainProc : IMainProc
+    public class MainProc
     {
         #region メンバー変数
 
