@@ -80,11 +80,6 @@ namespace FX305_DeviceCommunication.Example
 
     public class AutoCalibration : IAutoCalibration
     {
-        public AutoCalibrationProgressState DisplayState { get; set; }
-        public string DisplayTime { get; set; }
-        public string Result { get; set; }
-        public int? MeasurementTemp { get; set; }
-        public int? Offset { get; set; }
         public void CheckAutoCalState()
         {
         }
