@@ -16,7 +16,7 @@ namespace FX973_DeviceCommunication
         /// </summary>
         private readonly IDeviceCommunicator _communicator;
 
-        public string PortName { get; set; }
+        public string PortName { get; }
 
         public FxCommunicator(IDeviceCommunicator deviceCommunicator, string portName)
         {
