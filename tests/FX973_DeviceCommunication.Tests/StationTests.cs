@@ -42,7 +42,7 @@ namespace FX973_DeviceCommunication.Tests
         [Fact]
         public void PortSearch_GivesUpOnAnotherModel()
         {
-            using (var s = new Station(Station.DataFileWith("FX973       STATION", "FX972       STATION")).Run(x => false, true))
+            using (var s = new Station(Station.DataFileWith("FX973       STATION", "OTHER       STATION")).Run(x => false, true))
             {
                 Assert.Null(s.Stopped);
                 Assert.True(s.Cancel.IsCancellationRequested);
