@@ -64,7 +64,6 @@ namespace FX305_SolderingStationApp
 		/// </summary>
 		public IApplicationSetting AplicationSetting => ModelMenuManagement.AppSetting;
 
-		public Action CloseTempChangeDialog { set => _logicModel.CloseTempChangeDialog = value; }
 		public Action CloseOffsetChangeDialog { set => _logicModel.CloseOffsetChangeDialog = value; }
 		public Action CloseParameterSettingDialog { set => _logicModel.CloseParameterSettingDialog = value; }
 
