@@ -11,10 +11,11 @@ namespace FX305_SolderingStationApp.Tests
 {
 	public class MainProcRunnerTests
 	{
-		private static MainProcRunner CreateRunner(TestFolder folder, StatusModel status, SensorTemperatureNotifyPropertyChanged temperatures)
+		private static MainProcRunner CreateRunner(TestFolder folder, StatusModel status, SensorTemperatureNotifyPropertyChanged temperatures,
+			ChannelParameterModel channel = null)
 		{
 			return MainProcRunner.Create(LoggerGetter.Get(Path.Combine(folder.Path, "log"), SourceLevels.Off), folder.Setting,
-				temperatures, status, new ChannelParameterModel(), new SystemParameterModel(),
+				temperatures, status, channel ?? new ChannelParameterModel(), new SystemParameterModel(),
 				new AutoCalibrationModel(folder.Setting), new ModifyResultNotifyPropertyChanged());
 		}
 
@@ -34,6 +35,35 @@ namespace FX305_SolderingStationApp.Tests
 					for (var i = 0; i < 50 && temperatures.TemperatureList == null; i++)
 						Thread.Sleep(100);
 					Assert.Equal(new[] { "0349C", "0350C", "0352C", "0351C" }, temperatures.TemperatureList);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A preset button sends the channel settings with that preset running at its temperature;
+		/// a new connection reads them back.
+		/// </summary>
+		[Fact]
+		public void PresetButtonRunsThePresetOnTheStation()
+		{
+			using (var folder = new TestFolder())
+			using (var line = new VirtualLine("fx305"))
+			{
+				var channel = new ChannelParameterModel();
+				using (var runner = CreateRunner(folder, new StatusModel(), new SensorTemperatureNotifyPropertyChanged(), channel))
+				{
+					Assert.True(runner.Run(line.Port));
+					Assert.Equal(0, channel.OperatePreset);
+
+					channel.SelectPresetCommand.Execute("2");
+					Assert.True(runner.Run(line.Port));
+					Assert.Equal(0, channel.OperatePreset);
+
+					channel.CanSelectPresetButton = true;
+					channel.SelectPresetCommand.Execute("2");
+					Assert.True(runner.Run(line.Port));
+					Assert.Equal(2, channel.OperatePreset);
+					Assert.Equal(330, channel.SettingTemp);
 				}
 			}
 		}
