@@ -14,7 +14,5 @@ namespace FX971_DeviceCommunication.Interface
         void SendCmd(byte[] commandCode, byte[] subCommand, byte[] dataBytes);
 
         byte[] GetResponse();
-
-        string ConnectedPort();
     }
 }
