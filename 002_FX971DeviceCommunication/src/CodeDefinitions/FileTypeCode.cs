@@ -1,7 +1,7 @@
 namespace FX971_DeviceCommunication.CodeDefinitions
 {
     /// <summary>
-    /// Member names must match the reply text exactly, since they are parsed with Enum.Parse.
+    /// The member names are sent as the station's file names.
     /// </summary>
     public enum FileTypeCode
     {
