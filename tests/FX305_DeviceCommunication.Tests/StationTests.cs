@@ -134,7 +134,7 @@ namespace FX305_DeviceCommunication.Tests
         [Fact]
         public void OtherModel_IsRejectedDuringAPortSearch()
         {
-            using (var s = new Station(Station.DataFileWith("FX305       POT", "FX306       POT")).Run(x => x.Cancel.IsCancellationRequested, true))
+            using (var s = new Station(Station.DataFileWith("FX305       POT", "OTHER       POT")).Run(x => x.Cancel.IsCancellationRequested, true))
             {
                 Assert.True(s.Cancel.IsCancellationRequested);
                 Assert.Null(s.Stopped);
