@@ -12,7 +12,6 @@ namespace FX305_DeviceCommunication.Tests
 {
     internal sealed class Station : IDisposable
     {
-        public static readonly string DataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fx305.txt");
         public readonly string LogFolder = Path.Combine(Path.GetTempPath(), "fx305-" + Guid.NewGuid().ToString("N"));
         public readonly VirtualLine Line;
         public readonly IDeviceCommunicationLogger Logger;
@@ -30,16 +29,7 @@ namespace FX305_DeviceCommunication.Tests
 
         /// <summary>A copy of the stand-in's data file with texts replaced (text, replacement, ...), for another station state.</summary>
         public static string DataFileWith(params string[] replacements)
-        {
-            var path = Path.Combine(Path.GetTempPath(), "fx305-" + Guid.NewGuid().ToString("N") + ".txt");
-            var text = File.ReadAllText(DataFile);
-            for (var i = 0; i < replacements.Length; i += 2)
-            {
-                text = text.Replace(replacements[i], replacements[i + 1]);
-            }
-            File.WriteAllText(path, text);
-            return path;
-        }
+            => VirtualLine.DataFileWith("fx305", replacements);
 
         public Station(string dataFile = null)
         {

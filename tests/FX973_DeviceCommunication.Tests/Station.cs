@@ -33,16 +33,7 @@ namespace FX973_DeviceCommunication.Tests
 
         /// <summary>A copy of the stand-in's data file with texts replaced (text, replacement, ...), for another station state.</summary>
         public static string DataFileWith(params string[] replacements)
-        {
-            var path = Path.Combine(Path.GetTempPath(), "fx973-" + Guid.NewGuid().ToString("N") + ".txt");
-            var text = File.ReadAllText(DataFile);
-            for (var i = 0; i < replacements.Length; i += 2)
-            {
-                text = text.Replace(replacements[i], replacements[i + 1]);
-            }
-            File.WriteAllText(path, text);
-            return path;
-        }
+            => VirtualLine.DataFileWith("fx973", replacements);
 
         /// <summary>The data file's line that starts with the text.</summary>
         public static string DataLine(string start) => File.ReadAllLines(DataFile).First(x => x.StartsWith(start));

@@ -34,6 +34,19 @@ namespace TestShared
             }
         }
 
+        /// <summary>A copy of the model's stand-in data file with texts replaced (text, replacement, ...), for another device state.</summary>
+        public static string DataFileWith(string model, params string[] replacements)
+        {
+            var path = Path.Combine(Path.GetTempPath(), model + "-" + Guid.NewGuid().ToString("N") + ".txt");
+            var text = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, model + ".txt"));
+            for (var i = 0; i < replacements.Length; i += 2)
+            {
+                text = text.Replace(replacements[i], replacements[i + 1]);
+            }
+            File.WriteAllText(path, text);
+            return path;
+        }
+
         /// <summary>Cuts the line, as a pulled cable would.</summary>
         public void Disconnect()
         {
