@@ -3,6 +3,10 @@ using System.IO;
 using FX305_SolderingStationApp;
 using FX305_SolderingStationApp.Interface;
 
+// The program's types refer to WPF assemblies that Mono does not have; Mono has crashed when test
+// classes loaded them on several threads at once, so the classes here run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FX305_SolderingStationApp.Tests
 {
 	/// <summary>
