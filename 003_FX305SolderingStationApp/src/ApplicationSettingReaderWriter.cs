@@ -11,14 +11,16 @@ namespace FX305_SolderingStationApp
 {
 	/// <summary>
 	/// The application settings, kept in one local file per port and station id under
-	/// DefaultPaths.SettingDirectory ("ApplicationSetting[_port][_id].txt"). The file holds one
-	/// "Name=Value" line per setting; each setter writes the file at once, and a value that is
-	/// missing or unreadable gives its default.
+	/// DefaultPaths.SettingDirectory ("ApplicationSetting[_port][_id].txt"). A file holds one
+	/// "Name=Value" line per setting; a value that is missing or unreadable gives its default.
+	/// LogicModel copies the values into a station's file at every connect, so there is one set of
+	/// values: each setter writes it to this file and to the common file at once, and every value
+	/// but the port is read from the common file, so all objects see what any of them wrote.
 	/// </summary>
 	public class ApplicationSettingReaderWriter : IApplicationSetting
 	{
 		private const string FileNamePrefix = "ApplicationSetting";
-		private readonly Dictionary<string, string> _values = new Dictionary<string, string>();
+		private static readonly string CommonFilePath = Path.Combine(DefaultPaths.SettingDirectory, FileNamePrefix + ".txt");
 		private readonly string _portName;
 
 		private ApplicationSettingReaderWriter(string portName, string stationId)
@@ -43,25 +45,16 @@ namespace FX305_SolderingStationApp
 		}
 
 		/// <summary>
-		/// The port of this setting; a port set on a station's file is also kept in the common file,
-		/// whose port the next start tries first.
+		/// The port of this setting, read from this file; a port set on a station's file is also kept
+		/// in the common file, whose port the next start tries first.
 		/// </summary>
-		public string PortName
-		{
-			get { return Get(nameof(PortName), _portName); }
-			set
-			{
-				Set(nameof(PortName), value);
-				if (Path.GetFileNameWithoutExtension(LocalSettingFilePath) != FileNamePrefix)
-					Create(string.Empty, string.Empty).PortName = value;
-			}
-		}
+		public string PortName { get => Get(nameof(PortName), _portName); set => Set(nameof(PortName), value); }
 		public int ConnectionTimeout { get => GetInt(nameof(ConnectionTimeout), 1000); set => Set(nameof(ConnectionTimeout), value); }
 		public ApplicationLocale Locale { get => GetEnum(nameof(Locale), ApplicationLocale.en); set => Set(nameof(Locale), value); }
-		public bool IsSettingLocale => _values.ContainsKey(nameof(Locale));
+		public bool IsSettingLocale => Get(nameof(Locale), null) != null;
 		public SourceLevels LogLevel => GetEnum(nameof(LogLevel), SourceLevels.Information);
 		public TempUnit TempUnit { get => GetEnum(nameof(TempUnit), TempUnit.Celsius); set => Set(nameof(TempUnit), value); }
-		public bool IsFunctionWindow => _values.ContainsKey(nameof(FunctionWindow));
+		public bool IsFunctionWindow => Get(nameof(FunctionWindow), null) != null;
 		public string FunctionWindow { get => Get(nameof(FunctionWindow), string.Empty); set => Set(nameof(FunctionWindow), value); }
 		public string ParameterFileLocation { get => Get(nameof(ParameterFileLocation), string.Empty); set => Set(nameof(ParameterFileLocation), value); }
 		public string AutoCalResultFileLocation { get => Get(nameof(AutoCalResultFileLocation), DefaultPaths.DefaultAutoCalResultFileLocation); set => Set(nameof(AutoCalResultFileLocation), value); }
@@ -72,7 +65,7 @@ namespace FX305_SolderingStationApp
 		/// <summary>Seconds of the live temperature graph's time axis.</summary>
 		public int DisplayTime { get => GetInt(nameof(DisplayTime), 60); set => Set(nameof(DisplayTime), value); }
 		public int TimeScaleInterval { get => GetInt(nameof(TimeScaleInterval), 10); set => Set(nameof(TimeScaleInterval), value); }
-		public bool IsSettingMaxDisplayTemperature => _values.ContainsKey(nameof(MaxDisplayTemperature));
+		public bool IsSettingMaxDisplayTemperature => Get(nameof(MaxDisplayTemperature), null) != null;
 		public int MaxDisplayTemperature { get => GetInt(nameof(MaxDisplayTemperature), TempUnit == TempUnit.Fahrenheit ? 990 : 530); set => Set(nameof(MaxDisplayTemperature), value); }
 		public int MinDisplayTemperature { get => GetInt(nameof(MinDisplayTemperature), 0); set => Set(nameof(MinDisplayTemperature), value); }
 		public int TempScaleInterval { get => GetInt(nameof(TempScaleInterval), 50); set => Set(nameof(TempScaleInterval), value); }
@@ -103,18 +96,11 @@ namespace FX305_SolderingStationApp
 		}
 
 		/// <summary>
-		/// Reads the file again into LocalsettingFileData and the values; no file gives defaults.
+		/// Reads the file again into LocalsettingFileData; no file gives empty data.
 		/// </summary>
 		public void LoadLocalSettingData()
 		{
-			LocalsettingFileData = IsLocalSettingFileExist ? File.ReadAllText(LocalSettingFilePath, Encoding.UTF8) : string.Empty;
-			_values.Clear();
-			foreach (var line in LocalsettingFileData.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
-			{
-				var separator = line.IndexOf('=');
-				if (separator > 0)
-					_values[line.Substring(0, separator).Trim()] = line.Substring(separator + 1);
-			}
+			LocalsettingFileData = ReadValues(LocalSettingFilePath, out _);
 		}
 
 		/// <summary>
@@ -130,9 +116,26 @@ namespace FX305_SolderingStationApp
 				File.Delete(filePath);
 		}
 
+		/// <summary>
+		/// The file's text, and its values by name.
+		/// </summary>
+		private static string ReadValues(string path, out Dictionary<string, string> values)
+		{
+			var data = File.Exists(path) ? File.ReadAllText(path, Encoding.UTF8) : string.Empty;
+			values = new Dictionary<string, string>();
+			foreach (var line in data.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				var separator = line.IndexOf('=');
+				if (separator > 0)
+					values[line.Substring(0, separator).Trim()] = line.Substring(separator + 1);
+			}
+			return data;
+		}
+
 		private string Get(string name, string defaultValue)
 		{
-			return _values.TryGetValue(name, out var value) ? value : defaultValue;
+			ReadValues(name == nameof(PortName) ? LocalSettingFilePath : CommonFilePath, out var values);
+			return values.TryGetValue(name, out var value) ? value : defaultValue;
 		}
 
 		private int GetInt(string name, int defaultValue)
@@ -150,10 +153,19 @@ namespace FX305_SolderingStationApp
 			return Enum.TryParse(Get(name, null), out T value) && Enum.IsDefined(typeof(T), value) ? value : defaultValue;
 		}
 
+		/// <summary>
+		/// Reads each file again before writing it, so values another object wrote there stay.
+		/// </summary>
 		private void Set(string name, object value)
 		{
-			_values[name] = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
-			ForceSaveLocalSettingFile(string.Concat(_values.Select(v => v.Key + "=" + v.Value + "\r\n")));
+			foreach (var path in new[] { CommonFilePath, LocalSettingFilePath }.Distinct())
+			{
+				ReadValues(path, out var values);
+				values[name] = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+				Directory.CreateDirectory(Path.GetDirectoryName(path));
+				File.WriteAllText(path, string.Concat(values.Select(v => v.Key + "=" + v.Value + "\r\n")), Encoding.UTF8);
+			}
+			LoadLocalSettingData();
 		}
 	}
 }

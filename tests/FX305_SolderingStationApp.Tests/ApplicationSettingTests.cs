@@ -7,40 +7,49 @@ namespace FX305_SolderingStationApp.Tests
 {
 	public class ApplicationSettingTests
 	{
+		/// <summary>
+		/// Two starts as the program runs them: the common file at start, the station's file from its
+		/// first answer (LogicModel moves the data there and switches the menu and calibration
+		/// settings to it); the graph, unit and language settings keep the common object. The next
+		/// start reads every chosen value through both, so LogicModel's copy finds nothing different.
+		/// </summary>
 		[Fact]
-		public void SettingsAreWrittenAndReadBackPerPortAndStationId()
+		public void ValuesChosenInOneStartAreInForceThroughBothFilesInTheNext()
 		{
-			var id = TestFolder.NewStationId();
-			var setting = ApplicationSettingReaderWriter.Create("COMTEST", id);
-			var other = ApplicationSettingReaderWriter.Create("COMTEST", TestFolder.NewStationId());
-			try
+			using (var folder = new TestFolder())
 			{
-				setting.TempUnit = TempUnit.Fahrenheit;
-				setting.SensorTempSaveMethod = SensorTempSaveMethod.Auto;
-				setting.SensorTempFileDivisionInterval = 15;
-				setting.TempCalibrationMinLim = -9;
-				setting.IsMeasureLeakVolt = true;
-				setting.AutoCalResultFileLocation = "/tmp/results";
+				var common = ApplicationSettingReaderWriter.Create(string.Empty, string.Empty);
+				var station = ApplicationSettingReaderWriter.Create("COMTEST", folder.StationId);
+				common.LoadLocalSettingData();
+				station.ForceSaveLocalSettingFile(common.LocalsettingFileData);
+				station.PortName = "COMTEST";
 
-				var read = ApplicationSettingReaderWriter.Create("COMTEST", id);
-				Assert.Equal(setting.LocalSettingFilePath, read.LocalSettingFilePath);
-				Assert.Equal("COMTEST", read.PortName);
-				Assert.Equal(TempUnit.Fahrenheit, read.TempUnit);
-				Assert.Equal(SensorTempSaveMethod.Auto, read.SensorTempSaveMethod);
-				Assert.Equal(15, read.SensorTempFileDivisionInterval);
-				Assert.Equal(-9, read.TempCalibrationMinLim);
-				Assert.True(read.IsMeasureLeakVolt);
-				Assert.Equal("/tmp/results", read.AutoCalResultFileLocation);
+				station.AutoCalResultFileLocation = "/tmp/results";
+				station.SensorTempSaveMethod = SensorTempSaveMethod.Auto;
+				station.SensorTempFileDivisionInterval = 15;
+				station.TempCalibrationMinLim = -9;
+				station.IsMeasureLeakVolt = true;
+				common.DisplayTime = 120;
+				common.MaxDisplayTemperature = 450;
+				common.TempUnit = TempUnit.Fahrenheit;
+				common.Locale = ApplicationLocale.ja;
 
-				// Another station on the same port has its own file, still at the defaults.
-				Assert.NotEqual(setting.LocalSettingFilePath, other.LocalSettingFilePath);
-				Assert.False(other.IsLocalSettingFileExist);
-				Assert.Equal(TempUnit.Celsius, other.TempUnit);
-				Assert.Equal(SensorTempSaveMethod.Manual, other.SensorTempSaveMethod);
-			}
-			finally
-			{
-				File.Delete(setting.LocalSettingFilePath);
+				var nextCommon = ApplicationSettingReaderWriter.Create(string.Empty, string.Empty);
+				Assert.Equal("COMTEST", nextCommon.PortName);
+				var nextStation = ApplicationSettingReaderWriter.Create(nextCommon.PortName, folder.StationId);
+				Assert.Equal(station.LocalSettingFilePath, nextStation.LocalSettingFilePath);
+				foreach (var read in new[] { nextCommon, nextStation })
+				{
+					Assert.Equal("/tmp/results", read.AutoCalResultFileLocation);
+					Assert.Equal(SensorTempSaveMethod.Auto, read.SensorTempSaveMethod);
+					Assert.Equal(15, read.SensorTempFileDivisionInterval);
+					Assert.Equal(-9, read.TempCalibrationMinLim);
+					Assert.True(read.IsMeasureLeakVolt);
+					Assert.Equal(120, read.DisplayTime);
+					Assert.Equal(450, read.MaxDisplayTemperature);
+					Assert.Equal(TempUnit.Fahrenheit, read.TempUnit);
+					Assert.Equal(ApplicationLocale.ja, read.Locale);
+				}
 			}
 		}
 
@@ -49,7 +58,7 @@ namespace FX305_SolderingStationApp.Tests
 		{
 			using (var folder = new TestFolder())
 			{
-				var setting = folder.Setting;
+				var setting = ApplicationSettingReaderWriter.Create(string.Empty, string.Empty);
 				Assert.False(setting.IsSettingLocale);
 				Assert.False(setting.IsSettingMaxDisplayTemperature);
 
@@ -63,51 +72,34 @@ namespace FX305_SolderingStationApp.Tests
 			}
 		}
 
+		/// <summary>
+		/// The steps LogicModel takes when the station answers on another port: its data moves to the
+		/// new port's file and the old station file goes; the common file stays.
+		/// </summary>
 		[Fact]
-		public void LocalDataMovesToTheStationFileAndTheOldFileIsRemoved()
+		public void LocalDataMovesToTheNewPortsFileAndTheOldStationFileIsRemoved()
 		{
-			var portSetting = ApplicationSettingReaderWriter.Create("COMMOVE" + TestFolder.NewStationId(), string.Empty);
-			var id = TestFolder.NewStationId();
-			var idSetting = ApplicationSettingReaderWriter.Create(portSetting.PortName, id);
-			try
+			using (var folder = new TestFolder())
 			{
-				portSetting.RetryTimes = 4;
-				portSetting.CopyTemplate("RetryTimes=7\r\n");
-				Assert.Equal(4, portSetting.RetryTimes);
-
-				// The steps LogicModel takes when the station's id arrives.
-				portSetting.LoadLocalSettingData();
-				idSetting.ForceSaveLocalSettingFile(portSetting.LocalsettingFileData);
-				idSetting.Remove_OldApplicationSettingFile(portSetting.LocalSettingFilePath);
-
-				Assert.False(portSetting.IsLocalSettingFileExist);
-				Assert.Equal(4, ApplicationSettingReaderWriter.Create(portSetting.PortName, id).RetryTimes);
-			}
-			finally
-			{
-				File.Delete(idSetting.LocalSettingFilePath);
-			}
-		}
-
-		[Fact]
-		public void PortSetOnAStationFileIsTheNextStartsPort()
-		{
-			var common = ApplicationSettingReaderWriter.Create(string.Empty, string.Empty);
-			var saved = common.IsLocalSettingFileExist ? common.LocalsettingFileData : null;
-			try
-			{
-				using (var folder = new TestFolder())
+				var old = folder.Setting;
+				old.RetryTimes = 4;
+				var moved = ApplicationSettingReaderWriter.Create("COMMOVE", folder.StationId);
+				try
 				{
-					folder.Setting.PortName = "COMNEXT";
-					Assert.Equal("COMNEXT", ApplicationSettingReaderWriter.Create(string.Empty, string.Empty).PortName);
+					old.LoadLocalSettingData();
+					moved.ForceSaveLocalSettingFile(old.LocalsettingFileData);
+					moved.Remove_OldApplicationSettingFile(old.LocalSettingFilePath);
+					var common = ApplicationSettingReaderWriter.Create(string.Empty, string.Empty);
+					moved.Remove_OldApplicationSettingFile(common.LocalSettingFilePath);
+
+					Assert.False(old.IsLocalSettingFileExist);
+					Assert.True(common.IsLocalSettingFileExist);
+					Assert.Contains("RetryTimes=4", ApplicationSettingReaderWriter.Create("COMMOVE", folder.StationId).LocalsettingFileData);
 				}
-			}
-			finally
-			{
-				if (saved == null)
-					File.Delete(common.LocalSettingFilePath);
-				else
-					common.ForceSaveLocalSettingFile(saved);
+				finally
+				{
+					File.Delete(moved.LocalSettingFilePath);
+				}
 			}
 		}
 

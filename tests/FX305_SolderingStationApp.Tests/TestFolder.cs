@@ -11,14 +11,20 @@ namespace FX305_SolderingStationApp.Tests
 {
 	/// <summary>
 	/// A temporary folder for result files and a settings object of its own station id, both
-	/// removed afterwards.
+	/// removed afterwards. The common settings file, which every settings object writes, starts
+	/// empty and gets its former contents back.
 	/// </summary>
 	internal sealed class TestFolder : IDisposable
 	{
+		private readonly IApplicationSetting _common = ApplicationSettingReaderWriter.Create(string.Empty, string.Empty);
+		private readonly string _commonData;
+
 		public TestFolder()
 		{
 			Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fx305app-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path);
+			_commonData = _common.IsLocalSettingFileExist ? _common.LocalsettingFileData : null;
+			_common.ForceSaveLocalSettingFile(string.Empty);
 			StationId = NewStationId();
 			Setting = ApplicationSettingReaderWriter.Create("COMTEST", StationId);
 		}
@@ -37,6 +43,10 @@ namespace FX305_SolderingStationApp.Tests
 			Directory.Delete(Path, true);
 			if (Setting.IsLocalSettingFileExist)
 				File.Delete(Setting.LocalSettingFilePath);
+			if (_commonData == null)
+				File.Delete(_common.LocalSettingFilePath);
+			else
+				_common.ForceSaveLocalSettingFile(_commonData);
 		}
 	}
 }
