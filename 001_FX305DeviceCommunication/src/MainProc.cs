@@ -174,10 +174,10 @@ namespace FX305_DeviceCommunication
                     // Channel settings are read after system settings because channel conversion
                     // uses the system temperature unit.
                     SetChannelParameterFile();
+                    // 接続していたポート名を上書き (before the flag clears: the caller reads it then)
+                    _connectedPortName = _com.GetConnectedPortName();
                     // isPortSearchをfalseにしてポートサーチを終了する
                     isPortSearch = false;
-                    // 接続していたポート名を上書き
-                    _connectedPortName = _com.GetConnectedPortName();
 
                     break;
                 }

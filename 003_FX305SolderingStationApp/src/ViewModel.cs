@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using FX305_DeviceCommunication;
@@ -18,6 +21,8 @@ namespace FX305_SolderingStationApp
 	{
 		private readonly IDeviceCommunicationLogger _logger;
 		private readonly LogicModel _logicModel;
+		private bool _isLinkUp;
+		private bool _isLinkLost;
 		private DelegateCommand _selectRunModeCommand;
 		private DelegateCommand _startAutoCalibrationCommand;
 
@@ -47,6 +52,11 @@ namespace FX305_SolderingStationApp
 
 			ModelMenuSetting = new ModelMenuSetting(setting, _logicModel.ChangeTempModeAction, _logicModel.SelectAppAction);
 			_logicModel.SetEvent(ModelMenuSetting, ModelMenuManagement, ModelMenuHelp);
+			StatusModel.PropertyChanged += (sender, e) =>
+			{
+				if (e.PropertyName == nameof(StatusModel.LastErrorStatus))
+					SearchAgainWhenLinkLost();
+			};
 		}
 
 		public StatusModel StatusModel { get; }
@@ -86,6 +96,31 @@ namespace FX305_SolderingStationApp
 		public void RunWhenSelectPort()
 		{
 			_logicModel.RunWhenSelectPortAction();
+		}
+
+		/// <summary>
+		/// A link that was up and is lost (MainProc reports PortError and its polling ends) starts
+		/// the search of the start again; LogicModel's first normal status after it rebinds the port
+		/// and closes the not-connected dialog. The search keeps trying while there are ports; with
+		/// none at all it reports PortError and ends, so it is started again a second later.
+		/// </summary>
+		private void SearchAgainWhenLinkLost()
+		{
+			if (StatusModel.LastErrorStatus != ErrorStatus.PortError)
+			{
+				_isLinkUp = true;
+				_isLinkLost = false;
+			}
+			else if (_isLinkUp)
+			{
+				_isLinkUp = false;
+				_isLinkLost = true;
+				RunWhenSelectPort();
+			}
+			else if (_isLinkLost && !SerialPort.GetPortNames().Any())
+			{
+				Task.Delay(1000).ContinueWith(_ => RunWhenSelectPort());
+			}
 		}
 
 		/// <summary>

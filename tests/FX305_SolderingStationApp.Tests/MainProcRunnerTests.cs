@@ -1,7 +1,9 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using FX305_DeviceCommunication;
+using FX305_DeviceCommunication.CodeDefinitions;
 using FX305_DeviceCommunication.NotifyPropertyChanged;
 using FX305_SolderingStationApp.Models;
 using TestShared;
@@ -19,8 +21,20 @@ namespace FX305_SolderingStationApp.Tests
 				new AutoCalibrationModel(folder.Setting), new ModifyResultNotifyPropertyChanged());
 		}
 
+		private static void WaitFor(Func<bool> condition)
+		{
+			for (var i = 0; i < 100 && !condition(); i++)
+				Thread.Sleep(100);
+			Assert.True(condition());
+		}
+
+		/// <summary>
+		/// Run connects and leaves the station polling. A cut line ends the polling with PortError
+		/// (which starts the program's port search again); once the line is back, the search's Run
+		/// on the saved port finds the station and it is polled again.
+		/// </summary>
 		[Fact]
-		public void RunSaysTheStationAnsweredAndLeavesItPolling()
+		public void RunLeavesTheStationPollingAndFindsItAgainWhenTheLineComesBack()
 		{
 			using (var folder = new TestFolder())
 			using (var line = new VirtualLine("fx305"))
@@ -35,6 +49,17 @@ namespace FX305_SolderingStationApp.Tests
 					for (var i = 0; i < 50 && temperatures.TemperatureList == null; i++)
 						Thread.Sleep(100);
 					Assert.Equal(new[] { "0349C", "0350C", "0352C", "0351C" }, temperatures.TemperatureList);
+					WaitFor(() => status.LastErrorStatus == ErrorStatus.NoError);
+
+					line.Disconnect();
+					WaitFor(() => status.LastErrorStatus == ErrorStatus.PortError);
+
+					line.Connect();
+					temperatures.TemperatureList = null;
+					Assert.True(runner.Run(line.Port));
+					Assert.Equal(line.Port, runner.ConnectedPortName);
+					WaitFor(() => status.LastErrorStatus == ErrorStatus.NoError);
+					Assert.NotNull(temperatures.TemperatureList);
 				}
 			}
 		}

@@ -10,14 +10,24 @@ namespace TestShared
     public sealed class VirtualLine : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "vline-" + Guid.NewGuid().ToString("N"));
-        private readonly Process _socat;
-        private readonly Process _standIn;
+        private readonly string _model;
+        private readonly string _dataFile;
+        private Process _socat;
+        private Process _standIn;
 
         public string Port => Path.Combine(_folder, "device");
 
         public VirtualLine(string model, string dataFile = null)
         {
+            _model = model;
+            _dataFile = dataFile;
             Directory.CreateDirectory(_folder);
+            Connect();
+        }
+
+        /// <summary>Starts the line and the stand-in on the same device path (again after Disconnect).</summary>
+        public void Connect()
+        {
             var standInEnd = Path.Combine(_folder, "standin");
             _socat = Start("socat", $"pty,raw,echo=0,link={Port} pty,raw,echo=0,link={standInEnd}");
             for (var i = 0; i < 100 && !(File.Exists(Port) && File.Exists(standInEnd)); i++)
@@ -25,7 +35,7 @@ namespace TestShared
                 Thread.Sleep(50);
             }
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StationStandIn.exe");
-            _standIn = Start("mono", $"\"{exe}\" {model} {standInEnd}" + (dataFile == null ? "" : $" \"{dataFile}\""));
+            _standIn = Start("mono", $"\"{exe}\" {_model} {standInEnd}" + (_dataFile == null ? "" : $" \"{_dataFile}\""));
             // The stand-in prints one line once its end of the line is open.
             var started = _standIn.StandardOutput.ReadLine();
             if (started == null)
