@@ -4,21 +4,23 @@ using System.Windows.Input;
 namespace FX305_SolderingStationApp
 {
 	/// <summary>
-	/// Command for XAML bindings that runs ExecuteHandler; it can always execute.
+	/// Command for XAML bindings that runs ExecuteHandler; it can execute while CanExecuteHandler
+	/// (none: always) says so, asked again whenever WPF requeries its commands.
 	/// </summary>
 	public class DelegateCommand : ICommand
 	{
 		public Action<object> ExecuteHandler { get; set; }
+		public Func<object, bool> CanExecuteHandler { get; set; }
 
 		public event EventHandler CanExecuteChanged
 		{
-			add { }
-			remove { }
+			add { CommandManager.RequerySuggested += value; }
+			remove { CommandManager.RequerySuggested -= value; }
 		}
 
 		public bool CanExecute(object parameter)
 		{
-			return true;
+			return CanExecuteHandler?.Invoke(parameter) ?? true;
 		}
 
 		public void Execute(object parameter)

@@ -283,7 +283,14 @@ namespace FX305_SolderingStationApp
 				viewModel.ChannelParameterModel.ShowParameterErrorDialog(this);
 				return;
 			}
-			viewModel.SystemParameterModel.SetSystemParameterCommand.Execute(sendModel);
+			try
+			{
+				viewModel.SystemParameterModel.SetSystemParameterCommand.Execute(sendModel);
+			}
+			catch (Exception)
+			{
+				viewModel.ChannelParameterModel.ShowUpdateErrorDialog(this);
+			}
 		}
 
 		private bool SelectFolder(string caption, string location, out string path)

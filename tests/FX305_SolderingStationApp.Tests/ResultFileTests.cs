@@ -108,6 +108,15 @@ namespace FX305_SolderingStationApp.Tests
 				model.CheckAutoCalState();
 				Assert.Equal(AutoCalibrationProgressState.CalibrationResultDisplayed, model.DisplayState);
 				Assert.Equal("FAIL", model.Result);
+
+				// A failed reading with a retry left sets the state back to Started (LogicModel):
+				// the new offset must act, so the full number of stable readings is needed again.
+				for (var i = 0; i < 3; i++)
+					model.CheckTemperatureStable(0, TempUnit.Celsius);
+				model.DisplayState = AutoCalibrationProgressState.AutoCalibrationStarted;
+				Assert.False(model.CheckTemperatureStable(0, TempUnit.Celsius));
+				Assert.False(model.CheckTemperatureStable(0, TempUnit.Celsius));
+				Assert.True(model.CheckTemperatureStable(0, TempUnit.Celsius));
 			}
 		}
 

@@ -41,12 +41,18 @@ namespace FX305_SolderingStationApp.Models
 
 		/// <summary>
 		/// Raised on every assignment, also of the same state: LogicModel arms a new cancellation
-		/// source each time None is set.
+		/// source each time None is set. Started (also a retry's) counts the stable readings anew.
 		/// </summary>
 		public AutoCalibrationProgressState DisplayState
 		{
 			get { return _displayState; }
-			set { _displayState = value; OnPropertyChanged(); }
+			set
+			{
+				if (value == AutoCalibrationProgressState.AutoCalibrationStarted)
+					_stableReadings = 0;
+				_displayState = value;
+				OnPropertyChanged();
+			}
 		}
 
 		public string DisplayTime { get => _displayTime; set { _displayTime = value; OnPropertyChanged(); } }

@@ -217,7 +217,23 @@ namespace FX305_SolderingStationApp.Models
 			var sendModel = Clone();
 			sendModel.OperatePreset = number;
 			sendModel.SettingTemp = _presets[number - 1];
-			SetChannelParameter(sendModel);
+			try
+			{
+				SetChannelParameter(sendModel);
+			}
+			catch (Exception)
+			{
+				ShowUpdateErrorDialogOnMainWindow();
+			}
+		}
+
+		/// <summary>
+		/// Apart from SelectPreset, so that a preset is sent where no WPF can be loaded (tests under
+		/// Mono).
+		/// </summary>
+		private void ShowUpdateErrorDialogOnMainWindow()
+		{
+			ShowUpdateErrorDialog(Application.Current?.MainWindow);
 		}
 
 		private void SetPreset(int index, int value)

@@ -57,7 +57,8 @@ namespace FX305_SolderingStationApp.Models
                 {
                     commandChangeTempModetoC = new DelegateCommand()
                     {
-                        ExecuteHandler = OnClickTempModeC
+                        ExecuteHandler = OnClickTempModeC,
+                        CanExecuteHandler = _ => _applicationSetting.TempUnit != TempUnit.Celsius
                     };
                 }
 
@@ -76,7 +77,8 @@ namespace FX305_SolderingStationApp.Models
                 {
                     commandChangeTempModetoF = new DelegateCommand()
                     {
-                        ExecuteHandler = OnClickTempModeF
+                        ExecuteHandler = OnClickTempModeF,
+                        CanExecuteHandler = _ => _applicationSetting.TempUnit != TempUnit.Fahrenheit
                     };
                 }
 
