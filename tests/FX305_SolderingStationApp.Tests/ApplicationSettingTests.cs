@@ -103,6 +103,29 @@ namespace FX305_SolderingStationApp.Tests
 			}
 		}
 
+		/// <summary>
+		/// Setting > Language stores the locale, and what is read from the resources afterwards
+		/// (windows opened from then on) is in that language.
+		/// </summary>
+		[Fact]
+		public void ChosenLanguageIsStoredAndTheResourcesAreReadInIt()
+		{
+			using (var folder = new TestFolder())
+			{
+				var language = new ModelMenuSettingLanguage(folder.Setting);
+				try
+				{
+					language.ChangeLanguageCommand.Execute("ja");
+					Assert.Equal(ApplicationLocale.ja, ApplicationSettingReaderWriter.Create(string.Empty, string.Empty).Locale);
+					Assert.Equal("ファイル", Properties.Resources.Menu_File);
+				}
+				finally
+				{
+					language.ChangeLanguageCommand.Execute("en");
+				}
+			}
+		}
+
 		[Fact]
 		public void DialogEditsStayOnTheCloneUntilSaved()
 		{
