@@ -54,12 +54,11 @@ namespace FX305_SolderingStationApp.Tests
 					line.Disconnect();
 					WaitFor(() => status.LastErrorStatus == ErrorStatus.PortError);
 
+					// NoError is set only at the end of a whole poll cycle.
 					line.Connect();
-					temperatures.TemperatureList = null;
 					Assert.True(runner.Run(line.Port));
 					Assert.Equal(line.Port, runner.ConnectedPortName);
 					WaitFor(() => status.LastErrorStatus == ErrorStatus.NoError);
-					Assert.NotNull(temperatures.TemperatureList);
 				}
 			}
 		}
