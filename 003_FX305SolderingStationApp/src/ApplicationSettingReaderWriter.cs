@@ -90,8 +90,7 @@ namespace FX305_SolderingStationApp
 
 		public void ForceSaveLocalSettingFile(string wFileData)
 		{
-			Directory.CreateDirectory(Path.GetDirectoryName(LocalSettingFilePath));
-			File.WriteAllText(LocalSettingFilePath, wFileData ?? string.Empty, Encoding.UTF8);
+			WriteFile(LocalSettingFilePath, wFileData ?? string.Empty);
 			LoadLocalSettingData();
 		}
 
@@ -162,10 +161,15 @@ namespace FX305_SolderingStationApp
 			{
 				ReadValues(path, out var values);
 				values[name] = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
-				Directory.CreateDirectory(Path.GetDirectoryName(path));
-				File.WriteAllText(path, string.Concat(values.Select(v => v.Key + "=" + v.Value + "\r\n")), Encoding.UTF8);
+				WriteFile(path, string.Concat(values.Select(v => v.Key + "=" + v.Value + "\r\n")));
 			}
 			LoadLocalSettingData();
+		}
+
+		private static void WriteFile(string path, string data)
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			File.WriteAllText(path, data, Encoding.UTF8);
 		}
 	}
 }
