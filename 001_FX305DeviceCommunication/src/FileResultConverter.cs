@@ -760,12 +760,14 @@ namespace FX305_DeviceCommunication
             // Searching for "key=" rather than the bare key avoids matching a key that is only the
             // start of a longer key on an earlier line.
             key += "=";
-            // Only the first occurrence is replaced. If the key is absent, IndexOf gives -1, and
-            // the start lands at key length minus one, overwriting unrelated text.
+            // Only the first occurrence is replaced; a key absent from the text leaves it as it is.
+            if (fileData.IndexOf(key) < 0)
+            {
+                return fileData;
+            }
             int i1st = key.Length + fileData.IndexOf(key);
-            // The value runs up to the next CRLF; with no CRLF after it, the length is -1 and
-            // Remove throws.
-            int removeLength = fileData.Substring(i1st).IndexOf("\r\n");
+            // The value runs up to the next CRLF, or to the end of a text whose last line has none.
+            int removeLength = (fileData.Substring(i1st) + "\r\n").IndexOf("\r\n");
             fileData = fileData.Remove(i1st, removeLength);
             return fileData.Insert(i1st, overwriteStr);
         }

@@ -702,12 +702,17 @@ namespace FX971_DeviceCommunication
 		/// <param name="overwriteStr">The string to overwrite after the key.</param>
 		private static String OverwriteSettingFromKey(String fileData, String key, String overwriteStr)
 		{
-			// The key is matched as "key=", and only its first occurrence is replaced. The old
-			// value must be followed by "\r\n", which is kept. For example, with key "K" and value
-			// "10", "K=05\r\n" becomes "K=10\r\n".
+			// The key is matched as "key=", and only its first occurrence is replaced; a key absent
+			// from the text leaves it as it is. The old value runs up to "\r\n", which is kept, or
+			// to the end of the text. For example, with key "K" and value "10", "K=05\r\n" becomes
+			// "K=10\r\n".
 			key = key + "=";
+			if (fileData.IndexOf(key) < 0)
+			{
+				return fileData;
+			}
 			int index = key.Length + fileData.IndexOf(key);
-			int eachCharactorCrLfPoint = fileData.Substring(index).IndexOf("\r\n");
+			int eachCharactorCrLfPoint = (fileData.Substring(index) + "\r\n").IndexOf("\r\n");
 			fileData = fileData.Remove(index, eachCharactorCrLfPoint);
 			return fileData.Insert(index, overwriteStr);
 		}

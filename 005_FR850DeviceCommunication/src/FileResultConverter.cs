@@ -1495,12 +1495,16 @@ namespace FR850_DeviceCommunication
             // text. The first occurrence in the file is the one that gets edited.
             key += "=";
             // valueIndex points just past "key=". For fileData "A=1\r\nB=22\r\n" and key "B", "B="
-            // is found at 5, so valueIndex is 7. The key must be present in fileData.
+            // is found at 5, so valueIndex is 7. A key absent from fileData leaves it as it is.
+            if (fileData.IndexOf(key) < 0)
+            {
+                return fileData;
+            }
             int valueIndex = key.Length + fileData.IndexOf(key);
-            // This is the length of the current value up to the line end. In the example it is 2,
-            // so "22" is removed and the new text is inserted at 7. The line being edited must end
-            // with "\r\n".
-            int keyLength = fileData.Substring(valueIndex).IndexOf("\r\n");
+            // This is the length of the current value up to the line end, or up to the end of a
+            // text whose last line has none. In the example it is 2, so "22" is removed and the
+            // new text is inserted at 7.
+            int keyLength = (fileData.Substring(valueIndex) + "\r\n").IndexOf("\r\n");
             //! 現在の値を削除
             fileData = fileData.Remove(valueIndex, keyLength);
             //! 新たな値を挿入

@@ -2007,7 +2007,8 @@ namespace FX973_DeviceCommunication
         /// <summary>
         /// Replaces the text between "key=" and the next line break. The first occurrence of key=
         /// is the one used, so a label that also appears inside another label followed by "=" would
-        /// match the wrong line. The value's line must end with "\r\n".
+        /// match the wrong line. The value ends at "\r\n" or at the end of the text, and a text
+        /// without key= is returned as it is.
         /// </summary>
         private static String OverwriteSettingFromKey(String fileData, String key, String overwriteStr)
         {
@@ -2016,10 +2017,14 @@ namespace FX973_DeviceCommunication
             key += "=";
 
             //キーを設定ファイルから探してキーが見つかったindexを取得
+            if (fileData.IndexOf(key) < 0)
+            {
+                return fileData;
+            }
             int setValueIndex = key.Length + fileData.IndexOf(key);
 
             //取得した文字列から改行文字のindexを取得して、指定範囲の文字列を置き換える
-            int replaceStrLen = fileData.Substring(setValueIndex).IndexOf("\r\n");
+            int replaceStrLen = (fileData.Substring(setValueIndex) + "\r\n").IndexOf("\r\n");
             // Only the old value is removed. The key and the line break stay where they are, so
             // the line count and line order never change, and the change loggers rely on that.
             fileData = fileData.Remove(setValueIndex, replaceStrLen);

@@ -40,6 +40,8 @@ namespace FX305_DeviceCommunication.Tests
             Assert.Equal((700, -12, 450, 990, true, false),
                 (channelRead.SettingTemp, channelRead.TempOffset, channelRead.Preset1, channelRead.Preset5,
                  channelRead.IsPreset2Enabled, channelRead.IsPreset1Enabled));
+            // Keys the text lacks are passed over, and a last line without CRLF takes its value.
+            Assert.Equal("Name\r\nPassword=ABC", FileResultConverter.WriteSystemParameterFile(system, "Name\r\nPassword=XYZ", false));
         }
 
         [Fact]
