@@ -147,7 +147,7 @@ namespace FR850_DeviceCommunication
             var rslt = SensorTemperatureResult.Create(SendReceive(FxCommandCode.GET, level1Addr, data));
 
             //センサデータ取得命令をFLEXで実行したかどうかのフラグを保存
-            IsSensorComNotExec = SensorTemperatureResult.IsSensorTempComNotExec;
+            IsSensorComNotExec = rslt.IsSensorTempComNotExec;
 
             return rslt;
         }

@@ -137,6 +137,18 @@ namespace FR850_DeviceCommunication.Tests
             Assert.Throws<MainStatusErrorException>(() => adapter.GetId());
         }
 
+        [Fact]
+        public void SensorTemperatureReply_KeepsItsOwnNotExecutedFlag()
+        {
+            var notExecuted = Results.SensorTemperatureResult.Create(CommandBytesCreator.CreateCommandBytes(new byte[] { 0x55 }, new byte[] { 2, 1 }, new byte[] { 0, 0x88 }));
+            var data = new byte[] { 0, 0, 0, 0, 0, 11, 0x30, 0x31, 0x20, 0x33, 0x35, 0x30, 0x43 };
+            var temperatures = Results.SensorTemperatureResult.Create(CommandBytesCreator.CreateCommandBytes(new byte[] { 0x55 }, new byte[] { 2, 1 }, data));
+
+            Assert.Equal(new[] { "350C" }, temperatures.SensorTemperatureList);
+            Assert.True(notExecuted.IsSensorTempComNotExec);
+            Assert.False(temperatures.IsSensorTempComNotExec);
+        }
+
         /// <summary>A line that answers every command with the reply the test sets.</summary>
         private sealed class Replying : IDeviceCommunicator
         {

@@ -58,8 +58,8 @@ namespace FR850_DeviceCommunication.Results
         public List<string> SensorTemperatureList { get; }
 
         /// <summary>
-        /// Static, so the value is shared by every instance and the last parsed reply sets it.
+        /// Whether this reply said the command was not executed.
         /// </summary>
-        public static bool IsSensorTempComNotExec { get; set; }
+        public bool IsSensorTempComNotExec { get; set; }
     }
 }

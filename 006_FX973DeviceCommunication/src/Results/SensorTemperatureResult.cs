@@ -11,9 +11,9 @@ namespace FX973_DeviceCommunication.Results
     public class SensorTemperatureResult : Response
     {
         /// <summary>
-        /// This flag is static, so the most recent reply of this type sets it for every caller.
+        /// Whether this reply said the command was not executed.
         /// </summary>
-        public static bool IsSensorTempComNotExec { get; set; } = false;
+        public bool IsSensorTempComNotExec { get; set; } = false;
 
         public static SensorTemperatureResult Create(IReadOnlyList<byte> response, bool isFirstResponse)
         {
