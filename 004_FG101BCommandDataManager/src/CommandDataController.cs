@@ -7,6 +7,7 @@ using FG101B_CommandDataManager.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Timers;
 
 namespace FG101B_CommandDataManager
@@ -69,6 +70,8 @@ namespace FG101B_CommandDataManager
             return sendResult;
         }
 
+        // Synchronized with OnTimeout, which runs on the timer's thread and clears the same buffer.
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void ParseReceivedData(List<byte> receivedData)
         {
             // 受信データバッファに追加
@@ -154,6 +157,7 @@ namespace FG101B_CommandDataManager
         /// Runs on a thread-pool thread from System.Timers; publishes whatever the last attempt
         /// left (possibly Unknown with a null payload or an error status) and drops the buffer.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void OnTimeout()
         {
             ParseCompleted?.Invoke(_parseData);
