@@ -13,6 +13,10 @@ namespace UartCommunicator
         /// </summary>
         private Timer _timer;
         /// <summary>
+        /// Startから、Stopかタイムアウトまでの間はtrue
+        /// </summary>
+        private bool _isRunning;
+        /// <summary>
         /// タイムアウトしたことを知らせるイベント
         /// </summary>
         public event Action TimeoutOccurred;
@@ -34,7 +38,11 @@ namespace UartCommunicator
         /// </summary>
         public void Start()
         {
-            _timer.Start();
+            lock (_timer)
+            {
+                _isRunning = true;
+                _timer.Start();
+            }
         }
 
         /// <summary>
@@ -42,7 +50,11 @@ namespace UartCommunicator
         /// </summary>
         public void Stop()
         {
-            _timer.Stop();
+            lock (_timer)
+            {
+                _isRunning = false;
+                _timer.Stop();
+            }
         }
 
         /// <summary>
@@ -54,7 +66,15 @@ namespace UartCommunicator
         private void OnTimeout(object sender, ElapsedEventArgs e)
         {
             // Runs on a thread-pool thread, not the caller's thread, so handlers must tolerate
-            // that.
+            // that. An elapse that a Stop overtook is dropped.
+            lock (_timer)
+            {
+                if (!_isRunning)
+                {
+                    return;
+                }
+                _isRunning = false;
+            }
             TimeoutOccurred?.Invoke();
         }
     }

@@ -58,6 +58,8 @@ namespace UartCommunicator
         /// </summary>
         public void Close()
         {
+            // A response still awaited is no longer waited for.
+            _timeoutManager.Stop();
             _uartDriver.Close();
         }
 
@@ -72,10 +74,10 @@ namespace UartCommunicator
                 // Stopping first discards any countdown left from an earlier send, so each send
                 // gets a full response window.
                 _timeoutManager.Stop();
-                _uartDriver.SendData(data);   
-                // The timer starts only after SendData returns; send failures are reported through
-                // the driver's ErrorOccurred and the timer still starts.
+                // The timer starts before the write, so a send failure, reported through the
+                // driver's ErrorOccurred, stops it and no ReceiveTimeout follows.
                 _timeoutManager.Start();
+                _uartDriver.SendData(data);   
             }
             // UartDriverで対応しているエラー以外のエラーを検知
             catch (Exception)
@@ -117,8 +119,8 @@ namespace UartCommunicator
         /// </summary>
         private void OnTimeout()
         {
-            // Raised from the timer's thread, and may race with a reply arriving at the same
-            // moment.
+            // Raised from the timer's thread; TimeoutManager drops it once a reply has stopped the
+            // timer.
             ErrorOccurred?.Invoke(ErrorType.ReceiveTimeout);
         }
     }

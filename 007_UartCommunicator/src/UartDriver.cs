@@ -107,10 +107,9 @@ namespace UartCommunicator
                 // each raised separately.
                 int bytesToRead = _serialPort.BytesToRead;
                 byte[] data = new byte[bytesToRead];
-                // Read may return fewer bytes than requested; its count is ignored, so trailing
-                // bytes could stay zero.
-                _serialPort.Read(data, 0, bytesToRead);
-                DataReceived?.Invoke(new List<byte>(data));
+                // Read may return fewer bytes than requested; only those it read are passed on.
+                int bytesRead = _serialPort.Read(data, 0, bytesToRead);
+                DataReceived?.Invoke(new List<byte>(data).GetRange(0, bytesRead));
             }
             catch (TimeoutException)
             {
