@@ -247,8 +247,9 @@ namespace FX305_SolderingStationApp.Models
         {
             get
             {
-                // Depends only on the autocal flag; operation status and errors do not disable it.
-                return !IsRunningAutoCal;
+                // Auto calibration sends an offset, so it takes the gate of the other setting
+                // functions.
+                return IsParameterSettingEnabled;
             }
         }
 
