@@ -52,16 +52,17 @@ namespace FX305_SolderingStationApp.Dialogs {
 
     /// <summary>
     /// All three timers must stop, or the fast or speed-up timer would keep stepping after release.
+    /// The speed-up timer stops first: SpeedUpIncrement, running late, sees it stopped.
     /// </summary>
     public void Stop_Increment() {
+      if (IncrementSpeedUpTimer != null) {
+        IncrementSpeedUpTimer.Stop();
+      }
       if (UpContinuousTimer1 != null) {
         UpContinuousTimer1.Stop();
       }
       if (UpContinuousTimer2 != null) {
         UpContinuousTimer2.Stop();
-      }
-      if (IncrementSpeedUpTimer != null) {
-        IncrementSpeedUpTimer.Stop();
       }
     }
 
@@ -74,7 +75,8 @@ namespace FX305_SolderingStationApp.Dialogs {
     }
 
     /// <summary>
-    /// Low speed ends only when Stop_Increment is called. Both rates then overlap.
+    /// Low speed ends only when Stop_Increment is called. Both rates then overlap. Elapsing after
+    /// the release, it stops the fast timer again.
     /// </summary>
     void SpeedUpIncrement(object sender, EventArgs e) {
       if (UpContinuousTimer2 == null) {
@@ -85,6 +87,9 @@ namespace FX305_SolderingStationApp.Dialogs {
         UpContinuousTimer2.Elapsed += IncrementHighSpeed;
       }
       UpContinuousTimer2.Start();
+      if (!IncrementSpeedUpTimer.Enabled) {
+        UpContinuousTimer2.Stop();
+      }
     }
 
     public void Start_DecrementTimerLowSpeed() {
@@ -107,14 +112,14 @@ namespace FX305_SolderingStationApp.Dialogs {
     }
 
     public void Stop_Decrement() {
+      if (DecrementSpeedUpTimer != null) {
+        DecrementSpeedUpTimer.Stop();
+      }
       if (DownContinuousTimer1 != null) {
         DownContinuousTimer1.Stop();
       }
       if (DownContinuousTimer2 != null) {
         DownContinuousTimer2.Stop();
-      }
-      if (DecrementSpeedUpTimer != null) {
-        DecrementSpeedUpTimer.Stop();
       }
     }
 
@@ -138,6 +143,9 @@ namespace FX305_SolderingStationApp.Dialogs {
         DownContinuousTimer2.Elapsed += DecrementHighSpeed;
       }
       DownContinuousTimer2.Start();
+      if (!DecrementSpeedUpTimer.Enabled) {
+        DownContinuousTimer2.Stop();
+      }
     }
   }
 }
