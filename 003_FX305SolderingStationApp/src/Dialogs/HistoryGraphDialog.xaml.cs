@@ -85,8 +85,8 @@ namespace FX305_SolderingStationApp.Dialogs
             {
                 var elem = elements as string[];
 
-                // Count check
-                if (elem == null || elem.Length < 9)
+                // Count check (field 11, the tip change, is read below)
+                if (elem == null || elem.Length < 12)
                 {
                     continue;
                 }

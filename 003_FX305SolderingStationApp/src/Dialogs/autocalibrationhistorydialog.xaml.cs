@@ -78,7 +78,7 @@ namespace FX305_SolderingStationApp.Dialogs
                 {
                     // Column 0 of every data row fills the id filter. A file that fails to parse
                     // adds nothing, and the rest are still read.
-                    var solderTypeEnumerable = ParseText(path).Select(x => x[0]).Where(x => !string.IsNullOrEmpty(x));
+                    var solderTypeEnumerable = ParseText(path).Select(x => x[0]).Where(x => !string.IsNullOrEmpty(x)).ToList();
                     solderTypeList = solderTypeList.Concat(solderTypeEnumerable);
                 }
                 catch
@@ -263,8 +263,8 @@ namespace FX305_SolderingStationApp.Dialogs
 
                         items[3] = this.GetDisplayString(items[3]);
                         // The last two characters of the formatted set temperature (the degree
-                        // sign and unit) are added to the limit column.
-                        items[4] += items[3].Substring(items[3].Length - 2, 2);
+                        // sign and unit) are added to the limit column; an empty one adds nothing.
+                        items[4] += items[3].Length < 2 ? string.Empty : items[3].Substring(items[3].Length - 2, 2);
                         items[5] = this.GetDisplayString(items[5]);
                         items[6] = this.GetDisplayString(items[6]);
                         items[7] = this.GetDisplayString(items[7]);
