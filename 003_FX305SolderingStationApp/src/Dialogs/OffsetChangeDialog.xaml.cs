@@ -19,10 +19,10 @@ namespace FX305_SolderingStationApp.Dialogs
         ViewModel _viewModel;
         private ContinuousClick continuousClick = new ContinuousClick();
         /// <summary>
-        /// Unanchored, so any text containing at least one digit or minus passes; a single typed
-        /// character is checked on its own.
+        /// Anchored, so only text made of digits and minus signs passes; a single typed character
+        /// is checked on its own.
         /// </summary>
-        private readonly Regex _regex = new Regex("[-0-9]+"); //regex that matches allowed text
+        private readonly Regex _regex = new Regex("^[-0-9]+$"); //regex that matches allowed text
         public OffsetChangeDialog()
         {
             InitializeComponent();

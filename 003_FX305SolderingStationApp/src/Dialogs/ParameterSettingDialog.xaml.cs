@@ -72,15 +72,15 @@ namespace FX305_SolderingStationApp.Dialogs
 		private ContinuousClick continuousClick = new ContinuousClick();
 
 		/// <summary>
-		/// _regexBar accepts text starting with "-". _regexNumber is unanchored, so any text
-		/// holding one digit passes, for example a pasted "7x". _regexAlphabetAF needs an uppercase
-		/// A to F at the start. _regexAscii matches any single printable ASCII character from space
-		/// to tilde.
+		/// _regexBar accepts text starting with "-". _regexNumber accepts only a whole number, a
+		/// pasted one with a leading "-" too, so a pasted "7x" is refused. _regexAlphabetAF needs an
+		/// uppercase A to F at the start. _regexAscii accepts only text made wholly of printable
+		/// ASCII characters from space to tilde.
 		/// </summary>
 		private readonly Regex _regexBar = new Regex(@"^-{1,3}");
-		private readonly Regex _regexNumber = new Regex(@"[0-9]");
+		private readonly Regex _regexNumber = new Regex(@"^-?[0-9]+$");
 		private readonly Regex _regexAlphabetAF = new Regex(@"^[A-F]{1,3}");
-		private readonly Regex _regexAscii = new Regex(@"[ -~]");
+		private readonly Regex _regexAscii = new Regex(@"^[ -~]+$");
 
 		public ParameterSettingDialog()
 		{
@@ -872,7 +872,7 @@ namespace FX305_SolderingStationApp.Dialogs
 			string text = e.DataObject.GetData(typeof(string)) as string;
 			if ((text == null) || !_regexNumber.IsMatch(text))
 			{
-				//  Cancel processing if it contains no number
+				//  Cancel processing if it is not a number
 				e.CancelCommand();
 			}
 		}
@@ -962,7 +962,7 @@ namespace FX305_SolderingStationApp.Dialogs
 			string text = e.DataObject.GetData(typeof(string)) as string;
 			if ((text == null) || !_regexNumber.IsMatch(text))
 			{
-				// Cancel processing if the text contains no number.
+				// Cancel processing if the text is not a number.
 				e.CancelCommand();
 			}
 		}
@@ -979,7 +979,7 @@ namespace FX305_SolderingStationApp.Dialogs
 			string text = e.DataObject.GetData(typeof(string)) as string;
 			if ((text == null) || !_regexNumber.IsMatch(text))
 			{
-				// Cancel processing if the text contains no number.
+				// Cancel processing if the text is not a number.
 				e.CancelCommand();
 			}
 		}
@@ -996,7 +996,7 @@ namespace FX305_SolderingStationApp.Dialogs
 			string text = e.DataObject.GetData(typeof(string)) as string;
 			if ((text == null) || !_regexNumber.IsMatch(text))
 			{
-				// Cancel processing if the text contains no number.
+				// Cancel processing if the text is not a number.
 				e.CancelCommand();
 			}
 		}
@@ -1013,7 +1013,7 @@ namespace FX305_SolderingStationApp.Dialogs
 			string text = e.DataObject.GetData(typeof(string)) as string;
 			if ((text == null) || !_regexNumber.IsMatch(text))
 			{
-				// Cancel processing if the text contains no number.
+				// Cancel processing if the text is not a number.
 				e.CancelCommand();
 			}
 		}
@@ -1030,7 +1030,7 @@ namespace FX305_SolderingStationApp.Dialogs
 			string text = e.DataObject.GetData(typeof(string)) as string;
 			if ((text == null) || !_regexNumber.IsMatch(text))
 			{
-				// Cancel processing if the text contains no number.
+				// Cancel processing if the text is not a number.
 				e.CancelCommand();
 			}
 		}
@@ -1047,7 +1047,7 @@ namespace FX305_SolderingStationApp.Dialogs
 			string text = e.DataObject.GetData(typeof(string)) as string;
 			if ((text == null) || !_regexNumber.IsMatch(text))
 			{
-				// Cancel processing if the text contains no number.
+				// Cancel processing if the text is not a number.
 				e.CancelCommand();
 			}
 		}
@@ -1064,13 +1064,13 @@ namespace FX305_SolderingStationApp.Dialogs
 			string text = e.DataObject.GetData(typeof(string)) as string;
 			if ((text == null) || !_regexNumber.IsMatch(text))
 			{
-				// Cancel processing if the text contains no number.
+				// Cancel processing if the text is not a number.
 				e.CancelCommand();
 			}
 		}
 		/// <summary>
-		/// The check runs per typed chunk. A paste passes if any one of its characters is printable
-		/// ASCII.
+		/// The check runs per typed chunk. A paste passes only if all of its characters are
+		/// printable ASCII.
 		/// </summary>
 		private void TextStationIdSetting_PreviewTextInput(object sender, TextCompositionEventArgs e)
 		{
@@ -1082,7 +1082,7 @@ namespace FX305_SolderingStationApp.Dialogs
 		}
 		private void TextStationIdSetting_Pasting(object sender, DataObjectPastingEventArgs e)
 		{
-			//  Cancel only if no ASCII character is contained.
+			//  Cancel if a character is not ASCII.
 			string text = e.DataObject.GetData(typeof(string)) as string;
 			if ((text == null) || !_regexAscii.IsMatch(text))
 			{

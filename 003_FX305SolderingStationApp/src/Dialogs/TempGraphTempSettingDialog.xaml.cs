@@ -23,7 +23,7 @@ namespace FX305_SolderingStationApp.Dialogs
         /// <summary>
         /// 半角数字のみ用正規表現
         /// </summary>
-        private readonly Regex _regex = new Regex("[0-9]+");
+        private readonly Regex _regex = new Regex("^[0-9]+$");
 
         /// <summary>
         /// コンストラクタ

@@ -16,7 +16,7 @@ namespace FX305_SolderingStationApp.Dialogs
         /// <summary>
         /// 半角数字のみ用正規表現
         /// </summary>
-        private readonly Regex _regex = new Regex("[0-9]+");
+        private readonly Regex _regex = new Regex("^[0-9]+$");
         private GraphModel _model = null;
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace FX305_SolderingStationApp.Dialogs
         {
             // ペースト後の文字列が数字かどうかの判定
             var text = e.DataObject.GetData(typeof(string)) as string;
-            // Pastes that are not text, or that hold no digit, are dropped so that the slider
+            // Pastes that are not text, or that are not all digits, are dropped so that the slider
             // binding is not fed a non-numeric string.
             if (text == null || !_regex.IsMatch(text))
             {
