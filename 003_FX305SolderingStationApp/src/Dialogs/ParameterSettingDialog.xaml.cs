@@ -209,16 +209,18 @@ namespace FX305_SolderingStationApp.Dialogs
 		}
 
 		/// <summary>
-		/// Returns at the first difference. It also writes _isSolderPotChanged: true when the pot
-		/// sizes differ, false once they match. When the solder type differs it returns before the
-		/// flag is touched, so the flag keeps its previous value.
+		/// Returns at the first difference. It also writes _isSolderPotChanged, even when the solder
+		/// type differs too: true when the pot sizes differ, false when they match.
 		/// </summary>
 		private bool IsPramaetersEqaul(
 			SystemParameterModel sys1, ChannelParameterModel chn1, StatusModel st1,
 			SystemParameterModel sys2, ChannelParameterModel chn2, StatusModel st2)
 		{
 			if (sys1.SolderTypeParam != sys2.SolderTypeParam)
+			{
+				_isSolderPotChanged = sys1.SolderPotSizeParam != sys2.SolderPotSizeParam;
 				return false;
+			}
 			if (sys1.SolderPotSizeParam != sys2.SolderPotSizeParam)
 			{
 				_isSolderPotChanged = true;
@@ -298,7 +300,10 @@ namespace FX305_SolderingStationApp.Dialogs
 			SystemParameterModel sys1, SystemParameterModel sys2)
 		{
 			if (sys1.SolderTypeParam != sys2.SolderTypeParam)
+			{
+				_isSolderPotChanged = sys1.SolderPotSizeParam != sys2.SolderPotSizeParam;
 				return false;
+			}
 			if (sys1.SolderPotSizeParam != sys2.SolderPotSizeParam)
 			{
 				_isSolderPotChanged = true;
@@ -696,6 +701,7 @@ namespace FX305_SolderingStationApp.Dialogs
 					// The title is reset before reading, so a previous file name and "*" are
 					// dropped even if this load fails.
 					this.Title = Properties.Resources.ParameterSetting_Tittle;
+					_isLoadedFileChanged = false;
 					// Tracking is switched off before reading. Otherwise any property change
 					// raised while reading would be compared against the previous file's text.
 					_isFileLoaded = false;
@@ -802,13 +808,13 @@ namespace FX305_SolderingStationApp.Dialogs
 						//  Refuse to overwrite an existing file
 						string selectFileName = dialog.FileName;
 						string[] files = Directory.GetFiles(Path.GetDirectoryName(selectFileName));
-						// found stays true when no file in the folder has exactly the chosen path,
-						// meaning the name is new.
+						// found stays true when no file in the folder has the chosen path in any
+						// letter case (the file system ignores it), meaning the name is new.
 						bool found = true;
 
 						foreach (string s in files)
 						{
-							if (selectFileName == s)
+							if (string.Equals(selectFileName, s, StringComparison.OrdinalIgnoreCase))
 							{
 								found = false;
 								break;
@@ -823,10 +829,19 @@ namespace FX305_SolderingStationApp.Dialogs
 							string w = GetFileDataFormat();
 							w = _viewModel.SystemParameterModel.WriteParameterSaveFile.Invoke(SystemParameter, w);
 							w = _viewModel.ChannelParameterModel.WriteParameterSaveFile.Invoke(ChannelParameter, w);
-							// Write the file
-							using (StreamWriter writer = new StreamWriter(dialog.FileName, false, Encoding.GetEncoding("UTF-8")))
+							// Write the file. When it cannot be written, the reason is shown and the
+							// save dialog opens again.
+							try
 							{
-								writer.Write(w);
+								using (StreamWriter writer = new StreamWriter(dialog.FileName, false, Encoding.GetEncoding("UTF-8")))
+								{
+									writer.Write(w);
+								}
+							}
+							catch (Exception ex)
+							{
+								MessageBox.Show(this, ex.Message, Properties.Resources.Save_Tittle);
+								continue;
 							}
 							// The dialog stays open after a save. The loaded-file tracking and the
 							// title are not changed.
