@@ -592,8 +592,9 @@ namespace FX305_SolderingStationApp
       const string pattern = "(COM[1-9][0-9]?[0-9]?)";
       var regex = new Regex(pattern);
 
-			var portManagementClass = new ManagementClass("Win32_PnPEntity"); // PnPデバイスコレクション
-			foreach (var o in portManagementClass.GetInstances())
+			using (var portManagementClass = new ManagementClass("Win32_PnPEntity")) // PnPデバイスコレクション
+			using (var instances = portManagementClass.GetInstances())
+			foreach (var o in instances)
 			{
 				var name = o.GetPropertyValue("Name");
 				if (name == null)
@@ -647,8 +648,9 @@ namespace FX305_SolderingStationApp
 				const string pattern2 = "(COM[1-9][0-9]?[0-9]?)";
 				var regex2 = new Regex(pattern2);
 
-				var portManagementClass2 = new ManagementClass("Win32_PnPEntity");
-				foreach (var o2 in portManagementClass2.GetInstances())
+				using (var portManagementClass2 = new ManagementClass("Win32_PnPEntity"))
+				using (var instances2 = portManagementClass2.GetInstances())
+				foreach (var o2 in instances2)
 				{
 					var name2 = o2.GetPropertyValue("Name");
 					if (name2 == null)

@@ -70,21 +70,21 @@ namespace FX305_SolderingStationApp
 			WDWidthExceptCanvas = Width - canvas.Width;
 			WDHeightExceptCanvas = Height - canvas.Height;
 
-			// The minimum size is the starting size plus half the canvas in each direction, e.g. a
-			// 400x300 canvas adds 200 to the width and 150 to the height.
-			MinWidth = Width + canvas.Width * 0.5;
-			MinHeight = Height + canvas.Height * 0.5;
+			// The minimum size is the starting size less half the canvas in each direction, e.g. a
+			// 400x300 canvas takes 200 off the width and 150 off the height.
+			MinWidth = Width - canvas.Width * 0.5;
+			MinHeight = Height - canvas.Height * 0.5;
 
 			RecoverWindowPosition();
 		}
 
 		/// <summary>
 		/// viewModel is only assigned in ContentRendered, so it stays null if the window closes
-		/// before its first render.
+		/// before its first render; the DataContext is set before the window is shown.
 		/// </summary>
 		private void MainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			viewModel.CloseMainWindow(false, SolderingStationApp.ApplicationEnd_DALTELIO_FX305);
+			((ViewModel)DataContext).CloseMainWindow(false, SolderingStationApp.ApplicationEnd_DALTELIO_FX305);
 		}
 
 		private void MainWindow_Closed(object sender, EventArgs e)

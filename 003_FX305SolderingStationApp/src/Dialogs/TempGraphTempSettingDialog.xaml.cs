@@ -21,6 +21,11 @@ namespace FX305_SolderingStationApp.Dialogs
         private ContinuousClick continuousClick = new ContinuousClick();
 
         /// <summary>
+        /// Forwards the unit to the dialog's clone; removed when the dialog closes.
+        /// </summary>
+        private System.ComponentModel.PropertyChangedEventHandler _tempUnitForwarder;
+
+        /// <summary>
         /// 半角数字のみ用正規表現
         /// </summary>
         private readonly Regex _regex = new Regex("^[0-9]+$");
@@ -47,11 +52,12 @@ namespace FX305_SolderingStationApp.Dialogs
             var clone = _model.TempGraphTempSetting.Clone();
             // Only TempUnit is forwarded to the clone when the live setting changes, so a unit
             // switch while the dialog is open shows up here. Other edits stay local to the clone.
-            _model.TempGraphTempSetting.PropertyChanged += (sender, ev) =>
+            _tempUnitForwarder = (sender, ev) =>
             {
                 // 値を取得してDataContextを更新
                 clone.TempUnit = _model.TempGraphTempSetting.TempUnit;
             };
+            _model.TempGraphTempSetting.PropertyChanged += _tempUnitForwarder;
 
             // Every editable area shares one clone, so values entered in any row are saved or
             // discarded together.
@@ -165,6 +171,11 @@ namespace FX305_SolderingStationApp.Dialogs
         /// <param name="e">イベント</param>
         private void TempGraphTempSetting_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            if (_model != null)
+            {
+                _model.TempGraphTempSetting.PropertyChanged -= _tempUnitForwarder;
+            }
+
             // 保存された設定値への戻し
             _model?.TempGraphTempSetting.InitializeSetting();
 
