@@ -24,7 +24,7 @@ namespace FG101B_CommandDataManager.Definitions
         StartStop = 12,                             //[F1]
         ChangeMode = 13,                            //[F2]
         ClearCounter = 14,                          //[F3]
-        Mpdify = 15,                                //[F4]
+        Modify = 15,                                //[F4]
         ErrStat = 16,                               //[F5]
     }
 }
