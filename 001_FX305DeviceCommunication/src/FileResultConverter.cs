@@ -247,7 +247,6 @@ namespace FX305_DeviceCommunication
             string overwriteStr = string.Empty;
             string variableName = string.Empty;
             Dictionary<string, string> opParam = systemParameter.OutPutParameter;
-            TempUnit tempUnit = systemParameter.TempUnit;
 
             // SolderType
             key = opParam["SolderTypeParam"];
@@ -368,7 +367,6 @@ namespace FX305_DeviceCommunication
             string overwriteStr = string.Empty;
             string variableName = string.Empty;
             Dictionary<string, string> opParam = systemParameter.OutPutParameter;
-            TempUnit tempUnit = systemParameter.TempUnit;
 
             // SolderType
             key = opParam["SolderTypeParam"];
