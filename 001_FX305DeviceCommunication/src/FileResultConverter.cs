@@ -763,11 +763,11 @@ namespace FX305_DeviceCommunication
             {
                 return fileData;
             }
-            int i1st = key.Length + fileData.IndexOf(key);
+            int valueIndex = key.Length + fileData.IndexOf(key);
             // The value runs up to the next CRLF, or to the end of a text whose last line has none.
-            int removeLength = (fileData.Substring(i1st) + "\r\n").IndexOf("\r\n");
-            fileData = fileData.Remove(i1st, removeLength);
-            return fileData.Insert(i1st, overwriteStr);
+            int removeLength = (fileData.Substring(valueIndex) + "\r\n").IndexOf("\r\n");
+            fileData = fileData.Remove(valueIndex, removeLength);
+            return fileData.Insert(valueIndex, overwriteStr);
         }
         /// <summary>
         /// 取得した文字列の温度値数値を返す
