@@ -60,8 +60,8 @@ namespace FX305_DeviceCommunication
                     {
                         // The device stores pot size as three zero-padded digits; only "050",
                         // "075" and "100" are accepted, and they are stored without leading zeros.
-                        string tipSizeValStr = keyValuePair[1].Substring(0, keyValuePair[1].Length);
-                        switch (tipSizeValStr)
+                        string potSizeValStr = keyValuePair[1].Substring(0, keyValuePair[1].Length);
+                        switch (potSizeValStr)
                         {
                             case "050":
                                 systemParameter.SolderPotSizeParam = "50";
@@ -252,7 +252,7 @@ namespace FX305_DeviceCommunication
             key = opParam["SolderTypeParam"];
             overwriteStr = systemParameter.SolderTypeParam.ToString();
             fileData = OverwriteSettingFromKey(fileData, key, overwriteStr);
-            // TipSize
+            // SolderPotSize
             key = opParam["SolderPotSizeParam"];
             // Any value other than the three listed leaves overwriteStr holding the previous
             // setting's text, and that text is then written as the pot size.
@@ -372,7 +372,7 @@ namespace FX305_DeviceCommunication
             key = opParam["SolderTypeParam"];
             overwriteStr = systemParameter.SolderTypeParam.ToString();
             fileData = OverwriteSettingFromKey(fileData, key, overwriteStr);
-            // TipSize
+            // SolderPotSize
             key = opParam["SolderPotSizeParam"];
             switch (systemParameter.SolderPotSizeParam)
             {
