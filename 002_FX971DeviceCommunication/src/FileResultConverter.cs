@@ -229,7 +229,7 @@ namespace FX971_DeviceCommunication
 			Dictionary<String, String> startKeyNames = systemParameter.OutPutParameter;
 			// Temperatures are written in the parameter object's own unit, which may differ from
 			// the unit line already in the file when TempUnit is not rewritten.
-			TempUnit tempModeString = systemParameter.TempUnit; // for temperature conversion
+			TempUnit tempUnit = systemParameter.TempUnit; // for temperature conversion
 
 			keyName = startKeyNames["IsSleepEnabled"];
 			keyValue = GetEnabledString(systemParameter.IsSleepEnabled);
@@ -242,7 +242,7 @@ namespace FX971_DeviceCommunication
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["SleepTemp"];
-			keyValue = TemperatureConverter.GetTemperatureString(systemParameter.SleepTemp, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(systemParameter.SleepTemp, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["IsAutoShutOffEnabled"];
@@ -262,7 +262,7 @@ namespace FX971_DeviceCommunication
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["LowTempAlarm"];
-			keyValue = TemperatureConverter.GetTemperatureString(systemParameter.LowTempAlarm, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(systemParameter.LowTempAlarm, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["PasswordLock"];
@@ -313,7 +313,7 @@ namespace FX971_DeviceCommunication
 			String optionKey = String.Empty;
 
 			Dictionary<String, String> startKeyNames = systemParameter.OutPutParameter;
-			TempUnit tempModeString = systemParameter.TempUnit; // for temperature conversion
+			TempUnit tempUnit = systemParameter.TempUnit; // for temperature conversion
 
 			keyName = startKeyNames["IsSleepEnabled"];
 			keyValue = GetEnabledString(systemParameter.IsSleepEnabled);
@@ -324,7 +324,7 @@ namespace FX971_DeviceCommunication
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["SleepTemp"];
-			keyValue = TemperatureConverter.GetTemperatureString(systemParameter.SleepTemp, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(systemParameter.SleepTemp, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["IsAutoShutOffEnabled"];
@@ -344,7 +344,7 @@ namespace FX971_DeviceCommunication
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["LowTempAlarm"];
-			keyValue = TemperatureConverter.GetTemperatureString(systemParameter.LowTempAlarm, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(systemParameter.LowTempAlarm, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["PasswordLock"];
@@ -567,35 +567,35 @@ namespace FX971_DeviceCommunication
 
 
 			Dictionary<String, String> startKeyNames = channelParameter.OutPutParameter;
-			TempUnit tempModeString = channelParameter.TempUnit; // for temperature conversion
+			TempUnit tempUnit = channelParameter.TempUnit; // for temperature conversion
 
 			keyName = startKeyNames["SettingTemp"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.SettingTemp, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.SettingTemp, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["TempOffset"];
 			// The offset uses its own formatter, separate from the absolute temperatures.
-			keyValue = TemperatureConverter.GetOffsetTemperatureString(channelParameter.TempOffset, tempModeString);
+			keyValue = TemperatureConverter.GetOffsetTemperatureString(channelParameter.TempOffset, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["Preset1"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset1, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset1, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["Preset2"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset2, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset2, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["Preset3"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset3, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset3, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["Preset4"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset4, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset4, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["Preset5"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset5, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset5, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["OperatePreset"];
@@ -636,34 +636,34 @@ namespace FX971_DeviceCommunication
 			String keyValue = String.Empty;
 
 			Dictionary<String, String> startKeyNames = channelParameter.OutPutParameter;
-			TempUnit tempModeString = channelParameter.TempUnit; // for temperature conversion
+			TempUnit tempUnit = channelParameter.TempUnit; // for temperature conversion
 
 			keyName = startKeyNames["SettingTemp"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.SettingTemp, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.SettingTemp, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["TempOffset"];
-			keyValue = TemperatureConverter.GetOffsetTemperatureString(channelParameter.TempOffset, tempModeString);
+			keyValue = TemperatureConverter.GetOffsetTemperatureString(channelParameter.TempOffset, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["Preset1"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset1, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset1, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["Preset2"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset2, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset2, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["Preset3"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset3, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset3, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["Preset4"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset4, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset4, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["Preset5"];
-			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset5, tempModeString);
+			keyValue = TemperatureConverter.GetTemperatureString(channelParameter.Preset5, tempUnit);
 			fileData = OverwriteSettingFromKey(fileData, keyName, keyValue);
 
 			keyName = startKeyNames["IsPreset1Enabled"];
