@@ -19,8 +19,8 @@ namespace FX971_DeviceCommunication
 			{
 				// The file is read exactly as the device returns it, with no prefix stripped,
 				// unlike the Put methods, which strip four leading characters before rewriting.
-				String ResultMessageStringSYSTEM = com.GetFileAllText(FileTypeCode.Sys);
-				ReadSystemParameterFile(systemParameter, ResultMessageStringSYSTEM, true);
+				String fileText = com.GetFileAllText(FileTypeCode.Sys);
+				ReadSystemParameterFile(systemParameter, fileText, true);
 			}
 			catch (Exception ex)
 			{
@@ -186,14 +186,14 @@ namespace FX971_DeviceCommunication
 		{
 			try
 			{
-				String ResultMessageStringSYSTEM = com.GetFileAllText(FileTypeCode.Sys);
+				String fileText = com.GetFileAllText(FileTypeCode.Sys);
 				// The first four characters of the fetched text are dropped before the keys are
 				// rewritten and the result is sent back.
-				ResultMessageStringSYSTEM = ResultMessageStringSYSTEM.Substring(4);
+				fileText = fileText.Substring(4);
 				// true also rewrites TempUnit. PutSystemParameterFile passes false and leaves the
 				// unit line as it is in the device file.
-				ResultMessageStringSYSTEM = WriteSystemParameterFile(systemParameter, ResultMessageStringSYSTEM, true);
-				com.PutFileAllText(ResultMessageStringSYSTEM, FileTypeCode.Sys);
+				fileText = WriteSystemParameterFile(systemParameter, fileText, true);
+				com.PutFileAllText(fileText, FileTypeCode.Sys);
 			}
 			catch (Exception ex)
 			{
@@ -205,11 +205,11 @@ namespace FX971_DeviceCommunication
 		{
 			try
 			{
-				String ResultMessageStringSYSTEM = com.GetFileAllText(FileTypeCode.Sys);
+				String fileText = com.GetFileAllText(FileTypeCode.Sys);
 				// This strips the same four-character prefix as PutSystemParameterFileForTempmode.
-				ResultMessageStringSYSTEM = ResultMessageStringSYSTEM.Substring(4);
-				ResultMessageStringSYSTEM = WriteSystemParameterFile(systemParameter, ResultMessageStringSYSTEM, false);
-				com.PutFileAllText(ResultMessageStringSYSTEM, FileTypeCode.Sys);
+				fileText = fileText.Substring(4);
+				fileText = WriteSystemParameterFile(systemParameter, fileText, false);
+				com.PutFileAllText(fileText, FileTypeCode.Sys);
 			}
 			catch (Exception ex)
 			{
@@ -384,8 +384,8 @@ namespace FX971_DeviceCommunication
 		{
 			try
 			{
-				String ResultMessageStringSYSTEM = com.GetFileAllText(FileTypeCode.Chn);
-				ReadChannelParameterFile(channelParameter, ResultMessageStringSYSTEM, tempUnit);
+				String fileText = com.GetFileAllText(FileTypeCode.Chn);
+				ReadChannelParameterFile(channelParameter, fileText, tempUnit);
 			}
 			catch (Exception ex)
 			{
@@ -548,11 +548,11 @@ namespace FX971_DeviceCommunication
 		{
 			try
 			{
-				String ResultMessageStringSYSTEM = com.GetFileAllText(FileTypeCode.Chn);
+				String fileText = com.GetFileAllText(FileTypeCode.Chn);
 				// The same four-character prefix is stripped as for the system file.
-				ResultMessageStringSYSTEM = ResultMessageStringSYSTEM.Substring(4);
-				ResultMessageStringSYSTEM = WriteChannelParameterFile(channelParameter, ResultMessageStringSYSTEM);
-				com.PutFileAllText(ResultMessageStringSYSTEM, FileTypeCode.Chn);
+				fileText = fileText.Substring(4);
+				fileText = WriteChannelParameterFile(channelParameter, fileText);
+				com.PutFileAllText(fileText, FileTypeCode.Chn);
 			}
 			catch (Exception ex)
 			{
