@@ -712,8 +712,8 @@ namespace FX971_DeviceCommunication
 				return fileData;
 			}
 			int index = key.Length + fileData.IndexOf(key);
-			int eachCharactorCrLfPoint = (fileData.Substring(index) + "\r\n").IndexOf("\r\n");
-			fileData = fileData.Remove(index, eachCharactorCrLfPoint);
+			int removeLength = (fileData.Substring(index) + "\r\n").IndexOf("\r\n");
+			fileData = fileData.Remove(index, removeLength);
 			return fileData.Insert(index, overwriteStr);
 		}
 
@@ -800,10 +800,10 @@ namespace FX971_DeviceCommunication
 				for (int cnt = 0; cnt < 3; cnt++)
 				{
 
-					string changeedData = checkstr.Substring(cnt, 1);
+					string checkSubStr = checkstr.Substring(cnt, 1);
 					// Only the uppercase letters A to F are accepted. Lowercase letters and digits
 					// are rejected.
-					if (changeedData != "A" && changeedData != "B" && changeedData != "C" && changeedData != "D" && changeedData != "E" && changeedData != "F")
+					if (checkSubStr != "A" && checkSubStr != "B" && checkSubStr != "C" && checkSubStr != "D" && checkSubStr != "E" && checkSubStr != "F")
 					{
 						return false;
 					}
