@@ -48,8 +48,8 @@ namespace FX305_SolderingStationApp
     //---------------------------------------------------
     private string _selectPort;
 
-    private SemaphoreSlim _semaphore = new SemaphoreSlim(2);
-    private SemaphoreSlim _semaphore2 = new SemaphoreSlim(2);
+    private SemaphoreSlim _portSearchSemaphore = new SemaphoreSlim(2);
+    private SemaphoreSlim _portSelectSemaphore = new SemaphoreSlim(2);
     private SemaphoreSlim _noneSemaphore = new SemaphoreSlim(1);
 
     private bool _notConnectedOk = true;
@@ -89,7 +89,7 @@ namespace FX305_SolderingStationApp
     {
       // This local is captured by the handlers below and lives for as long as they do. It stays
       // null until the calibration state first becomes None.
-      CancellationTokenSource _cancellationTokenSource = null;
+      CancellationTokenSource cancellationTokenSource = null;
 
       _modelMenuManagement = menuManagement;
 
@@ -354,14 +354,14 @@ namespace FX305_SolderingStationApp
                   // The token is taken from the source that is created when the state returns to
                   // None. A later cancel stops the delayed state change from a run that has
                   // already ended.
-                  var cancelToken = _cancellationTokenSource.Token;
+                  var cancelToken = cancellationTokenSource.Token;
                   Task.Run(() => SetLeakVoltReceiving(cancelToken), cancelToken);
 
                 }
                 else if (autoCalibrationSetting.IsMeasureTipEarthRes)
                 {
                   _autoCalibrationModel.SetFirstResultPass();
-                  var cancelToken = _cancellationTokenSource.Token;
+                  var cancelToken = cancellationTokenSource.Token;
                   Task.Run(() => SetTipEarthResReceiving(cancelToken), cancelToken);
                 }
                 else
@@ -418,7 +418,7 @@ namespace FX305_SolderingStationApp
               _autoCalibrationModel.LeakVolt = _modifyResultNotifyPropertyChanged.LeakVolt;
               if (_autoCalibrationModel.AutoCalibrationSetting.IsMeasureTipEarthRes)
               {
-                var cancelToken = _cancellationTokenSource.Token;
+                var cancelToken = cancellationTokenSource.Token;
                 Task.Run(() => SetTipEarthResReceiving(cancelToken), cancelToken);
               }
               else
@@ -449,15 +449,15 @@ namespace FX305_SolderingStationApp
               {
                 // Going back to None cancels any pending 3-second state switch from the previous
                 // run and arms a fresh source for the next run.
-                _cancellationTokenSource?.Cancel();
-                _cancellationTokenSource = new CancellationTokenSource();
+                cancellationTokenSource?.Cancel();
+                cancellationTokenSource = new CancellationTokenSource();
               }
               break;
             case AutoCalibrationProgressState.CalibrationResultDisplayed:
               WriteCsv();
               // Pending delayed switches are cancelled so a late task cannot move a finished
               // result back into a measurement state.
-              _cancellationTokenSource?.Cancel();
+              cancellationTokenSource?.Cancel();
               // Any result other than PASS restores the offset that was in place before
               // calibration, undoing the offsets sent during retries.
               if (_autoCalibrationModel.Result != "PASS" && _autoCalibrationModel.BeforeOffset.HasValue)
@@ -551,23 +551,23 @@ namespace FX305_SolderingStationApp
     {
       // At most two searches run at once. When both slots are taken, the request is dropped
       // instead of waiting.
-      if (_semaphore.CurrentCount == 0)
+      if (_portSearchSemaphore.CurrentCount == 0)
       {
         return;
       }
 
       Task.Run(() =>
       {
-        _semaphore.Wait();
-        SerachPort();
-        _semaphore.Release();
+        _portSearchSemaphore.Wait();
+        SearchPort();
+        _portSearchSemaphore.Release();
       });
     }
 
     /// <summary>
     /// SerialPortNamesで検索(見つかるまで永続的に検索)
     /// </summary>
-    private void SerachPort()
+    private void SearchPort()
     {
       //一度見つかったらそのポート持続
       //見つからなくなったら再度ポート探索
@@ -645,40 +645,37 @@ namespace FX305_SolderingStationApp
           }
         }
 
-				const string pattern2 = "(COM[1-9][0-9]?[0-9]?)";
-				var regex2 = new Regex(pattern2);
-
-				using (var portManagementClass2 = new ManagementClass("Win32_PnPEntity"))
-				using (var instances2 = portManagementClass2.GetInstances())
-				foreach (var o2 in instances2)
+				using (var portManagementClass = new ManagementClass("Win32_PnPEntity"))
+				using (var instances = portManagementClass.GetInstances())
+				foreach (var o in instances)
 				{
-					var name2 = o2.GetPropertyValue("Name");
-					if (name2 == null)
+					var name = o.GetPropertyValue("Name");
+					if (name == null)
 					{
 						continue;
 					}
 
-					var nameString2 = name2.ToString();
-					if (!regex2.IsMatch(nameString2) || !(nameString2.IndexOf("USB") >= 0))
+					var nameString = name.ToString();
+					if (!regex.IsMatch(nameString) || !(nameString.IndexOf("USB") >= 0))
 					{
 						continue;
 					}
 
-					const string portString2 = "COM";
+					const string portString = "COM";
 
-					string portName2;
-					if (nameString2.Length - nameString2.LastIndexOf(portString2) == 5)
+					string portName;
+					if (nameString.Length - nameString.LastIndexOf(portString) == 5)
 					{
-						portName2 = nameString2.Substring(nameString2.LastIndexOf(portString2), 4);
+						portName = nameString.Substring(nameString.LastIndexOf(portString), 4);
 					}
 					else
 					{
-						portName2 = nameString2.Substring(nameString2.LastIndexOf(portString2), 5);
+						portName = nameString.Substring(nameString.LastIndexOf(portString), 5);
 					}
 
-					if (_runner.Run(portName2))
+					if (_runner.Run(portName))
 					{
-						_applicationSetting.PortName = portName2;
+						_applicationSetting.PortName = portName;
 						return;
 					}
 				}
@@ -711,12 +708,12 @@ namespace FX305_SolderingStationApp
         _selectPort = portSelector.PortName;
         // At most two connection attempts from the port selector run at once. Any further
         // selection is dropped.
-        if (_semaphore2.CurrentCount == 0) return;
+        if (_portSelectSemaphore.CurrentCount == 0) return;
         Task.Run(() =>
         {
-          _semaphore2.Wait();
+          _portSelectSemaphore.Wait();
           ShowPortSelectDialog();
-          _semaphore2.Release();
+          _portSelectSemaphore.Release();
         });
       }
     }
@@ -944,126 +941,126 @@ namespace FX305_SolderingStationApp
     /// 2つのapplicationSettingが持つ共通のプロパティ(いずれも個別設定)を同期させる
     /// </summary>
     /// <param name="sourceSetting"></param>
-    /// <param name="distSetting"></param>
+    /// <param name="destinationSetting"></param>
     /// <returns>2つの設定が異なっていたか</returns>
-    private bool CopyApplicationSetting(IApplicationSetting sourceSetting, IApplicationSetting distSetting)
+    private bool CopyApplicationSetting(IApplicationSetting sourceSetting, IApplicationSetting destinationSetting)
     {
-      bool isDiffferent = false;
-      if(distSetting.ConnectionTimeout != sourceSetting.ConnectionTimeout)
+      bool isDifferent = false;
+      if(destinationSetting.ConnectionTimeout != sourceSetting.ConnectionTimeout)
       {
-        distSetting.ConnectionTimeout = sourceSetting.ConnectionTimeout;
-        isDiffferent = true;
+        destinationSetting.ConnectionTimeout = sourceSetting.ConnectionTimeout;
+        isDifferent = true;
       }
 
-      if(distSetting.Locale != sourceSetting.Locale)
+      if(destinationSetting.Locale != sourceSetting.Locale)
       {
-        distSetting.Locale = sourceSetting.Locale;
-        isDiffferent = true;
+        destinationSetting.Locale = sourceSetting.Locale;
+        isDifferent = true;
       }
 
-      if(distSetting.TempUnit != sourceSetting.TempUnit)
+      if(destinationSetting.TempUnit != sourceSetting.TempUnit)
       {
-        distSetting.TempUnit = sourceSetting.TempUnit;
-        isDiffferent = true;
+        destinationSetting.TempUnit = sourceSetting.TempUnit;
+        isDifferent = true;
       }
 
-      if(distSetting.ParameterFileLocation != sourceSetting.ParameterFileLocation)
+      if(destinationSetting.ParameterFileLocation != sourceSetting.ParameterFileLocation)
       {
-        distSetting.ParameterFileLocation = sourceSetting.ParameterFileLocation;
-        isDiffferent = true;
+        destinationSetting.ParameterFileLocation = sourceSetting.ParameterFileLocation;
+        isDifferent = true;
       }
 
-      if(distSetting.AutoCalResultFileLocation != sourceSetting.AutoCalResultFileLocation)
+      if(destinationSetting.AutoCalResultFileLocation != sourceSetting.AutoCalResultFileLocation)
       {
-        distSetting.AutoCalResultFileLocation = sourceSetting.AutoCalResultFileLocation;
-        isDiffferent = true;
+        destinationSetting.AutoCalResultFileLocation = sourceSetting.AutoCalResultFileLocation;
+        isDifferent = true;
       }
 
-      if(distSetting.SensorTemperatureFileLocation != sourceSetting.SensorTemperatureFileLocation)
+      if(destinationSetting.SensorTemperatureFileLocation != sourceSetting.SensorTemperatureFileLocation)
       {
-        distSetting.SensorTemperatureFileLocation = sourceSetting.SensorTemperatureFileLocation;
-        isDiffferent = true;
+        destinationSetting.SensorTemperatureFileLocation = sourceSetting.SensorTemperatureFileLocation;
+        isDifferent = true;
       }
 
-      if(distSetting.SensorTempSaveMethod != sourceSetting.SensorTempSaveMethod)
+      if(destinationSetting.SensorTempSaveMethod != sourceSetting.SensorTempSaveMethod)
       {
-        distSetting.SensorTempSaveMethod = sourceSetting.SensorTempSaveMethod;
-        isDiffferent = true;
+        destinationSetting.SensorTempSaveMethod = sourceSetting.SensorTempSaveMethod;
+        isDifferent = true;
       }
 
-      if(distSetting.SensorTempFileDivisionInterval != sourceSetting.SensorTempFileDivisionInterval)
+      if(destinationSetting.SensorTempFileDivisionInterval != sourceSetting.SensorTempFileDivisionInterval)
       {
-        distSetting.SensorTempFileDivisionInterval = sourceSetting.SensorTempFileDivisionInterval;
-        isDiffferent = true;
+        destinationSetting.SensorTempFileDivisionInterval = sourceSetting.SensorTempFileDivisionInterval;
+        isDifferent = true;
       }
 
-      if(distSetting.FunctionWindow != sourceSetting.FunctionWindow)
+      if(destinationSetting.FunctionWindow != sourceSetting.FunctionWindow)
       {
-        distSetting.FunctionWindow = sourceSetting.FunctionWindow;
-        isDiffferent = true;
+        destinationSetting.FunctionWindow = sourceSetting.FunctionWindow;
+        isDifferent = true;
       }
 
-      if(distSetting.DisplayTime != sourceSetting.DisplayTime)
+      if(destinationSetting.DisplayTime != sourceSetting.DisplayTime)
       {
-        distSetting.DisplayTime = sourceSetting.DisplayTime;
-        isDiffferent = true;
+        destinationSetting.DisplayTime = sourceSetting.DisplayTime;
+        isDifferent = true;
       }
 
-      if(distSetting.TimeScaleInterval != sourceSetting.TimeScaleInterval)
+      if(destinationSetting.TimeScaleInterval != sourceSetting.TimeScaleInterval)
       {
-        distSetting.TimeScaleInterval = sourceSetting.TimeScaleInterval;
-        isDiffferent = true;
+        destinationSetting.TimeScaleInterval = sourceSetting.TimeScaleInterval;
+        isDifferent = true;
       }
 
-      if(distSetting.MaxDisplayTemperature != sourceSetting.MaxDisplayTemperature)
+      if(destinationSetting.MaxDisplayTemperature != sourceSetting.MaxDisplayTemperature)
       {
-        distSetting.MaxDisplayTemperature = sourceSetting.MaxDisplayTemperature;
-        isDiffferent = true;
+        destinationSetting.MaxDisplayTemperature = sourceSetting.MaxDisplayTemperature;
+        isDifferent = true;
       }
 
-      if(distSetting.MinDisplayTemperature != sourceSetting.MinDisplayTemperature)
+      if(destinationSetting.MinDisplayTemperature != sourceSetting.MinDisplayTemperature)
       {
-        distSetting.MinDisplayTemperature = sourceSetting.MinDisplayTemperature;
-        isDiffferent = true;
+        destinationSetting.MinDisplayTemperature = sourceSetting.MinDisplayTemperature;
+        isDifferent = true;
       }
 
-      if(distSetting.TempScaleInterval != sourceSetting.TempScaleInterval)
+      if(destinationSetting.TempScaleInterval != sourceSetting.TempScaleInterval)
       {
-        distSetting.TempScaleInterval = sourceSetting.TempScaleInterval;
-        isDiffferent = true;
+        destinationSetting.TempScaleInterval = sourceSetting.TempScaleInterval;
+        isDifferent = true;
       }
 
-      if(distSetting.TempCalibrationMaxLim != sourceSetting.TempCalibrationMaxLim)
+      if(destinationSetting.TempCalibrationMaxLim != sourceSetting.TempCalibrationMaxLim)
       {
-        distSetting.TempCalibrationMaxLim = sourceSetting.TempCalibrationMaxLim;
-        isDiffferent = true;
+        destinationSetting.TempCalibrationMaxLim = sourceSetting.TempCalibrationMaxLim;
+        isDifferent = true;
       }
 
-      if(distSetting.TempCalibrationMinLim != sourceSetting.TempCalibrationMinLim)
+      if(destinationSetting.TempCalibrationMinLim != sourceSetting.TempCalibrationMinLim)
       {
-        distSetting.TempCalibrationMinLim = sourceSetting.TempCalibrationMinLim;
-        isDiffferent = true;
+        destinationSetting.TempCalibrationMinLim = sourceSetting.TempCalibrationMinLim;
+        isDifferent = true;
       }
 
-      if(distSetting.RetryTimes != sourceSetting.RetryTimes)
+      if(destinationSetting.RetryTimes != sourceSetting.RetryTimes)
       {
-        distSetting.RetryTimes = sourceSetting.RetryTimes;
-        isDiffferent = true;
+        destinationSetting.RetryTimes = sourceSetting.RetryTimes;
+        isDifferent = true;
       }
 
-      if(distSetting.IsMeasureLeakVolt != sourceSetting.IsMeasureLeakVolt)
+      if(destinationSetting.IsMeasureLeakVolt != sourceSetting.IsMeasureLeakVolt)
       {
-        distSetting.IsMeasureLeakVolt = sourceSetting.IsMeasureLeakVolt;
-        isDiffferent = true;
+        destinationSetting.IsMeasureLeakVolt = sourceSetting.IsMeasureLeakVolt;
+        isDifferent = true;
       }
 
-      if(distSetting.IsMeasureTipEarthRes != sourceSetting.IsMeasureTipEarthRes)
+      if(destinationSetting.IsMeasureTipEarthRes != sourceSetting.IsMeasureTipEarthRes)
       {
-        distSetting.IsMeasureTipEarthRes = sourceSetting.IsMeasureTipEarthRes;
-        isDiffferent = true;
+        destinationSetting.IsMeasureTipEarthRes = sourceSetting.IsMeasureTipEarthRes;
+        isDifferent = true;
       }
 
-      return isDiffferent;
+      return isDifferent;
     }
 
     public Action RunWhenSelectPortAction => RunWhenIsNullOrEmptySelectSerialPort;
@@ -1075,7 +1072,7 @@ namespace FX305_SolderingStationApp
     public Action CloseParameterSettingDialog { get; set; }
     public Action<TempUnit> ChangeTempModeAction => ChangeTempMode;
     public Action<SolderingStationApp> SelectAppAction => SelectApplication;
-    public Action SelectPortFunc => SelectPort;
+    public Action SelectPortAction => SelectPort;
     public bool FirmUpdate { get; set; }
   }
 }

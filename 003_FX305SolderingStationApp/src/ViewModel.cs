@@ -81,7 +81,7 @@ namespace FX305_SolderingStationApp
 		public ICommand PortSearchCommand => new DelegateCommand { ExecuteHandler = _ => RunWhenSelectPort() };
 
 		/// <summary>File menu: choose the port in the port selector.</summary>
-		public ICommand PortSelectCommand => new DelegateCommand { ExecuteHandler = _ => _logicModel.SelectPortFunc() };
+		public ICommand PortSelectCommand => new DelegateCommand { ExecuteHandler = _ => _logicModel.SelectPortAction() };
 
 		/// <summary>Choose between password (normal) mode and monitor mode again.</summary>
 		public ICommand SelectRunModeCommand => _selectRunModeCommand ?? (_selectRunModeCommand = new DelegateCommand { ExecuteHandler = _ => SelectRunMode() });
