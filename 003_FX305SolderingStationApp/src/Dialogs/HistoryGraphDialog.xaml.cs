@@ -21,8 +21,8 @@ namespace FX305_SolderingStationApp.Dialogs
         /// binding silently.
         /// </summary>
         public PlotModel _historyPlotModel { get; private set; } = new PlotModel();
-        private LineSeries _series;
-        private LineSeries _series2;
+        private LineSeries _temperatureSeries;
+        private LineSeries _offsetSeries;
         private IEnumerable<string[]> _collection;
 
         public HistoryGraphDialog(IEnumerable<string[]> collection, object dataContext)
@@ -33,9 +33,9 @@ namespace FX305_SolderingStationApp.Dialogs
             _collection = collection;
 
             // YAxisKey must equal the Key of an axis added below ("temp" and "offset"). The
-            // tracker placeholders name properties of AutoCalibrarionDataPoint, so renaming those
+            // tracker placeholders name properties of AutoCalibrationDataPoint, so renaming those
             // properties breaks the tracker text.
-            _series = new LineSeries
+            _temperatureSeries = new LineSeries
             {
                 Title = Properties.Resources.CalibrationResultGraph_MeasuredTemperature,
                 StrokeThickness = 2,
@@ -48,7 +48,7 @@ namespace FX305_SolderingStationApp.Dialogs
                     + Properties.Resources.CalibrationResultGraph_OffsetAfterCalibration + "：{Offset}°{TempUnit}",
             };
 
-            _series2 = new LineSeries
+            _offsetSeries = new LineSeries
             {
                 Title = Properties.Resources.CalibrationResultGraph_Offset,
                 StrokeThickness = 2,
@@ -71,20 +71,18 @@ namespace FX305_SolderingStationApp.Dialogs
             string tempUnit = "C";
             // One-based x position. It advances only for plotted rows, so skipped rows leave no
             // gap on the axis.
-            int num = 1;
+            int runNumber = 1;
 
-            double yAxisMaximumC = 100;
-            double yAxisMinimumC = -100;
-            double yAxisMaximumE = 530;
-            double yAxisMinimumE = 50;
+            double offsetAxisMaximum = 100;
+            double offsetAxisMinimum = -100;
+            double temperatureAxisMaximum = 530;
+            double temperatureAxisMinimum = 50;
 
-            var temps = new List<AutoCalibrarionDataPoint>();
-            var offsets = new List<AutoCalibrarionDataPoint>();
+            var temps = new List<AutoCalibrationDataPoint>();
+            var offsets = new List<AutoCalibrationDataPoint>();
 
-            foreach (var elements in _collection)
+            foreach (var elem in _collection)
             {
-                var elem = elements as string[];
-
                 // Count check (field 11, the tip change, is read below)
                 if (elem == null || elem.Length < 12)
                 {
@@ -129,7 +127,7 @@ namespace FX305_SolderingStationApp.Dialogs
 
                 // Both points carry the same metadata so the tracker shows identical text on
                 // either series. Only Y differs.
-                var t = new AutoCalibrarionDataPoint(num, measuredTemp)
+                var temperaturePoint = new AutoCalibrationDataPoint(runNumber, measuredTemp)
                 {
                     DateTime = elem[1],
                     Result = elem[2],
@@ -138,7 +136,7 @@ namespace FX305_SolderingStationApp.Dialogs
                     TempUnit = tempUnit
                 };
 
-                var o = new AutoCalibrarionDataPoint(num, offset)
+                var offsetPoint = new AutoCalibrationDataPoint(runNumber, offset)
                 {
                     DateTime = elem[1],
                     Result = elem[2],
@@ -147,30 +145,30 @@ namespace FX305_SolderingStationApp.Dialogs
                     TempUnit = tempUnit
                 };
 
-                temps.Add(t);
-                offsets.Add(o);
+                temps.Add(temperaturePoint);
+                offsets.Add(offsetPoint);
 
                 // The ranges follow the last plotted row's unit. For "C" they are 50–530 for
                 // temperature and ±100 for offset. Any other unit gets 120–990 and ±180.
                 if (tempUnit == "C")
                 {
-                    yAxisMaximumC = 100;
-                    yAxisMinimumC = -100;
-                    yAxisMaximumE = 530;
-                    yAxisMinimumE = 50;
+                    offsetAxisMaximum = 100;
+                    offsetAxisMinimum = -100;
+                    temperatureAxisMaximum = 530;
+                    temperatureAxisMinimum = 50;
                 }
                 else
                 {
-                    yAxisMaximumC = 180;
-                    yAxisMinimumC = -180;
-                    yAxisMaximumE = 990;
-                    yAxisMinimumE = 120;
+                    offsetAxisMaximum = 180;
+                    offsetAxisMinimum = -180;
+                    temperatureAxisMaximum = 990;
+                    temperatureAxisMinimum = 120;
                 }
 
                 // 校正結果が成功でなければ、次回の校正実施日時の分割線を除く
                 if (elem[11] == "OFF")
                 {
-                    ++num;
+                    ++runNumber;
                     continue;
                 }
 
@@ -180,17 +178,17 @@ namespace FX305_SolderingStationApp.Dialogs
                     StrokeThickness = 2,
                     LineStyle = LineStyle.Solid,
                     Color = OxyColor.FromRgb(0, 108, 182),
-                    X = num
+                    X = runNumber
                 };
 
                 _historyPlotModel.Annotations.Add(annotation);
-                num++;
+                runNumber++;
             }
 
-            _series.ItemsSource = temps;
-            _series2.ItemsSource = offsets;
-            _historyPlotModel.Series.Add(_series);
-            _historyPlotModel.Series.Add(_series2);
+            _temperatureSeries.ItemsSource = temps;
+            _offsetSeries.ItemsSource = offsets;
+            _historyPlotModel.Series.Add(_temperatureSeries);
+            _historyPlotModel.Series.Add(_offsetSeries);
 
             var xAxis = new LinearAxis
             {
@@ -205,21 +203,21 @@ namespace FX305_SolderingStationApp.Dialogs
             };
 
             // 測定温度グラフ用Y軸
-            var yAxis1 = new LinearAxis
+            var temperatureAxis = new LinearAxis
             {
                 Font = "Arial",
                 TitleFont = Properties.Resources.ApplicationFontFamily,
                 Title = Properties.Resources.CalibrationResultGraph_MeasuredTemperature + "[°" + tempUnit + "]\r\n",
                 Position = AxisPosition.Left,
-                Minimum = yAxisMinimumE,
-                Maximum = yAxisMaximumE,
+                Minimum = temperatureAxisMinimum,
+                Maximum = temperatureAxisMaximum,
                 MajorStep = 50,
                 MinorStep = 50,
                 Key = "temp"
             };
 
             _historyPlotModel.Axes.Add(xAxis);
-            _historyPlotModel.Axes.Add(yAxis1);
+            _historyPlotModel.Axes.Add(temperatureAxis);
             _historyPlotModel.Legends.Add(new Legend
             {
                 LegendPosition = LegendPosition.TopRight,
@@ -227,20 +225,20 @@ namespace FX305_SolderingStationApp.Dialogs
             });
 
             // ズレ量グラフ用Y軸
-            var yAxis2 = new LinearAxis
+            var offsetAxis = new LinearAxis
             {
                 Font = "Arial",
                 TitleFont = Properties.Resources.ApplicationFontFamily,
                 Title = "\r\n" + Properties.Resources.CalibrationResultGraph_Offset + "[°" + tempUnit + "]",
                 Position = AxisPosition.Right,
-                Minimum = yAxisMinimumC,
-                Maximum = yAxisMaximumC,
+                Minimum = offsetAxisMinimum,
+                Maximum = offsetAxisMaximum,
                 MajorStep = 20,
                 MinorStep = 20,
                 Key = "offset"
             };
 
-            _historyPlotModel.Axes.Add(yAxis2);
+            _historyPlotModel.Axes.Add(offsetAxis);
             _historyPlotModel.Legends.Add(new Legend
             {
                 LegendPosition = LegendPosition.TopRight,
@@ -260,7 +258,7 @@ namespace FX305_SolderingStationApp.Dialogs
         /// One plotted run: X is the run number and Y the plotted value. Temp and Offset are kept
         /// for the tracker text.
         /// </summary>
-        private class AutoCalibrarionDataPoint : IDataPointProvider
+        private class AutoCalibrationDataPoint : IDataPointProvider
         {
             public string DateTime { get; set; }
             public string Result { get; set; }
@@ -272,7 +270,7 @@ namespace FX305_SolderingStationApp.Dialogs
 
             public double Y { get; }
 
-            public AutoCalibrarionDataPoint(int count, double y)
+            public AutoCalibrationDataPoint(int count, double y)
             {
                 Count = count;
                 Y = y;
