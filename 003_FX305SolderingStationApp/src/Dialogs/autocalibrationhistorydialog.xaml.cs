@@ -70,7 +70,7 @@ namespace FX305_SolderingStationApp.Dialogs
             this.extractPaths = this.SelectCsv(paths);
 
             // combolistへのID情報読込
-            IEnumerable<string> solderTypeList = new string[] { Properties.Resources.CalibrationResult_AllID, Properties.Resources.CalibrationResult_NoID };
+            IEnumerable<string> idList = new string[] { Properties.Resources.CalibrationResult_AllID, Properties.Resources.CalibrationResult_NoID };
 
             foreach (var path in this.extractPaths)
             {
@@ -78,8 +78,8 @@ namespace FX305_SolderingStationApp.Dialogs
                 {
                     // Column 0 of every data row fills the id filter. A file that fails to parse
                     // adds nothing, and the rest are still read.
-                    var solderTypeEnumerable = ParseText(path).Select(x => x[0]).Where(x => !string.IsNullOrEmpty(x)).ToList();
-                    solderTypeList = solderTypeList.Concat(solderTypeEnumerable);
+                    var ids = ParseText(path).Select(x => x[0]).Where(x => !string.IsNullOrEmpty(x)).ToList();
+                    idList = idList.Concat(ids);
                 }
                 catch
                 {
@@ -88,8 +88,8 @@ namespace FX305_SolderingStationApp.Dialogs
 
             // The first two fixed entries come first. Index 0 means no id filter. Index 1 filters
             // on an empty id, because id is empty when the index is 1 or less.
-            solderTypeList = solderTypeList.Distinct();
-            this.idComboBox.ItemsSource = solderTypeList;
+            idList = idList.Distinct();
+            this.idComboBox.ItemsSource = idList;
             this.idComboBox.SelectedIndex = 0;
 
             var today = DateTime.Today;
@@ -197,7 +197,7 @@ namespace FX305_SolderingStationApp.Dialogs
         /// <summary>
         /// 条件に合致したファイル情報の絞込・表示の為のリストを返却する
         /// </summary>
-        private ObservableCollection<string[]> GetChoiseCollection(IEnumerable<string> paths, out IEnumerable<string[]> originalCollection)
+        private ObservableCollection<string[]> GetChoiceCollection(IEnumerable<string> paths, out IEnumerable<string[]> originalCollection)
         {
             // Each row is then checked by day in yyyyMMdd form, against the same checkbox rules.
             var minDate = this.isUseMinDate.IsChecked == false ? DateTime.MinValue : DateTime.Parse(this.minDatePicker.SelectedDate.ToString(), CultureInfo.CurrentCulture);
@@ -294,7 +294,7 @@ namespace FX305_SolderingStationApp.Dialogs
                 return;
             }
 
-            var originalDisplayCollection = this.GetChoiseCollection(this.extractPaths, out IEnumerable<string[]> data);
+            var originalDisplayCollection = this.GetChoiceCollection(this.extractPaths, out IEnumerable<string[]> data);
             // Files are read in enumeration order and rows in file order. Reversing puts the
             // last-read rows first, so Take(N) keeps the last N, and reversing again restores the
             // read order for the graph.
@@ -343,11 +343,11 @@ namespace FX305_SolderingStationApp.Dialogs
                 return;
             }
             //　グラフ描画する
-            var dialog1 = new HistoryGraphDialog(this._graphSource, this.DataContext)
+            var graphDialog = new HistoryGraphDialog(this._graphSource, this.DataContext)
             {
                 Owner = Application.Current.MainWindow,
             };
-            dialog1.ShowDialog();
+            graphDialog.ShowDialog();
         }
 
         private void ButtonCanacel_Click(object sender, RoutedEventArgs e)
@@ -473,9 +473,8 @@ namespace FX305_SolderingStationApp.Dialogs
             // If none count, the check passes.
             var lastTempUnit = "C";
             var lastCheckCount = 1;
-            foreach (var itemslist in graphSource)
+            foreach (var items in graphSource)
             {
-                var items = itemslist as string[];
                 if (items == null || items.Length < 9)
                 {
                     continue;
@@ -553,7 +552,7 @@ namespace FX305_SolderingStationApp.Dialogs
                     // inside the caller's loop.
                     if (parser.LineNumber == 1)
                     {
-                        var header = parser.ReadFields();
+                        parser.ReadFields();
                         continue;
                     }
                     var fields = parser.ReadFields();
