@@ -340,8 +340,7 @@ namespace FX305_SolderingStationApp.Dialogs
         }
 
         /// <summary>
-        /// Same thread rule as MaxDisplayTempDecrement. The min-prefixed locals here hold the
-        /// maximum row's values.
+        /// Same thread rule as MaxDisplayTempDecrement.
         /// </summary>
         private void MaxDisplayTempIncrement(object sender, EventArgs e)
         {
@@ -350,36 +349,36 @@ namespace FX305_SolderingStationApp.Dialogs
             string maxMin = this.Dispatcher.Invoke(this.Get_MinValueMaxDisplayTemp);
             double tickFrequency = this.Dispatcher.Invoke(this.Get_MaxSliderTickFrequency);
 
-            int minDisplayTempTemp;
-            bool parseResult = int.TryParse(maxDisplayTemp, out minDisplayTempTemp);
+            int maxDisplayTempTemp;
+            bool parseResult = int.TryParse(maxDisplayTemp, out maxDisplayTempTemp);
 
-            int minDisplayTempMax;
-            int.TryParse(maxMax, out minDisplayTempMax);
+            int maxDisplayTempMax;
+            int.TryParse(maxMax, out maxDisplayTempMax);
 
             // 現在値がその値以上の場合は更新しない
-            if (parseResult && minDisplayTempMax <= minDisplayTempTemp)
+            if (parseResult && maxDisplayTempMax <= maxDisplayTempTemp)
             {
                 return;
             }
 
-            int minDisplayTempMin;
-            int.TryParse(maxMin, out minDisplayTempMin);
+            int maxDisplayTempMin;
+            int.TryParse(maxMin, out maxDisplayTempMin);
 
             // Uses a minimum-anchored grid. With Minimum 0 and TickFrequency 50, a current value
             // of 230 goes to 250.
             for (int i = 0; ; i++)
             {
-                double value = minDisplayTempMin + tickFrequency * i;    // 1つ前の値から見て1つ大きい値
+                double value = maxDisplayTempMin + tickFrequency * i;    // 1つ前の値から見て1つ大きい値
 
                 // 増やした値がその値以下の場合は更新する
-                if (minDisplayTempTemp < value)
+                if (maxDisplayTempTemp < value)
                 {
                     this.Dispatcher.Invoke(new Action<double>(this.Set_MaxSliderValue), value);
                     break;
                 }
 
                 // 増やした値が上下限じゃない&上限より大きくなるまで繰り返し
-                if (value >= minDisplayTempMax)
+                if (value >= maxDisplayTempMax)
                 {
                     break;
                 }
