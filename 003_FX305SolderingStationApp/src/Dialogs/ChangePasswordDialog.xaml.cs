@@ -1,14 +1,13 @@
 using FX305_SolderingStationApp.Properties;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Markup;
 
 namespace FX305_SolderingStationApp.Dialogs
 {
     /// <summary>
     /// ChangePasswordDialog.xaml の相互作用ロジック
     /// </summary>
-    public partial class ChangePasswordDialog : Window, IComponentConnector
+    public partial class ChangePasswordDialog : Window
     {
         /// <summary>
         /// The caller supplies the title. The other texts come from the localized resources.
@@ -48,12 +47,12 @@ namespace FX305_SolderingStationApp.Dialogs
             {
                 this.DialogResult = true;
             }
-            base.Close();
+            Close();
         }
 
         private void ButtonCancel_Click(object sender, RoutedEventArgs e)
         {
-            base.Close();
+            Close();
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using System.Windows.Markup;
 using TextBox = System.Windows.Controls.TextBox;
 
 namespace FX305_SolderingStationApp.Dialogs
@@ -11,7 +10,7 @@ namespace FX305_SolderingStationApp.Dialogs
     /// <summary>
     /// FileDivisionInterval.xaml の相互作用ロジック
     /// </summary>
-    public partial class FileDivisionIntervalDialog : Window, IComponentConnector
+    public partial class FileDivisionIntervalDialog : Window
     {
         /// <summary>
         /// Matches any run of non-digits, and a match means the input is rejected.
@@ -81,12 +80,12 @@ namespace FX305_SolderingStationApp.Dialogs
         private void ButtonOK_Click(object sender, RoutedEventArgs e)
         {
             this.DialogResult = true;
-            base.Close();
+            Close();
         }
 
         private void ButtonCancel_Click(object sender, RoutedEventArgs e)
         {
-            base.Close();
+            Close();
         }
     }
 }

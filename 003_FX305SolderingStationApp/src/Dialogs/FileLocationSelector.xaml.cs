@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Markup;
 using Microsoft.WindowsAPICodePack.Dialogs;
 
 namespace FX305_SolderingStationApp.Dialogs
@@ -7,7 +6,7 @@ namespace FX305_SolderingStationApp.Dialogs
     /// <summary>
     /// FileLocationSelector.xaml の相互作用ロジック
     /// </summary>
-    public partial class FileLocationSelector : Window, IComponentConnector
+    public partial class FileLocationSelector : Window
     {
         /// <summary>
         /// There is no Cancel button. Closing the window leaves DialogResult unset, so ShowDialog

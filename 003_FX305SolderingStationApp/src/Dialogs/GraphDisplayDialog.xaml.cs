@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Markup;
 using System.Windows.Controls;
 using FX305_SolderingStationApp.Models;
 
@@ -8,7 +7,7 @@ namespace FX305_SolderingStationApp.Dialogs
     /// <summary>
     /// GraphDisplayDialog.xaml の相互作用ロジック
     /// </summary>
-    public partial class GraphDisplayDialog : ExtensionWindow, IComponentConnector
+    public partial class GraphDisplayDialog : ExtensionWindow
     {
         private GraphModel _graphModel;
         public GraphDisplayDialog()
@@ -35,21 +34,21 @@ namespace FX305_SolderingStationApp.Dialogs
         {
             // Shares this window's DataContext so the settings act on the same ViewModel. The
             // dialog is modal and owned by this window.
-            var temp_dialog = new TempGraphTempSettingDialog
+            var dialog = new TempGraphTempSettingDialog
             {
                 DataContext = DataContext,
                 Owner = this
             };
-            temp_dialog.ShowDialog();
+            dialog.ShowDialog();
         }
         private void TimeSetting_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            var temp_dialog = new TempGraphTimeSettingDialog
+            var dialog = new TempGraphTimeSettingDialog
             {
                 DataContext = DataContext,
                 Owner = this
             };
-            temp_dialog.ShowDialog();
+            dialog.ShowDialog();
         }
 
         private void CloseButton_Click(object sender, System.Windows.RoutedEventArgs e)

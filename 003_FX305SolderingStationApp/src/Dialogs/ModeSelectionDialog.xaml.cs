@@ -1,13 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Markup;
 
 namespace FX305_SolderingStationApp.Dialogs
 {
     /// <summary>
     /// ModeSelectionDialog.xaml の相互作用ロジック
     /// </summary>
-    public partial class ModeSelectionDialog : ExtensionWindow, IComponentConnector
+    public partial class ModeSelectionDialog : ExtensionWindow
     {
         /// <summary>
         /// DialogResult true means password mode. The monitor button or closing the window leaves

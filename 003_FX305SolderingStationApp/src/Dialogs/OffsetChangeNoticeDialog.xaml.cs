@@ -20,8 +20,8 @@ namespace FX305_SolderingStationApp.Dialogs
         /// </summary>
         private void ButtonOK_Click(object sender, RoutedEventArgs e)
         {
-            this.DialogResult = new bool?(true);
-            base.Close();
+            this.DialogResult = true;
+            Close();
         }
     }
 }
