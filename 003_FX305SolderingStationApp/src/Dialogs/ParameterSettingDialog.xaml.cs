@@ -87,9 +87,9 @@ namespace FX305_SolderingStationApp.Dialogs
 			InitializeComponent();
 
 			// All three models feed the change tracker, which does nothing until a file is loaded.
-			SystemParameter.PropertyChanged += PrametersChangedEventHandler;
-			ChannelParameter.PropertyChanged += PrametersChangedEventHandler;
-			Status.PropertyChanged += PrametersChangedEventHandler;
+			SystemParameter.PropertyChanged += ParametersChangedEventHandler;
+			ChannelParameter.PropertyChanged += ParametersChangedEventHandler;
+			Status.PropertyChanged += ParametersChangedEventHandler;
 
 			// Enter in the dialog activates Close, not Confirm.
 			buttonClose.IsDefault = true; 
@@ -205,14 +205,14 @@ namespace FX305_SolderingStationApp.Dialogs
 		private bool IsParametersChanged(SystemParameterModel sys, ChannelParameterModel chn, StatusModel st)
 		{
 			//  Compair the preferences
-			return !IsPramaetersEqaul(SystemParameter, ChannelParameter, Status, sys, chn, st);
+			return !IsParametersEqual(SystemParameter, ChannelParameter, Status, sys, chn, st);
 		}
 
 		/// <summary>
 		/// Returns at the first difference. It also writes _isSolderPotChanged, even when the solder
 		/// type differs too: true when the pot sizes differ, false when they match.
 		/// </summary>
-		private bool IsPramaetersEqaul(
+		private bool IsParametersEqual(
 			SystemParameterModel sys1, ChannelParameterModel chn1, StatusModel st1,
 			SystemParameterModel sys2, ChannelParameterModel chn2, StatusModel st2)
 		{
@@ -290,13 +290,13 @@ namespace FX305_SolderingStationApp.Dialogs
 		private bool IsSystemParametersChanged(SystemParameterModel sys)
 		{
 			//  Compair the preferences
-			return !IsSystemPramaetersEqaul(SystemParameter, sys);
+			return !IsSystemParametersEqual(SystemParameter, sys);
 		}
 		/// <summary>
-		/// Has the same side effect on _isSolderPotChanged as IsPramaetersEqaul, and
+		/// Has the same side effect on _isSolderPotChanged as IsParametersEqual, and
 		/// ButtonConfirm_Click depends on it.
 		/// </summary>
-		private bool IsSystemPramaetersEqaul(
+		private bool IsSystemParametersEqual(
 			SystemParameterModel sys1, SystemParameterModel sys2)
 		{
 			if (sys1.SolderTypeParam != sys2.SolderTypeParam)
@@ -338,13 +338,13 @@ namespace FX305_SolderingStationApp.Dialogs
 		private bool IsChannelParametersChanged(ChannelParameterModel chn)
 		{
 			//  Compair the preferences
-			return !IsChannelPramaetersEqaul(ChannelParameter, chn);
+			return !IsChannelParametersEqual(ChannelParameter, chn);
 		}
 		/// <summary>
 		/// Compares only the fields the dialog edits. SettingTempOffset and OperatePreset are not
 		/// compared here, so a change in only those does not make Confirm send channel values.
 		/// </summary>
-		private bool IsChannelPramaetersEqaul(
+		private bool IsChannelParametersEqual(
 			ChannelParameterModel chn1, ChannelParameterModel chn2)
 		{
 			if (chn1.SettingTemp != chn2.SettingTemp)
@@ -377,9 +377,9 @@ namespace FX305_SolderingStationApp.Dialogs
 		private bool IsStatusChanged(StatusModel st)
 		{
 			//  Compair the preferences
-			return !IsStatusEqaul(Status, st);
+			return !IsStatusEqual(Status, st);
 		}
-		private bool IsStatusEqaul(StatusModel st1, StatusModel st2)
+		private bool IsStatusEqual(StatusModel st1, StatusModel st2)
 		{
 			if (st1.Id != st2.Id)
 				return false;
@@ -430,15 +430,15 @@ namespace FX305_SolderingStationApp.Dialogs
 		/// therefore carries one "*" only while they differ, and putting the values back as loaded
 		/// removes it.
 		/// </summary>
-		private void PrametersChangedEventHandler(object sender, PropertyChangedEventArgs e)
+		private void ParametersChangedEventHandler(object sender, PropertyChangedEventArgs e)
 		{
 			//  If it is loaded from file. Re-check to determine whether there is a change
 			if (_isFileLoaded)
 			{
-				string w = GetFileDataFormat();
-				w = _viewModel.SystemParameterModel.WriteParameterFile.Invoke(SystemParameter, w);
-				w = _viewModel.ChannelParameterModel.WriteParameterFile.Invoke(ChannelParameter, w);
-				if (!w.Equals(_loadedFileData))
+				string fileData = GetFileDataFormat();
+				fileData = _viewModel.SystemParameterModel.WriteParameterFile.Invoke(SystemParameter, fileData);
+				fileData = _viewModel.ChannelParameterModel.WriteParameterFile.Invoke(ChannelParameter, fileData);
+				if (!fileData.Equals(_loadedFileData))
 				{
 					if (!_isLoadedFileChanged)
 						Title = Title + "*";
@@ -808,34 +808,34 @@ namespace FX305_SolderingStationApp.Dialogs
 						//  Refuse to overwrite an existing file
 						string selectFileName = dialog.FileName;
 						string[] files = Directory.GetFiles(Path.GetDirectoryName(selectFileName));
-						// found stays true when no file in the folder has the chosen path in any
-						// letter case (the file system ignores it), meaning the name is new.
-						bool found = true;
+						// isNewFile stays true when no file in the folder has the chosen path in any
+						// letter case (the file system ignores it).
+						bool isNewFile = true;
 
-						foreach (string s in files)
+						foreach (string file in files)
 						{
-							if (string.Equals(selectFileName, s, StringComparison.OrdinalIgnoreCase))
+							if (string.Equals(selectFileName, file, StringComparison.OrdinalIgnoreCase))
 							{
-								found = false;
+								isNewFile = false;
 								break;
 							}
 						}
-						if (found)
+						if (isNewFile)
 						{
 							// Saving uses the WriteParameterSaveFile delegates, not the
 							// WriteParameterFile ones used for change tracking.
 							// Encoding.GetEncoding("UTF-8") makes the writer put a UTF-8 byte
 							// order mark at the start of the file.
-							string w = GetFileDataFormat();
-							w = _viewModel.SystemParameterModel.WriteParameterSaveFile.Invoke(SystemParameter, w);
-							w = _viewModel.ChannelParameterModel.WriteParameterSaveFile.Invoke(ChannelParameter, w);
+							string fileData = GetFileDataFormat();
+							fileData = _viewModel.SystemParameterModel.WriteParameterSaveFile.Invoke(SystemParameter, fileData);
+							fileData = _viewModel.ChannelParameterModel.WriteParameterSaveFile.Invoke(ChannelParameter, fileData);
 							// Write the file. When it cannot be written, the reason is shown and the
 							// save dialog opens again.
 							try
 							{
 								using (StreamWriter writer = new StreamWriter(dialog.FileName, false, Encoding.GetEncoding("UTF-8")))
 								{
-									writer.Write(w);
+									writer.Write(fileData);
 								}
 							}
 							catch (Exception ex)
