@@ -72,7 +72,7 @@ namespace FX305_SolderingStationApp
 		/// <summary>
 		/// The settings of the connected station (LogicModel moves them to the station's file).
 		/// </summary>
-		public IApplicationSetting AplicationSetting => ModelMenuManagement.AppSetting;
+		public IApplicationSetting ApplicationSetting => ModelMenuManagement.AppSetting;
 
 		public Action CloseOffsetChangeDialog { set => _logicModel.CloseOffsetChangeDialog = value; }
 		public Action CloseParameterSettingDialog { set => _logicModel.CloseParameterSettingDialog = value; }
@@ -158,7 +158,7 @@ namespace FX305_SolderingStationApp
 		/// </summary>
 		public void CheckFileSaveFolder()
 		{
-			var folder = AplicationSetting.SensorTemperatureFileLocation;
+			var folder = ApplicationSetting.SensorTemperatureFileLocation;
 			if (folder == DefaultPaths.DefaultSensorTemperatureFileLocation)
 			{
 				Directory.CreateDirectory(folder);
@@ -181,7 +181,7 @@ namespace FX305_SolderingStationApp
 		{
 			if (isSelectApp)
 			{
-				AplicationSetting.FunctionWindow = app.ToString();
+				ApplicationSetting.FunctionWindow = app.ToString();
 				Application.Current.MainWindow.Close();
 				return;
 			}

@@ -84,9 +84,9 @@ namespace FX305_SolderingStationApp.Dialogs
             // This runs after the first render, so the setting dialogs below can open on top of a
             // window that is already visible.
             this._viewModel = (ViewModel)this.DataContext;
-            this._portName = this._viewModel.AplicationSetting.PortName;
+            this._portName = this._viewModel.ApplicationSetting.PortName;
             this._uid = this._viewModel.StatusModel.Id;
-            var folderPath = this._viewModel.AplicationSetting.AutoCalResultFileLocation;
+            var folderPath = this._viewModel.ApplicationSetting.AutoCalResultFileLocation;
 
             // The default location is never checked. Only a custom folder that no longer exists
             // makes the user pick another one.
@@ -102,7 +102,7 @@ namespace FX305_SolderingStationApp.Dialogs
                 // then finds no files.
                 if (filePickDialog.DialogResult == true)
                 {
-                    this._viewModel.AplicationSetting.AutoCalResultFileLocation = filePickDialog.Path;
+                    this._viewModel.ApplicationSetting.AutoCalResultFileLocation = filePickDialog.Path;
                 }
             }
         }

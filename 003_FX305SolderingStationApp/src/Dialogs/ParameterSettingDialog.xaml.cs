@@ -690,7 +690,7 @@ namespace FX305_SolderingStationApp.Dialogs
 		{
 			using (var dialog = new CommonOpenFileDialog(this.Title))
 			{
-				string path = _viewModel.AplicationSetting.ParameterFileLocation;
+				string path = _viewModel.ApplicationSetting.ParameterFileLocation;
 
 				dialog.IsFolderPicker = false;
 				// With no stored location the dialog starts at "C:\".
@@ -793,7 +793,7 @@ namespace FX305_SolderingStationApp.Dialogs
 		{
 			using (var dialog = new CommonSaveFileDialog(this.Title))
 			{
-				string path = _viewModel.AplicationSetting.ParameterFileLocation;
+				string path = _viewModel.ApplicationSetting.ParameterFileLocation;
 
 				dialog.DefaultFileName = "FX-305-Parameter.csv";
 				dialog.InitialDirectory = string.IsNullOrEmpty(path) ? "C:\\" : path;
