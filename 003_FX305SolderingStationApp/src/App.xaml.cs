@@ -69,8 +69,8 @@ namespace FX305_SolderingStationApp
             // entry.
             app.ShutdownMode = ShutdownMode.OnMainWindowClose;
             ViewModel viewModel = new ViewModel(logger, setting, null);
-            MainWindow w = new MainWindow(logger, setting);
-            w.DataContext = viewModel;
+            MainWindow mainWindow = new MainWindow(logger, setting);
+            mainWindow.DataContext = viewModel;
 
             viewModel.RunWhenSelectPort();
             viewModel.SelectRunMode();
@@ -78,7 +78,7 @@ namespace FX305_SolderingStationApp
 
 			// The view model is set up and its port, run mode and save folder steps run before the
 			// message loop starts.
-			app.Run(w);
+			app.Run(mainWindow);
         }
     }
 }

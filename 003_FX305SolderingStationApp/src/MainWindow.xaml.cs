@@ -152,7 +152,6 @@ namespace FX305_SolderingStationApp
 		protected override void OnSourceInitialized(EventArgs e)
 		{
 			base.OnSourceInitialized(e);
-			IntPtr handle = new WindowInteropHelper(this).Handle;
 
             HwndSource src = (HwndSource)PresentationSource.FromVisual(this);
             // The hook is added here because the window's native handle exists only from

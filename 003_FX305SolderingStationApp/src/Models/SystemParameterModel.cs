@@ -308,7 +308,7 @@ namespace FX305_SolderingStationApp.Models
             // Copies through the setters so the derived flags are recomputed. PasswordLock
             // precedes Password in the initializer so the bar rule sees the copied lock. Callbacks
             // and IsParameterSettingDialogEnabled are not copied and stay at their defaults.
-            SystemParameterModel clone = new SystemParameterModel()
+            return new SystemParameterModel()
             {
                 LifeTimerTime = this._lifeTimerTime,
                 IsLifeTimerEnabled = this._isLifeTimerEnabled,
@@ -324,7 +324,6 @@ namespace FX305_SolderingStationApp.Models
                 Password = this._password,
                 TempUnit = this._tempUnit
             };
-            return clone;
         }
 
         /// <summary>
