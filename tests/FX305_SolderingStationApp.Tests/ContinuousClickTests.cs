@@ -20,7 +20,7 @@ namespace FX305_SolderingStationApp.Tests
 			type.GetMethod("Start_IncrementTimerLowSpeed").Invoke(click, null);
 			type.GetMethod("Stop_Increment").Invoke(click, null);
 			type.GetMethod("SpeedUpIncrement", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(click, new object[] { null, EventArgs.Empty });
-			Assert.False(((Timer)type.GetField("UpContinuousTimer2").GetValue(click)).Enabled);
+			Assert.False(((Timer)type.GetField("UpHighSpeedTimer").GetValue(click)).Enabled);
 		}
 	}
 }

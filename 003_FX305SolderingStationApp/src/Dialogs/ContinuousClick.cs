@@ -11,11 +11,11 @@ namespace FX305_SolderingStationApp.Dialogs {
   /// </summary>
   [SuppressMessage("ReSharper", "Reliability.EventHandlerLeak.DotNet")]
   class ContinuousClick {
-    public Timer UpContinuousTimer1;
-    public Timer UpContinuousTimer2;
+    public Timer UpLowSpeedTimer;
+    public Timer UpHighSpeedTimer;
     public Timer IncrementSpeedUpTimer;
-    public Timer DownContinuousTimer1;
-    public Timer DownContinuousTimer2;
+    public Timer DownLowSpeedTimer;
+    public Timer DownHighSpeedTimer;
     public Timer DecrementSpeedUpTimer;
 
     public event EventHandler Value_Increment;
@@ -30,12 +30,12 @@ namespace FX305_SolderingStationApp.Dialogs {
     /// stack extra handlers.
     /// </summary>
     public void Start_IncrementTimerLowSpeed() {
-      if (UpContinuousTimer1 == null) {
-        UpContinuousTimer1 = new Timer() {
+      if (UpLowSpeedTimer == null) {
+        UpLowSpeedTimer = new Timer() {
           AutoReset = true,
           Interval = speed_low
         };
-        UpContinuousTimer1.Elapsed += IncrementLowSpeed;
+        UpLowSpeedTimer.Elapsed += IncrementLowSpeed;
       }
       // AutoReset is true, so SpeedUpIncrement fires again every 1500 ms. Calling Start on a timer
       // that is already running has no further effect.
@@ -46,7 +46,7 @@ namespace FX305_SolderingStationApp.Dialogs {
         };
         IncrementSpeedUpTimer.Elapsed += SpeedUpIncrement;
       }
-      UpContinuousTimer1.Start();
+      UpLowSpeedTimer.Start();
       IncrementSpeedUpTimer.Start();
     }
 
@@ -58,11 +58,11 @@ namespace FX305_SolderingStationApp.Dialogs {
       if (IncrementSpeedUpTimer != null) {
         IncrementSpeedUpTimer.Stop();
       }
-      if (UpContinuousTimer1 != null) {
-        UpContinuousTimer1.Stop();
+      if (UpLowSpeedTimer != null) {
+        UpLowSpeedTimer.Stop();
       }
-      if (UpContinuousTimer2 != null) {
-        UpContinuousTimer2.Stop();
+      if (UpHighSpeedTimer != null) {
+        UpHighSpeedTimer.Stop();
       }
     }
 
@@ -79,26 +79,26 @@ namespace FX305_SolderingStationApp.Dialogs {
     /// the release, it stops the fast timer again.
     /// </summary>
     void SpeedUpIncrement(object sender, EventArgs e) {
-      if (UpContinuousTimer2 == null) {
-        UpContinuousTimer2 = new Timer() {
+      if (UpHighSpeedTimer == null) {
+        UpHighSpeedTimer = new Timer() {
           AutoReset = true,
           Interval = speed_high
         };
-        UpContinuousTimer2.Elapsed += IncrementHighSpeed;
+        UpHighSpeedTimer.Elapsed += IncrementHighSpeed;
       }
-      UpContinuousTimer2.Start();
+      UpHighSpeedTimer.Start();
       if (!IncrementSpeedUpTimer.Enabled) {
-        UpContinuousTimer2.Stop();
+        UpHighSpeedTimer.Stop();
       }
     }
 
     public void Start_DecrementTimerLowSpeed() {
-      if (DownContinuousTimer1 == null) {
-        DownContinuousTimer1 = new Timer() {
+      if (DownLowSpeedTimer == null) {
+        DownLowSpeedTimer = new Timer() {
           AutoReset = true,
           Interval = speed_low
         };
-        DownContinuousTimer1.Elapsed += DecrementLowSpeed;
+        DownLowSpeedTimer.Elapsed += DecrementLowSpeed;
       }
       if (DecrementSpeedUpTimer == null) {
         DecrementSpeedUpTimer = new Timer() {
@@ -107,7 +107,7 @@ namespace FX305_SolderingStationApp.Dialogs {
         };
         DecrementSpeedUpTimer.Elapsed += SpeedUpDecrement;
       }
-      DownContinuousTimer1.Start();
+      DownLowSpeedTimer.Start();
       DecrementSpeedUpTimer.Start();
     }
 
@@ -115,11 +115,11 @@ namespace FX305_SolderingStationApp.Dialogs {
       if (DecrementSpeedUpTimer != null) {
         DecrementSpeedUpTimer.Stop();
       }
-      if (DownContinuousTimer1 != null) {
-        DownContinuousTimer1.Stop();
+      if (DownLowSpeedTimer != null) {
+        DownLowSpeedTimer.Stop();
       }
-      if (DownContinuousTimer2 != null) {
-        DownContinuousTimer2.Stop();
+      if (DownHighSpeedTimer != null) {
+        DownHighSpeedTimer.Stop();
       }
     }
 
@@ -135,16 +135,16 @@ namespace FX305_SolderingStationApp.Dialogs {
     /// Same speed-up rule as SpeedUpIncrement, applied to decrement.
     /// </summary>
     void SpeedUpDecrement(object sender, EventArgs e) {
-      if (DownContinuousTimer2 == null) {
-        DownContinuousTimer2 = new Timer() {
+      if (DownHighSpeedTimer == null) {
+        DownHighSpeedTimer = new Timer() {
           AutoReset = true,
           Interval = speed_high
         };
-        DownContinuousTimer2.Elapsed += DecrementHighSpeed;
+        DownHighSpeedTimer.Elapsed += DecrementHighSpeed;
       }
-      DownContinuousTimer2.Start();
+      DownHighSpeedTimer.Start();
       if (!DecrementSpeedUpTimer.Enabled) {
-        DownContinuousTimer2.Stop();
+        DownHighSpeedTimer.Stop();
       }
     }
   }
