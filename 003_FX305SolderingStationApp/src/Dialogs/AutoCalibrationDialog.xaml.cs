@@ -178,9 +178,10 @@ namespace FX305_SolderingStationApp.Dialogs
                 int nowCanvasHeight = (int)(nowHeight - this.WDHeightExceptCanvas);
 
                 // Each value is how far this axis is off the canvas ratio. For a 520x300 window
-                // the canvas is 500x260, so width = 400 - 500 = -100 and height = 325 - 260 = 65.
-                int width = (int)(nowCanvasHeight * this.fixedRate) - nowCanvasWidth;
-                int height = (int)(nowCanvasWidth / this.fixedRate) - nowCanvasHeight;
+                // the canvas is 500x260, so differenceWidth = 400 - 500 = -100 and
+                // differenceHeight = 325 - 260 = 65.
+                int differenceWidth = (int)(nowCanvasHeight * this.fixedRate) - nowCanvasWidth;
+                int differenceHeight = (int)(nowCanvasWidth / this.fixedRate) - nowCanvasHeight;
 
                 // size indicator position
                 int sizemask = wParam.ToInt32();
@@ -191,57 +192,57 @@ namespace FX305_SolderingStationApp.Dialogs
                     case WMSZ_BOTTOM:
                         // Dragging the top or bottom edge sets the height, and the right edge
                         // follows to keep the ratio.
-                        rc.right += width;
+                        rc.right += differenceWidth;
                         break;
                     // left right
                     case WMSZ_LEFT:
                     case WMSZ_RIGHT:
                         // Dragging a side sets the width, and the bottom edge follows.
-                        rc.bottom += height;
+                        rc.bottom += differenceHeight;
                         break;
                     case WMSZ_TOPLEFT:
                         // At a corner, whichever axis is too small grows. Left and top corners
                         // move the left or top edge, so the corner opposite the drag stays fixed.
-                        if (width > 0)
+                        if (differenceWidth > 0)
                         {
-                            rc.left -= width;
+                            rc.left -= differenceWidth;
                         }
                         else
                         {
-                            rc.top -= height;
+                            rc.top -= differenceHeight;
                         }
 
                         break;
                     case WMSZ_TOPRIGHT:
-                        if (width > 0)
+                        if (differenceWidth > 0)
                         {
-                            rc.right += width;
+                            rc.right += differenceWidth;
                         }
                         else
                         {
-                            rc.top -= height;
+                            rc.top -= differenceHeight;
                         }
 
                         break;
                     case WMSZ_BOTTOMLEFT:
-                        if (width > 0)
+                        if (differenceWidth > 0)
                         {
-                            rc.left -= width;
+                            rc.left -= differenceWidth;
                         }
                         else
                         {
-                            rc.bottom += height;
+                            rc.bottom += differenceHeight;
                         }
 
                         break;
                     case WMSZ_BOTTOMRIGHT:
-                        if (width > 0)
+                        if (differenceWidth > 0)
                         {
-                            rc.right += width;
+                            rc.right += differenceWidth;
                         }
                         else
                         {
-                            rc.bottom += height;
+                            rc.bottom += differenceHeight;
                         }
 
                         break;
