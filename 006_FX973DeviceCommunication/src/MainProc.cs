@@ -871,8 +871,8 @@ namespace FX973_DeviceCommunication
         {
             ChannelOperationStatusResult result;
 
-            // ch == 0 also selects all three channels; CH1, CH2 and CH3 select only one.
-            if (ch == ChannelStatus.CH1 || ch == 0)
+            // ChannelStatus.All selects all three channels; CH1, CH2 and CH3 select only one.
+            if (ch == ChannelStatus.CH1 || ch == ChannelStatus.All)
             {
                 result = _com.GetChannelOperationStatus("01");
                 _modifyResult.Channel1OperationStatus = result.OperationStatus;
@@ -889,7 +889,7 @@ namespace FX973_DeviceCommunication
                 }
             }
 
-            if (ch == ChannelStatus.CH2 || ch == 0)
+            if (ch == ChannelStatus.CH2 || ch == ChannelStatus.All)
             {
                 result = _com.GetChannelOperationStatus("02");
                 _modifyResult.Channel2OperationStatus = result.OperationStatus;
@@ -905,7 +905,7 @@ namespace FX973_DeviceCommunication
                     _channel2GripErrorOccureFlag = false;
                 }
             }
-            if (ch == ChannelStatus.CH3 || ch == 0)
+            if (ch == ChannelStatus.CH3 || ch == ChannelStatus.All)
             {
                 result = _com.GetChannelOperationStatus("03");
                 _modifyResult.Channel3OperationStatus = result.OperationStatus;
@@ -929,7 +929,7 @@ namespace FX973_DeviceCommunication
         {
             GripIdResult gripID;
 
-            if (ch == ChannelStatus.CH1 || ch == 0)
+            if (ch == ChannelStatus.CH1 || ch == ChannelStatus.All)
             {
                 gripID = _com.GetGripId("01");
 
@@ -951,7 +951,7 @@ namespace FX973_DeviceCommunication
                 _operationStatus.Channel1GripId = _modifyResult.Channel1GripId;
                 _operationStatus.Channel1TemperatureUpdateInterval = gripID.TemperatureUpdateInterval;
             }
-            if (ch == ChannelStatus.CH2 || ch == 0)
+            if (ch == ChannelStatus.CH2 || ch == ChannelStatus.All)
             {
                 gripID = _com.GetGripId("02");
 
@@ -969,7 +969,7 @@ namespace FX973_DeviceCommunication
                 _operationStatus.Channel2GripId = _modifyResult.Channel2GripId;
                 _operationStatus.Channel2TemperatureUpdateInterval = gripID.TemperatureUpdateInterval;
             }
-            if (ch == ChannelStatus.CH3 || ch == 0)
+            if (ch == ChannelStatus.CH3 || ch == ChannelStatus.All)
             {
                 gripID = _com.GetGripId("03");
 
