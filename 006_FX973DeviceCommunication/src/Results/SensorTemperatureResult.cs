@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using FX973_DeviceCommunication.CodeDefinitions;
 
 namespace FX973_DeviceCommunication.Results
 {
@@ -30,8 +31,7 @@ namespace FX973_DeviceCommunication.Results
 
             if (DataBytes.Length == 0)
             {
-                // 0x88 is COM_NOT_EXEC in SubStatusCode.
-                if (response[6] == 0x88) // ErrCode:COM_NOT_EXE
+                if (SubStatus == SubStatusCode.COM_NOT_EXEC) // ErrCode:COM_NOT_EXE
                 {
                     IsSensorTempComNotExec = true;
                 }
