@@ -40,12 +40,12 @@ namespace FX973_DeviceCommunication.Results
         /// バイト配列から指定位置を指定長取り出して文字列にする
         /// </summary>
         /// <param name="bytes"></param>
-        /// <param name="equipmentIdOffset"></param>
+        /// <param name="offset"></param>
         /// <param name="size"></param>
         /// <returns></returns>
-        private static string GetString(IEnumerable<byte> bytes, int equipmentIdOffset, int size)
+        private static string GetString(IEnumerable<byte> bytes, int offset, int size)
         {
-            var strBytes = bytes.Skip(equipmentIdOffset).Take(size);
+            var strBytes = bytes.Skip(offset).Take(size);
 
             // Only leading and trailing spaces are trimmed, so spaces inside a field are kept.
             return Encoding.ASCII.GetString(strBytes.ToArray()).TrimStart(' ').TrimEnd(' ');
