@@ -1,6 +1,6 @@
 using FX973_DeviceCommunication.CodeDefinitions;
 using System.Collections.Generic;
-using Exception = FX973_DeviceCommunication.Exceptions;
+using FX973_DeviceCommunication.Exceptions;
 
 namespace FX973_DeviceCommunication
 {
@@ -29,13 +29,13 @@ namespace FX973_DeviceCommunication
             // レスポンスコマンドの確認
             if (bytes[1] != (byte)FxCommandMap[commandCode])
             {
-                throw new Exception.FormatErrorException();
+                throw new FormatErrorException();
             }
 
             // STX, ETXの確認
             if (!StxEtxCheck(bytes))
             {
-                throw new Exception.FormatErrorException();
+                throw new FormatErrorException();
             }
 
             // チェックサムの確認

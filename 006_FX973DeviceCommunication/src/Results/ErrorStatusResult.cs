@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using FX973_DeviceCommunication.CodeDefinitions;
-using Exception = FX973_DeviceCommunication.Exceptions;
 
 namespace FX973_DeviceCommunication.Results
 {
