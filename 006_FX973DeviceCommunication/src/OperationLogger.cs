@@ -163,50 +163,50 @@ namespace FX973_DeviceCommunication
 
         private string CreateLogMessage(OperationLogTypeCode type, string message, OperationLogSenderCode sender, ChannelStatus channel)
         {
-            string typeStr = string.Empty;
+            string logMessage = string.Empty;
             string senderStr = sender == OperationLogSenderCode.None ? string.Empty : sender.ToString();
 
             // Local time only, with no date part. The date comes from the file name.
-            typeStr += DateTime.Now.ToString("HH:mm:ss");
+            logMessage += DateTime.Now.ToString("HH:mm:ss");
 
             // Once a station ID has been logged it takes the place of the port name in every later
             // line.
             if (_stationId.Length != 0)
             {
-                typeStr += " " + _stationId;
+                logMessage += " " + _stationId;
             }
             else if (_portName.Length != 0)
             {
-                typeStr += " " + _portName;
+                logMessage += " " + _portName;
             }
 
             switch (type)
             {
                 case OperationLogTypeCode.Connected:
-                    typeStr += " Connection";
+                    logMessage += " Connection";
                     break;
 
                 case OperationLogTypeCode.Disconnected:
-                    typeStr += " Disconnect";
+                    logMessage += " Disconnect";
                     break;
 
                 // The station ID is stored while the message is built, so this line already shows
                 // the previous ID or the port name. Only the lines after it show the new ID.
                 case OperationLogTypeCode.StationId:
-                    typeStr += " Station ID=" + message;
+                    logMessage += " Station ID=" + message;
                     _stationId = message;
                     break;
 
                 case OperationLogTypeCode.OperationStart:
-                    typeStr += " " + _channelStatusTable[channel] + "Operation Start " + senderStr;
+                    logMessage += " " + _channelStatusTable[channel] + "Operation Start " + senderStr;
                     break;
 
                 case OperationLogTypeCode.OperationSleep:
-                    typeStr += " " + _channelStatusTable[channel] + "Operation Sleep " + senderStr;
+                    logMessage += " " + _channelStatusTable[channel] + "Operation Sleep " + senderStr;
                     break;
 
                case OperationLogTypeCode.OperationOFF:
-                    typeStr += " " + _channelStatusTable[channel] + "Operation OFF " + senderStr;
+                    logMessage += " " + _channelStatusTable[channel] + "Operation OFF " + senderStr;
                     break;
 
                 // --- 設定変更 ---
@@ -245,24 +245,24 @@ namespace FX973_DeviceCommunication
                 case OperationLogTypeCode.AutoCalMeasureTemp                        :
                     // The table indexers throw KeyNotFoundException for a channel value that is
                     // not in the channel table.
-                    typeStr += " " + _channelStatusTable[channel] + _logTypeTable[type] + "=" + message + " " + senderStr;
+                    logMessage += " " + _channelStatusTable[channel] + _logTypeTable[type] + "=" + message + " " + senderStr;
                     break;
 
                 case OperationLogTypeCode.AutoCalTempOffset :
-                    typeStr += " " + string.Format(_logTypeTable[type], _channelStatusTable[channel]) + "=" + message + " " + senderStr;
+                    logMessage += " " + string.Format(_logTypeTable[type], _channelStatusTable[channel]) + "=" + message + " " + senderStr;
                     break;
 
                 // --- エラー ----
                 case OperationLogTypeCode.Error:
                     // For errors the caller's message is written as is, after the channel prefix.
-                    typeStr += " " + _channelStatusTable[channel] + message + " " + senderStr;
+                    logMessage += " " + _channelStatusTable[channel] + message + " " + senderStr;
                     break;
             }
 
             // 最後に改行を付ける
-            typeStr += "\r\n";
+            logMessage += "\r\n";
 
-            return typeStr;
+            return logMessage;
         }
     }
 }
