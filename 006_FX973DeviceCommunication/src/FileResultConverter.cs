@@ -48,8 +48,8 @@ namespace FX973_DeviceCommunication
             // names, so every label read below must exist in that dictionary or the indexer
             // throws.
             Dictionary<string, string> labelNames = systemParameter.OutPutParameter;
-            String SleepTemp = null;
-            int iSleepTemp;
+            String lowTempAlarmText = null;
+            int lowTempAlarm;
             foreach (String strRow in strTmp)
             {
                 // A line with no '=' or with more than one gives a Length other than 2 and is
@@ -132,7 +132,7 @@ namespace FX973_DeviceCommunication
                     // Only the text is kept here. It is converted and range-checked after the
                     // loop, because it is converted with systemParameter.TempUnit and a TempUnit
                     // line later in the file may still change that unit.
-                    SleepTemp = datas.Last();
+                    lowTempAlarmText = datas.Last();
                 }
                 else if (datas.First() == labelNames["PasswordLock"])
                 {
@@ -268,19 +268,19 @@ namespace FX973_DeviceCommunication
                 }
             }
 
-            // SleepTemp is still null here if the file has no LowTempAlarm line, and that null is
-            // what gets converted.
-            iSleepTemp = GetTemperatureValue(SleepTemp, systemParameter.TempUnit);
+            // lowTempAlarmText is still null here if the file has no LowTempAlarm line, and that
+            // null is what gets converted.
+            lowTempAlarm = GetTemperatureValue(lowTempAlarmText, systemParameter.TempUnit);
             // The bounds are inclusive and come from the parameter object. A value outside them
             // throws after every other setting has already been applied.
-            if (iSleepTemp >= systemParameter.LowTempAlarmMin && iSleepTemp <= systemParameter.LowTempAlarmMax)
+            if (lowTempAlarm >= systemParameter.LowTempAlarmMin && lowTempAlarm <= systemParameter.LowTempAlarmMax)
             {
-                if (systemParameter.LowTempAlarm != iSleepTemp && isOutputLog == true)
+                if (systemParameter.LowTempAlarm != lowTempAlarm && isOutputLog == true)
                 {
                     //操作ログ出力用
-                    operationLogger.Log(OperationLogTypeCode.ChangeSettingLowTempAlarm, iSleepTemp.ToString(), sender);
+                    operationLogger.Log(OperationLogTypeCode.ChangeSettingLowTempAlarm, lowTempAlarm.ToString(), sender);
                 }
-                systemParameter.LowTempAlarm = iSleepTemp;
+                systemParameter.LowTempAlarm = lowTempAlarm;
             }
             else
             {
@@ -838,8 +838,8 @@ namespace FX973_DeviceCommunication
                 }
                 else if (datas.First() == labelNames["Channel1SleepTemp"])
                 {
-                    // Deferred like the system sleep temperature, and checked against SleepTempMin
-                    // and SleepTempMax after the loop.
+                    // Deferred like the system low temperature alarm, and checked against
+                    // SleepTempMin and SleepTempMax after the loop.
                     channel1SleepTemp = datas.Last();
                 }
                 else if (datas.First() == labelNames["Channel1Sw"])
