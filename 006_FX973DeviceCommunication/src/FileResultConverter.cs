@@ -40,9 +40,9 @@ namespace FX973_DeviceCommunication
         {
             // データを一行づつに分割する為の文字列配列。
             string[] splitStr = { "\r\n" };
-            string[] strTmp;
+            string[] rows;
             // データを行ごとに分割する。
-            strTmp = allFileDataText.Split(splitStr, StringSplitOptions.None);
+            rows = allFileDataText.Split(splitStr, StringSplitOptions.None);
 
             // Keys are compared with the device labels in OutPutParameter, not with the property
             // names, so every label read below must exist in that dictionary or the indexer
@@ -50,7 +50,7 @@ namespace FX973_DeviceCommunication
             Dictionary<string, string> labelNames = systemParameter.OutPutParameter;
             String lowTempAlarmText = null;
             int lowTempAlarm;
-            foreach (String strRow in strTmp)
+            foreach (String strRow in rows)
             {
                 // A line with no '=' or with more than one gives a Length other than 2 and is
                 // skipped. This drops headers, blank lines and the empty string left after the
@@ -605,16 +605,16 @@ namespace FX973_DeviceCommunication
         {
             // データを一行づつに分割する為の文字列配列。
             string[] splitStr = { "\r\n" };
-            string[] strTmp;
+            string[] rows;
             // データを行ごとに分割する。
-            strTmp = allFileDataText.Split(splitStr, StringSplitOptions.None);
+            rows = allFileDataText.Split(splitStr, StringSplitOptions.None);
 
             Dictionary<string, string> labelNames = channelParameter.OutPutParameter;
             String channel1SleepTemp = null;
             String channel2SleepTemp = null;
             String channel3SleepTemp = null;
 
-            foreach (String strRow in strTmp)
+            foreach (String strRow in rows)
             {
                 String[] datas = strRow.Split('=');
                 // [key]=[value]形式の1行のみ処理する
@@ -1827,7 +1827,7 @@ namespace FX973_DeviceCommunication
                 fileContext = fileContext.Remove(pos, (fileContext.Length - pos));
 
                 string labelName = string.Empty;
-                string strTmp = string.Empty;
+                string value = string.Empty;
 
                 TempUnit nowTempUnit = channelParameter.TempUnit;
 
@@ -1836,41 +1836,41 @@ namespace FX973_DeviceCommunication
                 if (channelParameter.CH1_SetTemp_Changed == true)
                 {
                     labelName = labelNames["Channel1SettingTemp"];
-                    strTmp = TemperatureConverter.GetTemperatureString(channelParameter.Channel1SettingTemp, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
+                    value = TemperatureConverter.GetTemperatureString(channelParameter.Channel1SettingTemp, nowTempUnit);
+                    fileContext = fileContext + labelName + "=" + value + "\r\n";
                     // Log entries are collected first and written only after PutFileAllText
                     // returns, so a failed write logs nothing.
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSettingTemp, strTmp, ChannelStatus.CH1));
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSettingTemp, value, ChannelStatus.CH1));
 
                     labelName = labelNames["Channel1OperatePreset"];
-                    strTmp = channelParameter.Channel1OperatePreset.ToString().PadLeft(2, '0');
-                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingOperatePreset, strTmp, ChannelStatus.CH1));
+                    value = channelParameter.Channel1OperatePreset.ToString().PadLeft(2, '0');
+                    fileContext = fileContext + labelName + "=" + value + "\r\n";
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingOperatePreset, value, ChannelStatus.CH1));
 
                 }
                 if (channelParameter.CH2_SetTemp_Changed == true)
                 {
                     labelName = labelNames["Channel2SettingTemp"];
-                    strTmp = TemperatureConverter.GetTemperatureString(channelParameter.Channel2SettingTemp, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSettingTemp, strTmp, ChannelStatus.CH2));
+                    value = TemperatureConverter.GetTemperatureString(channelParameter.Channel2SettingTemp, nowTempUnit);
+                    fileContext = fileContext + labelName + "=" + value + "\r\n";
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSettingTemp, value, ChannelStatus.CH2));
 
                     labelName = labelNames["Channel2OperatePreset"];
-                    strTmp = channelParameter.Channel2OperatePreset.ToString().PadLeft(2, '0');
-                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingOperatePreset, strTmp, ChannelStatus.CH2));
+                    value = channelParameter.Channel2OperatePreset.ToString().PadLeft(2, '0');
+                    fileContext = fileContext + labelName + "=" + value + "\r\n";
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingOperatePreset, value, ChannelStatus.CH2));
                 }
                 if (channelParameter.CH3_SetTemp_Changed == true)
                 {
                     labelName = labelNames["Channel3SettingTemp"];
-                    strTmp = TemperatureConverter.GetTemperatureString(channelParameter.Channel3SettingTemp, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSettingTemp, strTmp, ChannelStatus.CH3));
+                    value = TemperatureConverter.GetTemperatureString(channelParameter.Channel3SettingTemp, nowTempUnit);
+                    fileContext = fileContext + labelName + "=" + value + "\r\n";
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSettingTemp, value, ChannelStatus.CH3));
 
                     labelName = labelNames["Channel3OperatePreset"];
-                    strTmp = channelParameter.Channel3OperatePreset.ToString().PadLeft(2, '0');
-                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingOperatePreset, strTmp, ChannelStatus.CH3));
+                    value = channelParameter.Channel3OperatePreset.ToString().PadLeft(2, '0');
+                    fileContext = fileContext + labelName + "=" + value + "\r\n";
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingOperatePreset, value, ChannelStatus.CH3));
                 }
                 com.PutFileAllText(fileContext, FileTypeCode.Chn);
 
@@ -1904,32 +1904,32 @@ namespace FX973_DeviceCommunication
                 fileContext = fileContext.Remove(pos, (fileContext.Length - pos));
 
                 string labelName = string.Empty;
-                string strTmp = string.Empty;
+                string value = string.Empty;
                 TempUnit nowTempUnit = channelParameter.TempUnit;
                 var labelNames = channelParameter.OutPutParameter;
 
                 if (channelParameter.CH1_OffsetTemp_Changed == true)
                 {
                     labelName = labelNames["Channel1TempOffset"];
-                    strTmp = TemperatureConverter.GetOffsetTemperatureString(channelParameter.Channel1TempOffset, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingTempOffset, strTmp, ChannelStatus.CH1));
+                    value = TemperatureConverter.GetOffsetTemperatureString(channelParameter.Channel1TempOffset, nowTempUnit);
+                    fileContext = fileContext + labelName + "=" + value + "\r\n";
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingTempOffset, value, ChannelStatus.CH1));
                 }
 
                 if (channelParameter.CH2_OffsetTemp_Changed == true)
                 {
                     labelName = labelNames["Channel2TempOffset"];
-                    strTmp = TemperatureConverter.GetOffsetTemperatureString(channelParameter.Channel2TempOffset, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingTempOffset, strTmp, ChannelStatus.CH2));
+                    value = TemperatureConverter.GetOffsetTemperatureString(channelParameter.Channel2TempOffset, nowTempUnit);
+                    fileContext = fileContext + labelName + "=" + value + "\r\n";
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingTempOffset, value, ChannelStatus.CH2));
                 }
 
                 if (channelParameter.CH3_OffsetTemp_Changed == true)
                 {
                     labelName = labelNames["Channel3TempOffset"];
-                    strTmp = TemperatureConverter.GetOffsetTemperatureString(channelParameter.Channel3TempOffset, nowTempUnit);
-                    fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingTempOffset, strTmp, ChannelStatus.CH3));
+                    value = TemperatureConverter.GetOffsetTemperatureString(channelParameter.Channel3TempOffset, nowTempUnit);
+                    fileContext = fileContext + labelName + "=" + value + "\r\n";
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingTempOffset, value, ChannelStatus.CH3));
                 }
 
                 com.PutFileAllText(fileContext, FileTypeCode.Chn);
@@ -1966,28 +1966,28 @@ namespace FX973_DeviceCommunication
                 fileContext = fileContext.Remove(pos, (fileContext.Length - pos));
 
                 string labelName = string.Empty;
-                string strTmp = string.Empty;
+                string value = string.Empty;
                 var labelNames = channelParameter.OutPutParameter;
 
                 if (channel == ChannelStatus.CH1)
                 {
                     labelName = labelNames["Channel1Sw"];
-                    strTmp = GetEnabledString(channelParameter.Channel1Sw);
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSw, strTmp, ChannelStatus.CH1));
+                    value = GetEnabledString(channelParameter.Channel1Sw);
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSw, value, ChannelStatus.CH1));
                 }
                 else if (channel == ChannelStatus.CH2)
                 {
                     labelName = labelNames["Channel2Sw"];
-                    strTmp = GetEnabledString(channelParameter.Channel2Sw);
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSw, strTmp, ChannelStatus.CH2));
+                    value = GetEnabledString(channelParameter.Channel2Sw);
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSw, value, ChannelStatus.CH2));
                 }
                 else
                 {
                     labelName = labelNames["Channel3Sw"];
-                    strTmp = GetEnabledString(channelParameter.Channel3Sw);
-                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSw, strTmp, ChannelStatus.CH3));
+                    value = GetEnabledString(channelParameter.Channel3Sw);
+                    logData.Add(Tuple.Create(OperationLogTypeCode.ChangeSettingSw, value, ChannelStatus.CH3));
                 }
-                fileContext = fileContext + labelName + "=" + strTmp + "\r\n";
+                fileContext = fileContext + labelName + "=" + value + "\r\n";
                 // Sent with an explicit length through PutFile, unlike the PutFileAllText calls
                 // used for the set temperatures and offsets.
                 com.PutFile(fileContext, FileTypeCode.Chn, fileContext.Length);
