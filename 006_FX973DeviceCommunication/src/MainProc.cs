@@ -991,16 +991,13 @@ namespace FX973_DeviceCommunication
 
         private List<Tuple<string, string>> GetAllSensorTemperature()
         {
-            List<Tuple<string, string>> result;
             try
             {
                 // Raised here too so that a parameter callback arriving during this read sees the
                 // loop as busy; the finally block clears it even when the read throws.
                 this.isStatusSkip = true;
 
-                result = _com.GetAllSensorTemperature();
-
-                return result;
+                return _com.GetAllSensorTemperature();
             }
             catch (Exception)
             {
@@ -1273,9 +1270,7 @@ namespace FX973_DeviceCommunication
             {
                 // Unlike WriteSystemParameterFile, this does not set isStatusSkip, so polling can
                 // run during it.
-                string result = FileResultConverter.WriteSystemParameterSaveFile(parameter, fileData);
-
-                return result;
+                return FileResultConverter.WriteSystemParameterSaveFile(parameter, fileData);
             }
             catch (Exception ex)
             {
@@ -1450,9 +1445,7 @@ namespace FX973_DeviceCommunication
         {
             try
             {
-                string result = FileResultConverter.WriteChannelParameterSaveFile(parameter, fileData);
-
-                return result;
+                return FileResultConverter.WriteChannelParameterSaveFile(parameter, fileData);
             }
             catch (Exception ex)
             {
