@@ -15,23 +15,23 @@ using FX973_DeviceCommunication.Exceptions;
 
 namespace FX973_DeviceCommunication
 {
-    public class MainProc : FX973_DeviceCommunication.Interface.IMainProc
+    public class MainProc : IMainProc
     {
 
         private const int SteadyStateProcessInterval = 1000;
 
-        private readonly FX973_DeviceCommunication.Interface.IFxCommunicatorAdapter _com;
-        private readonly FX973_DeviceCommunication.Interface.ISensorTemperature _sensorTemperature;
-        private readonly FX973_DeviceCommunication.Interface.IOperationStatusResult _operationStatus;
+        private readonly IFxCommunicatorAdapter _com;
+        private readonly ISensorTemperature _sensorTemperature;
+        private readonly IOperationStatusResult _operationStatus;
 
         private readonly IDeviceCommunicationLogger _logger;
 
-        private readonly FX973_DeviceCommunication.Interface.IChannelParameter _channelParameter;
-        private readonly FX973_DeviceCommunication.Interface.ISystemParameter _systemParameter;
-        private readonly FX973_DeviceCommunication.Interface.IAutoCalibration _autoCalibration;
-        private readonly FX973_DeviceCommunication.Interface.IModifyResult _modifyResult;
+        private readonly IChannelParameter _channelParameter;
+        private readonly ISystemParameter _systemParameter;
+        private readonly IAutoCalibration _autoCalibration;
+        private readonly IModifyResult _modifyResult;
 
-        private readonly FX973_DeviceCommunication.Interface.IOperationLogger _operationLogger;
+        private readonly IOperationLogger _operationLogger;
 
         private bool isAlreadyFirstRead = false;
 		private bool isStatusSkip = false;
@@ -48,30 +48,30 @@ namespace FX973_DeviceCommunication
 		private string _connectedPortName;
 
 		public static MainProc Create(
-																		FX973_DeviceCommunication.Interface.IFxCommunicator com,
-                                                                        FX973_DeviceCommunication.IDeviceCommunicationLogger logger,
-                                                                        FX973_DeviceCommunication.Interface.ISensorTemperature sensorTemperature,
-		                                                                FX973_DeviceCommunication.Interface.IOperationStatusResult operationStatus,
-																		FX973_DeviceCommunication.Interface.IChannelParameter channelInformation,
-		                                                                FX973_DeviceCommunication.Interface.ISystemParameter systemParameter,
-		                                                                FX973_DeviceCommunication.Interface.IAutoCalibration autoCalibration,
-																		FX973_DeviceCommunication.Interface.IModifyResult modifyResult,
-																		FX973_DeviceCommunication.Interface.IOperationLogger operationLogger)
+																		IFxCommunicator com,
+                                                                        IDeviceCommunicationLogger logger,
+                                                                        ISensorTemperature sensorTemperature,
+		                                                                IOperationStatusResult operationStatus,
+																		IChannelParameter channelInformation,
+		                                                                ISystemParameter systemParameter,
+		                                                                IAutoCalibration autoCalibration,
+																		IModifyResult modifyResult,
+																		IOperationLogger operationLogger)
         {
             return new MainProc(logger,com,sensorTemperature,operationStatus,
 			                    channelInformation,systemParameter,autoCalibration,modifyResult,operationLogger);
 
         }
 
-		private MainProc(FX973_DeviceCommunication.IDeviceCommunicationLogger logger,
-						 FX973_DeviceCommunication.Interface.IFxCommunicator com,
-			             FX973_DeviceCommunication.Interface.ISensorTemperature sensorTemperature,
-		                 FX973_DeviceCommunication.Interface.IOperationStatusResult operationStatus,
-						 FX973_DeviceCommunication.Interface.IChannelParameter channelParameter,
-			             FX973_DeviceCommunication.Interface.ISystemParameter systemParameter,
-			             FX973_DeviceCommunication.Interface.IAutoCalibration autoCalibration,
-			             FX973_DeviceCommunication.Interface.IModifyResult modifyResult,
-						 FX973_DeviceCommunication.Interface.IOperationLogger operationLogger)
+		private MainProc(IDeviceCommunicationLogger logger,
+						 IFxCommunicator com,
+			             ISensorTemperature sensorTemperature,
+		                 IOperationStatusResult operationStatus,
+						 IChannelParameter channelParameter,
+			             ISystemParameter systemParameter,
+			             IAutoCalibration autoCalibration,
+			             IModifyResult modifyResult,
+						 IOperationLogger operationLogger)
         {
             _logger = logger;
 			_sensorTemperature = sensorTemperature;
@@ -837,7 +837,7 @@ namespace FX973_DeviceCommunication
             // status or parameter field is touched.
             if (!idResult.EquipmentId.Equals("FX973"))
             {
-                throw new FX973_DeviceCommunication.Exceptions.DeviceIdCheckErrorException("EquipmentId:" + idResult.EquipmentId);
+                throw new DeviceIdCheckErrorException("EquipmentId:" + idResult.EquipmentId);
             }
             _operationStatus.Id = idResult.IndividualId;
             _operationStatus.StationVersionInfo = idResult.VersionInformation;
