@@ -2,8 +2,6 @@ using FX973_DeviceCommunication;
 using FX973_DeviceCommunication.CodeDefinitions;
 using System;
 using System.Collections.Generic;
-using System.Security.Policy;
-using System.Security.Principal;
 
 namespace FX973_DeviceCommunication.Interface
 {

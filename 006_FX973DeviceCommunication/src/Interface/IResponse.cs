@@ -1,5 +1,4 @@
 using FX973_DeviceCommunication.CodeDefinitions;
-using Microsoft.VisualBasic.CompilerServices;
 
 namespace FX973_DeviceCommunication.Interface
 {
