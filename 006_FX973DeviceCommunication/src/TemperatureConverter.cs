@@ -12,22 +12,22 @@ namespace FX973_DeviceCommunication
         /// <summary>
         /// 温度単位を含んだFXからの温度情報をint型で返します
         /// </summary>
-        /// <param name="tempUnit"></param>
+        /// <param name="temperatureWithUnit"></param>
         /// <param name="settingTempUnit"></param>
         /// <returns></returns>
-        public static int GetTemperatureInt(string tempUnit, TempUnit settingTempUnit)
+        public static int GetTemperatureInt(string temperatureWithUnit, TempUnit settingTempUnit)
         {
             // Expects exactly five characters, for example "0250C", where the last character is
             // the unit. A reading that starts with 'B' gives 0 here, and the unit is not checked
             // for it.
-            if (tempUnit.Length == 5)
+            if (temperatureWithUnit.Length == 5)
             {
-                if (tempUnit[0] == 'B')
+                if (temperatureWithUnit[0] == 'B')
                 {
                     return 0;
                 }
 
-                string unit = tempUnit.Substring(tempUnit.Length - 1);
+                string unit = temperatureWithUnit.Substring(temperatureWithUnit.Length - 1);
 
                 if ((unit == "C") || (unit == "F"))
                 {
@@ -36,7 +36,7 @@ namespace FX973_DeviceCommunication
                     // mismatch throws. Nothing is converted.
                     if (settingTempUnit.ToString() == unit)
                     {
-                        return ParseTemperature(tempUnit);
+                        return ParseTemperature(temperatureWithUnit);
                     }
                 }
             }
@@ -47,27 +47,27 @@ namespace FX973_DeviceCommunication
         /// <summary>
         /// 温度単位を含んだFXからの温度情報からCSV形式文字列を取得する
         /// </summary>
-        /// <param name="tempUnit"></param>
+        /// <param name="temperatureWithUnit"></param>
         /// <param name="settingTempUnit"></param>
         /// <returns></returns>
-        public static string GetTemperatureCsvString(string tempUnit, TempUnit settingTempUnit)
+        public static string GetTemperatureCsvString(string temperatureWithUnit, TempUnit settingTempUnit)
         {
-            if (tempUnit.Length == 5)
+            if (temperatureWithUnit.Length == 5)
             {
                 // A reading that starts with 'B' is kept as "B" in the CSV output, where
                 // GetTemperatureInt turns it into 0.
-                if (tempUnit[0] == 'B')
+                if (temperatureWithUnit[0] == 'B')
                 {
                     return "B";
                 }
 
-                string unit = tempUnit.Substring(tempUnit.Length - 1);
+                string unit = temperatureWithUnit.Substring(temperatureWithUnit.Length - 1);
 
                 if ((unit == "C") || (unit == "F"))
                 {
                     if (settingTempUnit.ToString() == unit)
                     {
-                        return ParseTemperature(tempUnit).ToString();
+                        return ParseTemperature(temperatureWithUnit).ToString();
                     }
                 }
             }
@@ -79,13 +79,13 @@ namespace FX973_DeviceCommunication
         /// <summary>
         /// 温度単位を含んだFXからの温度情報から温度部分のintを取得する
         /// </summary>
-        /// <param name="tempUnit"></param>
+        /// <param name="temperatureWithUnit"></param>
         /// <returns></returns>
-        public static int ParseTemperature(string tempUnit)
+        public static int ParseTemperature(string temperatureWithUnit)
         {
             // Throws FormatException if the part before the unit is not an integer, for example an
             // empty string when the input is only one character.
-            return int.Parse(tempUnit.Substring(0, tempUnit.Length - 1));
+            return int.Parse(temperatureWithUnit.Substring(0, temperatureWithUnit.Length - 1));
         }
 
         /// <summary>
