@@ -196,7 +196,7 @@ namespace FR850_DeviceCommunication
             byte[] data = Encoding.ASCII.GetBytes(fileData);
             byte[] size = new byte[4];
 
-            byte[] responseData;
+            byte[] requestData;
             // A zero size means no size field is sent at all, only name, one zero byte and data.
             if (fileSize != 0)
             {
@@ -207,7 +207,7 @@ namespace FR850_DeviceCommunication
                 {
                     Array.Reverse(size);
                 }
-                responseData =
+                requestData =
                     name.Concat(new byte[] { 0x00 })
                         .Concat(size)
                         .Concat(data)
@@ -216,7 +216,7 @@ namespace FR850_DeviceCommunication
             else
             {
 
-                responseData =
+                requestData =
                     name.Concat(new byte[] { 0x00 })
                         .Concat(data)
                         .ToArray();
@@ -225,7 +225,7 @@ namespace FR850_DeviceCommunication
             
 
             return StatusResult.Create(
-                SendReceive(FxCommandCode.PUT, level1Addr, responseData));
+                SendReceive(FxCommandCode.PUT, level1Addr, requestData));
         }
 
         public MeasurementTemperatureResult GetMeasurementTemperature()

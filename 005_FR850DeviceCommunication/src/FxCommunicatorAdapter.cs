@@ -335,21 +335,21 @@ namespace FR850_DeviceCommunication
                 string data = null;
 
                 //ここですべての行を切り出す
-                var iLines = new List<string>();
+                var blocks = new List<string>();
 
                 for (var loopCount = 0; loopCount < loopCountMax; loopCount++)
                 {
                     // The last block takes the remainder and the others take exactly BlockSize.
                     // All blocks are cut before any is sent.
                     data = loopCount + 1 == loopCountMax ? fileData.Substring(BlockSize * loopCount) : fileData.Substring(BlockSize * loopCount, BlockSize);
-                    iLines.Add(data);
+                    blocks.Add(data);
                 }
 
-                foreach (var data2 in iLines)
+                foreach (var block in blocks)
                 {
                     SendCommandWhenTimeOutThrow(() =>
                     {
-                        return _com.PutFile(data2, code, fileSize);
+                        return _com.PutFile(block, code, fileSize);
                     });
                     // Cleared after the first send so only the leading block announces the file
                     // size. Any failure stops the loop part-way.
