@@ -52,13 +52,13 @@ namespace FR850_DeviceCommunication
         {
             // The file is split strictly on "\r\n". A line ending in a bare "\n" stays joined to
             // the next line and will not match any key.
-            var sptdata = allFileDataText.Split(new[] { "\r\n" }, StringSplitOptions.None);
+            var lines = allFileDataText.Split(new[] { "\r\n" }, StringSplitOptions.None);
             var ItemList = systemParameter.OutPutParameter;
-            foreach (var spt in sptdata)
+            foreach (var line in lines)
             {
                 // Only lines with exactly one '=' are considered. A value that itself contains '='
                 // makes the line count as unknown, and it is skipped without an error.
-                var keyValue = spt.Split('=');
+                var keyValue = line.Split('=');
                 if (keyValue.Length == 2)
                 {
                     // Item names come from OutPutParameter. The indexer is evaluated for every
@@ -557,11 +557,11 @@ namespace FR850_DeviceCommunication
         /// <param name="IsOutputLog">デバイスより読み込みを行った場合はTrue、外部ファイルを読み込んだ場合はFalse</param>
         public static void ReadChannelParameterFile(IChannelParameter channelParameter, string allFileDataText, TempUnit tempUnit, IOperationLogger operationLogger, OperationLogSenderCode sender, bool isOutputLog)
         {
-            var sptdata = allFileDataText.Split(new[] { "\r\n" }, StringSplitOptions.None);
+            var lines = allFileDataText.Split(new[] { "\r\n" }, StringSplitOptions.None);
             var ItemList = channelParameter.OutPutParameter;
-            foreach (var spt in sptdata)
+            foreach (var line in lines)
             {
-                var keyValue = spt.Split('=');
+                var keyValue = line.Split('=');
                 if (keyValue.Length == 2)
                 {
                     if (keyValue[0] == ItemList["SettingTemp"])
@@ -1504,9 +1504,9 @@ namespace FR850_DeviceCommunication
             // This is the length of the current value up to the line end, or up to the end of a
             // text whose last line has none. In the example it is 2, so "22" is removed and the
             // new text is inserted at 7.
-            int keyLength = (fileData.Substring(valueIndex) + "\r\n").IndexOf("\r\n");
+            int valueLength = (fileData.Substring(valueIndex) + "\r\n").IndexOf("\r\n");
             //! 現在の値を削除
-            fileData = fileData.Remove(valueIndex, keyLength);
+            fileData = fileData.Remove(valueIndex, valueLength);
             //! 新たな値を挿入
             return fileData.Insert(valueIndex, overwriteStr);
         }
