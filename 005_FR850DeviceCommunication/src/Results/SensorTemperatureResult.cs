@@ -20,8 +20,7 @@ namespace FR850_DeviceCommunication.Results
         {
             if (DataBytes.Length == 0)
             {
-                // Byte 6 is the sub-status; 0x88 is COM_NOT_EXEC.
-                if (response[6] == 0x88)
+                if (SubStatus == SubStatusCode.COM_NOT_EXEC)
                 {
                     IsSensorTempComNotExec = true;
                     return;
@@ -35,12 +34,12 @@ namespace FR850_DeviceCommunication.Results
                 SensorTemperatureList = new List<string>();
                 // The first four data bytes hold a big-endian length, reversed on little-endian
                 // machines before conversion.
-                var byteLen = DataBytes.Skip(0).Take(4).ToArray();
+                var lengthBytes = DataBytes.Take(4).ToArray();
                 if (BitConverter.IsLittleEndian)
                 {
-                    Array.Reverse(byteLen);
+                    Array.Reverse(lengthBytes);
                 }
-                int length = BitConverter.ToInt32(byteLen, 0);
+                int length = BitConverter.ToInt32(lengthBytes, 0);
                 // Each entry is 7 bytes from offset 4; the temperature is five characters starting
                 // two bytes into the entry.
                 for (int i = 4; i < length; i+=7)
