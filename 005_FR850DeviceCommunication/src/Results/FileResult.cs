@@ -61,7 +61,6 @@ namespace FR850_DeviceCommunication.Results
             // DataText covers the whole payload, including the 4 length bytes, not just the file
             // body.
             this.DataText = GetString(this.DataBytes);
-            var d = DataText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
         }
 
         /// <summary>

@@ -27,9 +27,9 @@ namespace FR850_DeviceCommunication.Results
         /// <summary>
         /// Trims only outer spaces, so inner spaces stay, unlike the other result parsers.
         /// </summary>
-        private static string GetString(IEnumerable<byte> bytes, int equipmentIdOffset, int size)
+        private static string GetString(IEnumerable<byte> bytes, int offset, int size)
         {
-            return Encoding.ASCII.GetString(bytes.Skip(equipmentIdOffset).Take(size).ToArray()).TrimEnd(' ').TrimStart(' ');
+            return Encoding.ASCII.GetString(bytes.Skip(offset).Take(size).ToArray()).TrimEnd(' ').TrimStart(' ');
         }
 
         public string EquipmentId { get; }

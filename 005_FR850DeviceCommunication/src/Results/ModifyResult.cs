@@ -22,11 +22,10 @@ namespace FR850_DeviceCommunication.Results
             // ModifyResultCode.
             if (DataBytes.Length == 0) return;
 
-            var byteModifyCode = DataBytes;
             // First two data bytes form a big-endian code, for example 0x05 then 0x02 gives
             // 0x0502, LEAK_VOLT.
-            var modifyCode = (byteModifyCode[0] << 8) | byteModifyCode[1];
-            ModifyCode = (ModifyResultCode)(modifyCode);
+            var modifyCode = (DataBytes[0] << 8) | DataBytes[1];
+            ModifyCode = (ModifyResultCode)modifyCode;
 
             switch (ModifyCode)
             {
