@@ -14,6 +14,6 @@ namespace FR850_DeviceCommunication.Interface
         void SetValidPort(string port_name);
         void Log(OperationLogTypeCode type);
         void Log(OperationLogTypeCode type, OperationLogSenderCode sender);
-        void Log(OperationLogTypeCode typem, string message, OperationLogSenderCode sender);
+        void Log(OperationLogTypeCode type, string message, OperationLogSenderCode sender);
     }
 }
