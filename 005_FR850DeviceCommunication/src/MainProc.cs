@@ -284,9 +284,7 @@ namespace FR850_DeviceCommunication
                     // read back before the rest of the status is polled.
                     if (operationStatusResult.SubStatus == SubStatusCode.MODIFY_OCCURED)
                     {
-                        ModifyResult modifyResult = null;
-
-                        modifyResult = _com.GetModify();
+                        var modifyResult = _com.GetModify();
 
                         WhenModifyUpdateFile(modifyResult);
                     }
